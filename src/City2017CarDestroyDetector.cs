@@ -1,0 +1,52 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// Turns collision strength into condition loss and a fare penalty.
+/// </summary>
+public class City2017CarDestroyDetector : MonoBehaviour {
+
+    private static City2017CarDestroyDetector INSTANCE;
+
+    void Start () {
+        INSTANCE = this;
+    }
+	
+	void Update () {
+		
+	}
+
+    public static void Collision(float power)
+    {
+        Debug.Log("City2017CarDestroyDetector Collision Power: " + power);
+        // Damage is a share of max condition in three levels: above 25 the middle share, above 55
+        // the largest.
+        float currentCondition = City2017CarSettings.GetMaxCondition() * City2017RemoteSettings.CarDestroyMin;
+        float carDestroyMid = City2017CarSettings.GetMaxCondition() * City2017RemoteSettings.CarDestroyMid;
+        float carDestroyMax = City2017CarSettings.GetMaxCondition() * City2017RemoteSettings.CarDestroyMax;
+        float num = currentCondition;
+        if (power > 25f)
+        {
+            num = carDestroyMid;
+        }
+        if (power > 55f)
+        {
+            num = carDestroyMax;
+        }
+        City2017CarSettings.SetCondition(City2017CarSettings.GetCondition() - num);
+        // The penalty is picked by which level was used; if two levels give equal amounts, the
+        // first match wins.
+        if (num == currentCondition)
+        {
+            City2017Fare.CollisionPenelity(CollisionPenelityType.Mini);
+        }
+        else if (num == carDestroyMid)
+        {
+            City2017Fare.CollisionPenelity(CollisionPenelityType.Normal);
+        }
+        else if (num == carDestroyMax)
+        {
+            City2017Fare.CollisionPenelity(CollisionPenelityType.Big);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class City2017HUDDigitDisplay : MonoBehaviour
+{
+    [SerializeField] private City2017HUDDigit[] digits;
+
+    [SerializeField] private int count = 0;
+
+    private int testValue = 0;
+	// Use this for initialization
+	void Start ()
+	{
+	   SetValue(0);
+	}
+
+    /// <summary>
+    /// Shows the last three decimal digits, ones in digits[0]; 1234 displays as 234. digits needs
+    /// at least three entries.
+    /// </summary>
+    public void SetValue(int val)
+    {
+        digits[0].ShowDigit(digit(val, 1));
+        digits[1].ShowDigit(digit(val, 2));
+        digits[2].ShowDigit(digit(val, 3));
+    }
+
+    /// <summary>
+    /// Returns the digit at position digit, counting from 1 for ones: 345 with 2 gives 345 / 10 =
+    /// 34.5, truncated to 34, then 4.
+    /// </summary>
+    private int digit(int val, int digit)
+    {
+        float temp = val / Mathf.Pow(10, digit - 1);
+
+        int temp1 = ((int) temp);
+        return (temp1 %= 10);
+    }
+}

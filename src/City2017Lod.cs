@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Only lod0 is ever switched on here; lod1 to lod3 are left in whatever state the scene has.
+/// </summary>
+public class City2017Lod : MonoBehaviour
+{
+    [SerializeField] private GameObject lod3;
+    [SerializeField] private GameObject lod2;
+    [SerializeField] private GameObject lod1;
+    [SerializeField] private GameObject lod0;
+
+    [SerializeField] private GameObject city;
+
+    // Use this for initialization
+    void Start ()
+    {
+  
+            // lod0 is optional, but city must be assigned.
+            if (lod0)
+            lod0.gameObject.SetActive(true);
+      
+        city.gameObject.SetActive(true);
+    }
+
+    
+}

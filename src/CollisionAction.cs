@@ -1,0 +1,99 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Runs a chain of actions on target objects when the object named characterName enters this
+/// trigger. Entry i of nextTargetFuntcionName is applied to nextTargetObject[i], so both arrays
+/// must be the same length.
+/// </summary>
+public class CollisionAction : MonoBehaviour {
+
+    public string characterName;
+
+    public GameObject[] nextTargetObject;
+    public string[] nextTargetFuntcionName;
+
+    int lastId;
+    float sleepTime;
+    public bool isDebug;
+
+    // Use this for initialization
+    void Start () {
+        if (isDebug) {
+            SendMessages();
+        }
+    }
+
+    // Update is called once per frame
+    void Update () {
+		
+	}
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.name == characterName)
+        {
+            SendMessages();
+        }
+    }
+    void SendMessages()
+    {
+        int n = nextTargetObject.Length;
+        // Starts at lastId so a chain resumed after a Sleep continues past it. lastId is never
+        // reset, so a later trigger entry also resumes from there rather than from the start.
+        for (int i = lastId; i < n; i++)
+        {
+            if (nextTargetObject[i])
+            {
+                // Entries are "Name" or "Name,argument"; PlayAnimation, CrossFadeAnimation and
+                // Sleep need the argument, or stringsA[1] throws.
+                string[] stringsA = nextTargetFuntcionName[i].Split(',');
+                string functionName = stringsA[0];
+                Debug.Log("functionName :" + functionName + ";");
+                if (functionName == "Active")
+                {
+                    nextTargetObject[i].SetActive(true);
+                }
+                else
+                if (functionName == "Deactive")
+                {
+                    nextTargetObject[i].SetActive(false);
+                }
+                else
+                if (functionName == "PlayAnimation")
+                {
+                    string animationName = stringsA[1];
+                    nextTargetObject[i].SendMessage("PlayAnimation", animationName);
+                }
+                else
+                if (functionName == "CrossFadeAnimation")
+                {
+                    string animationName = stringsA[1];
+                    nextTargetObject[i].SendMessage("CrossFadeAnimation", animationName);
+                }
+                else
+                if (functionName == "Sleep")
+                {
+                    // Remembers where to resume, then stops this pass; Sleep() calls SendMessages
+                    // again once the wait is over.
+                    lastId = i+1;
+                    sleepTime = float.Parse(nextTargetFuntcionName[i].Split(',')[1]);
+                    Debug.Log("sleepTime " + sleepTime);
+                    StartCoroutine(Sleep());
+                    break;
+                }
+                else
+                {
+                    // Any other entry is sent whole as the message name, so it must not contain a
+                    // comma.
+                    nextTargetObject[i].SendMessage(nextTargetFuntcionName[i]);
+                }
+            }
+        }
+    }
+    IEnumerator Sleep()
+    {
+        yield return new WaitForSeconds(sleepTime);
+        SendMessages();
+    }
+}

@@ -1,0 +1,94 @@
+using UnityEngine;
+
+public class HeatMap : MonoBehaviour {
+
+	public int xCount = 100;
+	public int zCount = 100;
+
+	public float resolution = 10;
+
+    public GameObject city;
+
+    private MeshFilter[] sceneObjects;
+
+    public Material[] materials;
+
+    // Use this for initialization
+    void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    /// <summary>
+    /// Rebuilds from scratch: removes old cells, collects every mesh under city including inactive
+    /// ones, then builds the grid.
+    /// </summary>
+    public void Generate() {
+       
+        DestroyAllChild();
+        sceneObjects = city.GetComponentsInChildren<MeshFilter>(true);
+        Debug.Log("City Count: "+sceneObjects.Length);
+        CreateMatrix();
+    }
+
+    void CreateMatrix() {
+        int i = 0;
+        for (; i < xCount; i++) {
+            for (int j = 0; j < zCount; j++) {
+                GameObject go = GameObject.CreatePrimitive(PrimitiveType.Cube);
+                HeatCounter counter = go.AddComponent<HeatCounter>();
+                go.transform.parent = transform;
+                // Cells are centred half a step in; e.g. resolution 10, cell (2,3) sits at local
+                // (25,0,35).
+                go.transform.localPosition = new Vector3(i * resolution+resolution/2f, 0, j * resolution + resolution / 2f);
+                go.transform.localScale = new Vector3(resolution, resolution, resolution);
+                // Query rect's corner is the cube's world position, spanning resolution on x and
+                // z.
+                int count = GetObjectCount( new Rect( go.transform.position.x, go.transform.position.z,  resolution, resolution ));
+                counter.objectCount = count;
+                // Empty cells are removed, so only occupied cells remain.
+                if (count == 0) {
+                    DestroyImmediate(go);
+                } else {
+                    // Buckets of 200: 0–199 uses materials[0], 800 and above materials[4];
+                    // materials needs at least five entries.
+                    int idx = Mathf.FloorToInt(count / 200f);
+                    if (idx > 4) {
+                        idx = 4;
+                    }
+                    Material mat = materials[idx];
+                    go.GetComponent<Renderer>().material = mat;
+                    
+                }
+            }
+        }
+    }
+
+    private int GetObjectCount( Rect rect ) {
+        int count = 0;
+        int verticleCount = 0;
+        foreach (MeshFilter f in sceneObjects) {
+            Vector3 pos = f.transform.position;
+            // Only each mesh's pivot is tested, so a mesh counts in one cell however large it is.
+            if (rect.Contains(new Vector2(pos.x, f.transform.position.z))) {
+                count++;
+                verticleCount += f.mesh.vertexCount;
+            }
+        }
+        return verticleCount;
+    }
+
+	void DestroyAllChild() {
+		// The result includes this transform itself, hence the skip below.
+		Transform[] childs = GetComponentsInChildren<Transform>();
+		foreach (Transform trans in childs) {
+			if (trans != transform) {
+				DestroyImmediate(trans.gameObject);
+			}
+		}
+	}
+}

@@ -1,0 +1,106 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class InteractiveCheckpoint : MonoBehaviour
+{
+	public string characterName;
+
+	public GameObject[] nextTargetObject;
+
+	public string[] nextTargetFuntcionName;
+
+	private int lastId;
+
+	private float sleepTime;
+
+	public bool isDebug;
+
+	private void Start()
+    {
+		if (isDebug)
+		{
+			SendMessages();
+		}
+	}
+
+	private void Update()
+    {
+    }
+
+	private void OnTriggerEnter(Collider other)
+	{
+		Debug.Log("OnTriggerEnter: " + other.gameObject.name);
+		if (other.gameObject.name == characterName)
+		{
+			SendMessages();
+        }		
+	}
+
+	private void SendMessages()
+	{
+		int num = nextTargetObject.Length;
+		// lastId lets a run resume after a Sleep entry instead of starting over.
+		for (var i = lastId; i < num; i++)
+		{
+            
+			if ((bool)nextTargetObject[i])
+			{
+				// Each entry is "command" or "command,argument"; PlayAnimation, CrossFadeAnimation
+				// and Sleep need the argument after the comma.
+				string[] array = nextTargetFuntcionName[i].Split(',');
+				string text = array[0];
+                Debug.Log("functionName :" + text + " object: " + nextTargetObject[i]);
+				if (text == "Active")
+				{
+					nextTargetObject[i].SetActive(true);
+				}
+				else if (text == "Deactive")
+				{
+					nextTargetObject[i].SetActive(false);
+				}
+				else if (text == "PlayAnimation")
+				{
+					string animName = array[1];
+					nextTargetObject[i].SendMessage("PlayAnimation", animName);
+				}
+				else if (text == "CrossFadeAnimation")
+				{
+					string animName2 = array[1];
+					nextTargetObject[i].SendMessage("CrossFadeAnimation", animName2);
+				}
+				else if (text == "Sleep")
+				{
+					// Sleep stops the loop and a coroutine later resumes from the next entry, so
+					// entries after it run only once the delay has passed.
+					lastId = i + 1;
+					sleepTime = float.Parse(nextTargetFuntcionName[i].Split(',')[1]);
+					Debug.Log("sleepTime " + sleepTime);
+					StartCoroutine(Sleep());
+					break;
+				}
+				else if (text == "SetInventoryPosition")
+				{
+                    // Receives the previous entry's object, so this command cannot be the first in
+                    // the list.
+                    nextTargetObject[i].SendMessage("SetInventoryPosition", nextTargetObject[i - 1]);
+                }
+				else if (text != string.Empty)
+				{
+					nextTargetObject[i].SendMessage(nextTargetFuntcionName[i]);
+				}
+			}
+		}
+	}
+
+	private IEnumerator Sleep()
+	{
+		yield return new WaitForSeconds(sleepTime);
+		SendMessages();
+	}
+
+	public void ShowEndLevel()
+	{
+		LevelCore.ShowEndLevel();
+	}
+}
