@@ -40,6 +40,7 @@ public static partial class City2017Scenes
     {
         GameObject root = Obj("Car_" + name), body = Obj(name + " Body", root), door = Obj("Door", body);
         GameObject collider = Obj("Collider", Obj("Colliders", body)), lamps = Obj("Lights", body);
+        collider.layer = BodyLayer;
         Add<BoxCollider>(collider, ("size", new Vector3(2f, 1.5f, 4.5f)));
         var lights = Add<City2017CarPrefabLights>(lamps, ("lights", Parts<City2017CarPrefabLights.Light>(lamps)),
             ("tailLights", Parts<City2017CarPrefabLights.TailLight>(lamps)), ("trunkLights", Parts<City2017CarPrefabLights.TrunkLight>(lamps)));
@@ -79,6 +80,7 @@ public static partial class City2017Scenes
         CarControl = Add<VehicleControl>(car);
         Add<City2017Car>(car);
         GameObject shell = Obj("Body", car), door = Obj("Door", shell), bodyCollider = Obj("Body Collider", shell);
+        bodyCollider.layer = BodyLayer;
         Add<BoxCollider>(bodyCollider, ("size", new Vector3(2f, 1.5f, 4.5f)));
         Add<City2017TaxiDoor>(car, ("door", door));
         Wire(Add<City2017CarLights>(car, ("car", CarControl)));

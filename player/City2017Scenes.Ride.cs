@@ -89,6 +89,7 @@ public static partial class City2017Scenes
         Add<City2017GPSPin>(Obj("Pin", spot), ("type", City2017GPSPin.PinType.client));
         Add<BoxCollider>(detector, ("isTrigger", true), ("center", new Vector3(-4.5f, 1.2f, 0f)), ("size", new Vector3(11f, 1.8f, 4f)));
         detector.AddComponent<City2017PassengerCarDetectior>();
+        detector.layer = DetectorLayer;
         Add<City2017Passenger>(client, ("spot", spot), ("body", body));
         return client;
     }
@@ -102,7 +103,8 @@ public static partial class City2017Scenes
             sizes[i] = Obj(new[] { "Mini", "Normal", "Big" }[i] + " Icon", icon);
             sizes[i].SetActive(false);
         }
-        Add<BoxCollider>(item, ("isTrigger", true), ("size", new Vector3(2f, 3f, 2f)));
+        // Laid 3 above the road (its detector's scale), it reaches down to the cars.
+        Add<BoxCollider>(item, ("isTrigger", true), ("size", new Vector3(2f, 6f, 2f)));
         Add<City2017BonusItem>(item, ("type", type), ("car", PlayerCar), ("phone", Phone), ("icon", icon), ("glow", glow),
             ("glowImage", Obj("Glow Image", glow)), ("miniIcon", sizes[0]), ("normalIcon", sizes[1]), ("bigIcon", sizes[2]));
         item.SetActive(false);

@@ -216,6 +216,7 @@ public static partial class City2017Scenes
         GameObject go = Obj("Detector", spot);
         Add<BoxCollider>(go, ("isTrigger", true), ("size", new Vector3(6f, 3f, 6f)));
         go.AddComponent<City2017PassengerCarDetectior>();
+        go.layer = DetectorLayer;
         return go;
     }
 
@@ -264,14 +265,14 @@ public static partial class City2017Scenes
     }
 
     /// <summary>
-    /// A covered car on the left of the lane: the taxi's wide traffic trigger reaches its trigger
-    /// in passing; the bought car is put on the stand in the lane beside it.
+    /// A covered car on the left of the lane: its trigger reaches over the lane, so the taxi meets
+    /// it in passing; the bought car is put on the stand in the lane beside it.
     /// </summary>
     static void CoveredCarSpot(GameObject gpsCamera)
     {
         CarShopPrefab car = Cars[1];
         GameObject covered = SpotObject("Covered Car", Lane(CoveredCarDistance, 6f));
-        Add<BoxCollider>(covered, ("isTrigger", true), ("size", new Vector3(4f, 3f, 8f)));
+        Add<BoxCollider>(covered, ("isTrigger", true), ("center", new Vector3(3f, 0f, 0f)), ("size", new Vector3(10f, 3f, 8f)));
         Add<City2017CarCovered>(covered, ("carCodeName", car.name), ("price", car.price), ("carSpeed", car.speed),
             ("carFuel", car.fuel), ("carCondition", car.condition), ("carTransform", Point("Covered Car Stand", covered, new Vector3(6f, 0f, 0f))),
             ("pin", Pin("Shop Pin", covered, City2017GPSPin.PinType.shop, gpsCamera)), ("car", CarControl), ("carManager", CarManager));

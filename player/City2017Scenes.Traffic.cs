@@ -13,9 +13,12 @@ public static partial class City2017Scenes
     /// Layers of the traffic (City2017TrafficLight puts its detector cubes on 24): the project's
     /// layer collision matrix lets the cars' bodies meet only the taxi and other cars, their
     /// front bumpers also the light detectors, and the light detectors nothing else; so cars
-    /// neither wreck on nor stop for pickups, clients, pedestrians or street sensors.
+    /// neither wreck on nor stop for pickups, clients, pedestrians or street sensors. The taxi's
+    /// sensors that are read by name ("PlayerCarCollider Traffic", "CarViewCollider") meet only
+    /// the layer of their readers (street, client and spot detectors, street car spawns), and its
+    /// car model's collider only walls: walkers, pickups and cars meet its "Car Collider" alone.
     /// </summary>
-    const int PlayerLayer = 8, TrafficLayer = 12, BumperLayer = 14, LightLayer = 24;
+    const int PlayerLayer = 8, SensorLayer = 11, TrafficLayer = 12, BumperLayer = 14, DetectorLayer = 15, BodyLayer = 16, LightLayer = 24;
 
     static GameObject streetSpawnPrefab;
 
@@ -35,6 +38,7 @@ public static partial class City2017Scenes
         Add<BoxCollider>(streetCar, ("size", new Vector3(2f, 1.5f, 4.5f)));
         Add<StreetNPC>(streetCar);
         streetSpawnPrefab = Obj("Street Spawn");
+        streetSpawnPrefab.layer = DetectorLayer;
         Add<SphereCollider>(streetSpawnPrefab, ("isTrigger", true), ("radius", 16f));
         Add<NPCStreetSpawn>(streetSpawnPrefab, ("npCarPrefab", streetCar), ("playerCar", PlayerCar));
         Engine.BuildingAsset = false;
@@ -44,13 +48,16 @@ public static partial class City2017Scenes
             if (layer != PlayerLayer && layer != TrafficLayer && layer != BumperLayer) Physics.IgnoreLayerCollision(TrafficLayer, layer);
             if (layer != PlayerLayer && layer != TrafficLayer && layer != LightLayer) Physics.IgnoreLayerCollision(BumperLayer, layer);
             if (layer != BumperLayer) Physics.IgnoreLayerCollision(LightLayer, layer);
+            if (layer != DetectorLayer) Physics.IgnoreLayerCollision(SensorLayer, layer);
+            if (layer != WallLayer) Physics.IgnoreLayerCollision(BodyLayer, layer);
         }
         Set(TrafficManager, "carPrefabs", cars);
         Set(TrashManager, "trashObjects", trash);
         Set(NpcManager, "npcObjects", people);
         Add<BoxCollider>(Obj("CarViewCollider", PlayerCar), ("isTrigger", true), ("size", new Vector3(2f, 1.5f, 4.5f)));
-        foreach (string name in new[] { "Car Collider", "Car Collider/PlayerCarCollider Traffic", "CarViewCollider" })
-            PlayerCar.transform.Find(name).gameObject.layer = PlayerLayer;
+        PlayerCar.transform.Find("Car Collider").gameObject.layer = PlayerLayer;
+        foreach (string name in new[] { "Car Collider/PlayerCarCollider Traffic", "CarViewCollider" })
+            PlayerCar.transform.Find(name).gameObject.layer = SensorLayer;
 
         // Two 60-long shoulders on Road 1.
         Add<City2017ShoulderNPCManager>(Gameplay.gameObject, ("npcObjects", people), ("car", PlayerCar),

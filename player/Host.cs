@@ -106,9 +106,15 @@ public static class Host
 
     static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
 
-    /// <summary>Sends a pointer press, release or click to the object's handlers (uGUI).</summary>
-    public static void Pointer(GameObject go, string kind, Vector2 delta = default(Vector2))
+    /// <summary>
+    /// Sends a pointer press, release or click to the object's handlers (uGUI); whether the pointer
+    /// reached it: it misses an object scaled (or under a parent scaled) to zero or sized to nothing.
+    /// </summary>
+    public static bool Pointer(GameObject go, string kind, Vector2 delta = default(Vector2))
     {
+        Vector3 scale = go.transform.lossyScale;
+        Vector2 size = go.transform is RectTransform rect ? rect.sizeDelta : new Vector2(1f, 1f);
+        if (scale.x == 0f || scale.y == 0f || size.x == 0f || size.y == 0f) return false;
         string method = kind == "press" ? "OnPointerDown" : kind == "release" ? "OnPointerUp" : kind == "drag" ? "OnDrag" : "OnPointerClick";
         foreach (Component c in go.GetComponents<Component>())
         {
@@ -119,6 +125,7 @@ public static class Host
             Set(data, "delta", delta);
             m.Invoke(c, new[] { data });
         }
+        return true;
     }
 
     public static void ListButtons()

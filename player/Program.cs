@@ -96,14 +96,18 @@ public static class Program
                 {
                     GameObject go = Host.FindAny(string.Join(" ", a.Skip(1)));
                     if (go == null) { Console.WriteLine("no such object"); return true; }
-                    Host.Pointer(go, a[0]);
+                    if (!Host.Pointer(go, a[0])) { Console.WriteLine("no such object on screen (it has no size)"); return true; }
                     break;
                 }
             case "drag" when a.Length >= 4:
                 {
                     GameObject go = Host.FindAny(string.Join(" ", a.Skip(1).Take(a.Length - 3)));
                     if (go == null) { Console.WriteLine("no such object"); return true; }
-                    Host.Pointer(go, "drag", new Vector2(F(a[a.Length - 2]), F(a[a.Length - 1])));
+                    if (!Host.Pointer(go, "drag", new Vector2(F(a[a.Length - 2]), F(a[a.Length - 1]))))
+                    {
+                        Console.WriteLine("no such object on screen (it has no size)");
+                        return true;
+                    }
                     break;
                 }
             case "show" when a.Length >= 2:

@@ -93,7 +93,7 @@ public class City2017RemoteSettings : MonoBehaviour
         CarDestroyMax = RemoteSettings.GetFloat("CarDestroyMax");
         FuelConsumption = RemoteSettings.GetFloat("FuelConsumption");
         NitroFuelConsumption = RemoteSettings.GetFloat("NitroFuelConsumption");
-        // FuelPrice is logged but not assigned, so it keeps its default of 5.
+        FuelPrice = RemoteSettings.GetFloat("FuelPrice");
         PriceDiscount = RemoteSettings.GetFloat("PriceDiscount");
         PriceBonus = RemoteSettings.GetFloat("PriceBonus");
     }

@@ -42,7 +42,7 @@ public class City2017BootTests : City2017World
     public void BootLoadsTheCityAndItsScenesCountsTheLaunchThenChecksTheBonus()
     {
         string settings = Path.GetTempFileName();
-        File.WriteAllText(settings, "FuelConsumption=200\n");
+        File.WriteAllText(settings, "FuelConsumption=200\nFuelPrice=20\n");
         Environment.SetEnvironmentVariable("REMOTE_SETTINGS_FILE", settings);
         Screen.currentResolution = new Resolution { width = 1280, height = 720 };
         Start("city2017");
@@ -58,6 +58,7 @@ public class City2017BootTests : City2017World
         Assert.True(Logged("FirstRun") && Logged("GamePlayStats - App - Start"));
         Assert.True(Logged("***** GOT NEW REMOTE SETTINGS ******"));
         Assert.Equal(200f, City2017RemoteSettings.FuelConsumption);
+        Assert.Equal(20f, City2017RemoteSettings.FuelPrice);
         Engine.Run(0.5f);
         Assert.True(Logged("Screen - DailyBonus - Show"));
 
@@ -73,6 +74,9 @@ public class City2017BootTests : City2017World
         LastRun(1, 1);
         Start("city2017");
         Engine.Run(8f);
+        Click("Bonus Play Button");
+        // Shrunk to nothing in half a second, the button is out of the pointer's reach.
+        Engine.Run(0.5f);
         Click("Bonus Play Button");
         Assert.Equal(1300f, Wallet);
         Assert.Equal(1300f, PlayerPrefs.GetFloat("Wallet_"));
@@ -107,12 +111,15 @@ public class City2017BootTests : City2017World
         Start("city2017");
         Engine.Run(12f);
         Click("Bonus Play Button");
-        Engine.Run(3f);
+        Engine.Run(4f);
         Assert.True(Active("Start Bonus Button"));
         Click("Start Bonus Button");
         Engine.Frame();
+        // Shrunk away once the ad has paid, the button is out of the pointer's reach.
+        Engine.Run(2f);
+        Click("Start Bonus Button");
         Assert.Equal(1600f, Wallet);
-        Engine.Run(3f);
+        Engine.Run(1f);
         Click("Start Play Button");
         Click("Start Play Button");
         Assert.Equal(2, Log.Split("StartButton - Press").Length);

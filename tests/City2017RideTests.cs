@@ -42,18 +42,6 @@ public class City2017RideTests : City2017World
         Release("Brake Button");
     }
 
-    /// <summary>Steers left until half the shift is made, then right until the taxi runs along the road again.</summary>
-    static void MoveLeft(float shift)
-    {
-        float z = Car.position.z;
-        Press("Left Button");
-        Until(() => Car.position.z >= z + shift / 2f);
-        Release("Left Button");
-        Press("Right Button");
-        Until(() => Mathf.DeltaAngle(Car.eulerAngles.y, 90f) <= 0f);
-        Release("Right Button");
-    }
-
     /// <summary>Stops beside the client who appears at Road 1's first detector (25 out); she gets in.</summary>
     static City2017Passenger Board()
     {
@@ -237,19 +225,32 @@ public class City2017RideTests : City2017World
         ToRoadLimited();
         // A tank at its floor (half full) drops under 40 % in 50 s.
         if (kind == "Fuel") Engine.Run(55f);
-        Press("Gas Button");
-        // Two off the lane the taxi still meets the detectors and reaches both lanes' pickups.
-        Until(() => Along >= 40f);
-        MoveLeft(2f);
+        Host.Set(City2017Scenes.TrafficManager, "maxCars", 0);
         Func<float> value = kind == "Money" ? (Func<float>)(() => Wallet)
             : kind == "Fuel" ? City2017CarSettings.GetFuel : City2017CarSettings.GetCondition;
         float before = 0f;
-        Until(() =>
+        Func<bool> grabbed = () =>
         {
             if (Logged("Bonus - Grab")) return true;
             before = value();
             return false;
-        }, 5f);
+        };
+        Press("Gas Button");
+        // The second detector lays it just ahead, in the taxi's lane or the other; for the other:
+        // back, over to its lane and on through it.
+        Until(() => Logged("Bonus - Create"));
+        Release("Gas Button");
+        Press("Brake Button");
+        Until(() => grabbed() || Speed < 0.01f);
+        Release("Brake Button");
+        if (!Logged("Bonus - Grab"))
+        {
+            float lane = UnityEngine.Object.FindObjectOfType<City2017BonusItem>().transform.position.z;
+            DriveTo(20f);
+            Press("Gas Button");
+            MoveLeft(lane - Car.position.z);
+            Until(grabbed, 10f);
+        }
         Assert.True(Logged("Bonus - Create - " + kind) && Logged("Bonus - Grab - " + kind));
         Transform popup = City2017Scenes.Phone.transform.Cast<Transform>().Single(t => t.name.EndsWith("(Clone)"));
         float amount = float.Parse(new string(popup.name.Where(char.IsDigit).ToArray()));
@@ -314,7 +315,7 @@ public class City2017RideTests : City2017World
         Assert.True(City2017Scenes.Water.GetComponentInChildren<AudioSource>().isPlaying);
         Assert.True(Car.GetComponent<Rigidbody>().velocity.y > 0f);
 
-        Engine.Run(0.3f);
+        Engine.Run(2f);
         Assert.True(Logged("Screen - Assistance - Show - Water"));
         float wallet = Wallet;
         Click("Assistance Pay Button");

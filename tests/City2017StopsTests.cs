@@ -60,6 +60,7 @@ public class City2017StopsTests : City2017World
         int units = (int)(pumped - start + 0.001f);
         Click("Fuel Panel Pay Button");
         Assert.Equal("-$" + units * 5, Text("Fuel Bill/Fuel Price"));
+        Engine.Run(2f);
         float wallet = Wallet;
         Click("Fuel Pay Button");
         Assert.Equal(wallet - units * 5, Wallet);
@@ -80,7 +81,7 @@ public class City2017StopsTests : City2017World
         Drive(2.5f);
         Key(KeyCode.P);
         Assert.Equal(CarStatus.NoFuel, City2017CarSettings.GetCarStatus());
-        Engine.Run(0.5f);
+        Engine.Run(2f);
         Assert.Equal("Refuel your car", Text("Assistance Caption"));
         float wallet = Wallet;
         Click("Assistance Pay Button");
@@ -126,7 +127,7 @@ public class City2017StopsTests : City2017World
     static void ToCoveredCar()
     {
         ToRoad();
-        Drive(8f);
+        Drive(7.5f);
         Engine.Run(3.5f);
     }
 
@@ -141,7 +142,7 @@ public class City2017StopsTests : City2017World
         Assert.Equal(CarStatus.Pause, City2017CarSettings.GetCarStatus());
         Assert.True(CityMixer.GetFloat("vol", out float muted) && muted == -80f);
         Click("Shop Next Button");
-        Engine.Run(2f);
+        Engine.Run(3f);
         Assert.Equal("买 - 5,000", Text("Shop Buy Mini Button"));
         float wallet = Wallet;
         Click("Shop Buy Mini Button");
@@ -254,6 +255,7 @@ public class City2017StopsTests : City2017World
         Assert.False(Logged("ShowFullScreenAd - Aggressive"));
         HoldAsTyped("Fuel Pump Handle", 0.1f);
         Click("Fuel Panel Pay Button");
+        Engine.Run(2f);
         Click("Fuel Pay Button");
         Engine.Frame();
         Assert.True(Logged("City2017AdManager Reset") && Logged("ShowFullScreenAd - AggressiveAd Time"));
@@ -286,6 +288,7 @@ public class City2017StopsTests : City2017World
         Assert.True(Logged("OpenURL: market://details?id=" + PromoServer.PromoPackage));
         Engine.Frame();
         Assert.True(Active("Corner Bonus") && !Active("Corner Banner"));
+        Engine.Run(6f);
         float wallet = Wallet;
         Click("Corner Bonus Button");
         Engine.Run(0.1f);

@@ -114,22 +114,27 @@ public class City2017TrafficTests : City2017World
     [Fact]
     public void AHitMakesAWreckWithBlinkingLampsThatTheNextCarStopsBehind()
     {
-        // The taxi rides on the lane line past the second detector: its car is made inside the
-        // taxi's reach, body and bumper at once; it is back in its lane for the third.
+        // A little left in its lane, the taxi passes the second detector's car 3.5 off and it
+        // stays whole; over in the cars' lane, it meets the third detector's car head on.
         Drive();
+        Click("Speed Limit Button");
         RunUntil(() => Taxi.x > City2017Scenes.Road.transform.position.x + 20f, 10f);
-        Hold("Left Button", 0.4f);
-        Hold("Right Button", 0.4f);
+        MoveLeft(2f);
         Assert.True(RunUntil(() => Cars.Length == 1, 5f));
-        City2017TrafficCarL wreck = Cars[0];
-        Assert.True(RunUntil(() => wreck.isDamaged, 0.2f));
+        City2017TrafficCarL passed = Cars[0];
+        Assert.True(Detector(2).CreateCar());
+        City2017TrafficCarL wreck = Cars.Single(c => c != passed);
+        MoveLeft(passed.carBody.transform.position.z - Taxi.z);
+        Assert.True(RunUntil(() => wreck.isDamaged, 3f));
+        Assert.False(passed.isDamaged);
         Assert.Null(wreck.transform.Find("Car Body/Body Collider"));
         Assert.True(wreck.transform.Find("Car Body/Lod Collider").gameObject.activeSelf);
         Assert.False(wreck.carBody.GetComponent<Rigidbody>().isKinematic);
 
-        Hold("Right Button", 0.4f);
-        Hold("Left Button", 0.4f);
-        DriveTo(60f);
+        // Off the road to the left, the taxi stops; the wreck stays put with its lamps blinking.
+        Hold("Left Button", 1f);
+        Release("Gas Button");
+        Hold("Brake Button", 2f);
         Vector3 at = wreck.carBody.transform.position;
         GameObject lamp = wreck.transform.Find("Car Body/Lights/light_front_left_ind").gameObject;
         var seen = Enumerable.Range(0, 8).Select(i => { Engine.Run(0.1f); return lamp.activeSelf; }).ToArray();
@@ -137,7 +142,9 @@ public class City2017TrafficTests : City2017World
         Assert.Contains(false, seen);
         Assert.Equal(at, wreck.carBody.transform.position);
 
-        City2017TrafficCarL next = Cars.Single(c => c != wreck);
+        City2017TrafficCarL[] before = Cars;
+        Assert.True(Detector(2).CreateCar());
+        City2017TrafficCarL next = Cars.Except(before).Single();
         Assert.True(RunUntil(() => Speed(next) < 0.01f, 10f));
         Assert.InRange(Vector3.Distance(next.carBody.transform.position, at), 5.6f, 9f);
     }
@@ -185,11 +192,23 @@ public class City2017TrafficTests : City2017World
         Engine.Run(0.5f);
         Assert.InRange(right.transform.position.x - x, 1.4f, 1.6f);
 
+        // Moved a little right, the taxi passes the next one four off and it stands; braked past
+        // it, the taxi backs into it.
+        Hold("Right Button", 0.3f);
+        Hold("Left Button", 0.3f);
         Assert.True(RunUntil(() => first.All(n => n == null), 5f));
         City2017NPC walker = Object.FindObjectsOfType<City2017NPC>().Single(n => n.transform.parent.name == "Right");
         Assert.Equal("Shoulder 2", walker.transform.parent.parent.name);
         float wallet = City2017DataStore.GetWallet();
-        Hold("Right Button", 0.3f);
+        Release("Gas Button");
+        Hold("Brake Button", 3f);
+        Assert.True(walker.GetComponent<CapsuleCollider>().enabled);
+        Assert.Equal(wallet, City2017DataStore.GetWallet());
+        Press("Back Button");
+        Press("Right Button");
+        Assert.True(RunUntil(() => !walker.GetComponent<CapsuleCollider>().enabled, 5f));
+        Release("Right Button");
+        Release("Back Button");
         Assert.True(walker.transform.Find("Ragdoll").gameObject.activeSelf);
         Assert.False(walker.GetComponent<CapsuleCollider>().enabled);
         Assert.Equal(wallet - 500f, City2017DataStore.GetWallet());

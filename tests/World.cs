@@ -140,6 +140,19 @@ public abstract class City2017World : World
         Engine.Frame();
     }
 
+    /// <summary>Steers left until half the shift is made, then right until the taxi runs along the road again.</summary>
+    protected static void MoveLeft(float shift)
+    {
+        Transform car = City2017Scenes.PlayerCar.transform;
+        float z = car.position.z;
+        Press("Left Button");
+        Until(() => car.position.z >= z + shift / 2f);
+        Release("Left Button");
+        Press("Right Button");
+        Until(() => Mathf.DeltaAngle(car.eulerAngles.y, 90f) <= 0f);
+        Release("Right Button");
+    }
+
     /// <summary>Runs frames until done (checked before each frame) or the game time is up; whether done.</summary>
     protected static bool RunUntil(Func<bool> done, float seconds)
     {
