@@ -128,10 +128,13 @@ public static class Host
         return true;
     }
 
+    /// <summary>The IMGUI buttons drawn in the last frame, then its labels and textures.</summary>
     public static void ListButtons()
     {
         foreach (var (rect, label) in GUI.DrawnButtons)
             Console.WriteLine("button (" + rect.x + ", " + rect.y + ", " + rect.width + ", " + rect.height + ") " + label);
+        foreach (var (kind, rect, text) in GUI.DrawnLabelsAndTextures)
+            Console.WriteLine(kind + " (" + rect.x + ", " + rect.y + ", " + rect.width + ", " + rect.height + ") " + text);
     }
 
     public static void Show(GameObject go)

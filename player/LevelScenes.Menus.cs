@@ -29,6 +29,8 @@ public static partial class LevelScenes
         Add<HUD_StartScreen>(screen, Art("backgroundTexture", "captionTexture", "startTexture")).corePrefab = CorePrefab();
         Add<PromoIcon>(screen);
         Add<StartAppBackPlugin>(screen);
+        // The full-screen promo over the title, once the promo server has sent its banner.
+        Add<SelfBanner>(Obj("Self Banner"), ("overlayTexture", new Texture2D(1, 1) { name = "overlay" }), ("depth", -20));
     }
 
     /// <summary>The core the title instantiates once per run: it survives every scene load.</summary>

@@ -12,7 +12,7 @@ using UnityEngine.SceneManagement;
 public static class Program
 {
     const string Usage = "commands: wait N[s|f] | press|release|click OBJECT | drag OBJECT DX DY | tap X Y | buttons | key NAME down|up | "
-        + "button NAME down|up | axis NAME VALUE | touch ID X Y | touch ID up | show OBJECT | prefs | quit";
+        + "button NAME down|up | axis NAME VALUE | tilt X Y Z | touch ID X Y | touch ID up | show OBJECT | prefs | quit";
 
     public static int Main(string[] args)
     {
@@ -74,6 +74,9 @@ public static class Program
                 break;
             case "axis" when a.Length == 3:
                 Input.SetAxis(a[1], F(a[2]));
+                break;
+            case "tilt" when a.Length == 4:
+                Input.acceleration = new Vector3(F(a[1]), F(a[2]), F(a[3]));
                 break;
             case "touch" when a.Length == 3 && a[2] == "up":
                 Input.SetTouch(int.Parse(a[1]), null);

@@ -18,6 +18,7 @@ public class Advertisement : MonoBehaviour {
         banner1Height = AD_HEIGHT;
         banner2Height = AD_HEIGHT;
         if (Application.isEditor) return;
+        startAppIsAvailable = true;
     }
 
     void Update()
@@ -34,6 +35,12 @@ public class Advertisement : MonoBehaviour {
             firstShow = false;
             return;
         }
+        // Every adTargetCount-th call shows a StartApp interstitial, when the server allows it.
+        if (!startAppIsAvailable || !Server.ShowStartapp()) return;
+        adCount++;
+        if (adCount < adTargetCount) return;
+        adCount = 0;
+        StartApp.StartAppWrapper.showAd();
     }
 
 

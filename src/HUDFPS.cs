@@ -77,7 +77,12 @@ public class HUDFPS : MonoBehaviour
         GUI.Label(new Rect(15f, 0f, (float)startRect.width, (float)startRect.height * 0.25f), sFPS + " FPS", style);
         if (pilot.play)
         {
-
+            // The benchmark's figures as they build up over the replay.
+            string format = "f" + Mathf.Clamp(nbDecimal, 0, 10);
+            float row = startRect.height * 0.25f;
+            GUI.Label(new Rect(15f, row, startRect.width, row), "Avg " + (frameBenchmark / pilot.GetFrameId()).ToString(format), style);
+            GUI.Label(new Rect(15f, row * 2f, startRect.width, row), "Min " + frameBenchmarkMin.ToString(format) + " Max " + frameBenchmarkMax.ToString(format), style);
+            GUI.Label(new Rect(15f, row * 3f, startRect.width, row), "Drops " + frameDrop + " Critical " + frameCritical, style);
         }
         else
         {

@@ -13,6 +13,12 @@ public class LevelMenuTests : World
 {
     static int Scene { get { return SceneManager.GetActiveScene().buildIndex; } }
 
+    public override void Dispose()
+    {
+        Environment.SetEnvironmentVariable("PROMO_SETTINGS", null);
+        base.Dispose();
+    }
+
     static Rect[] Buttons() { return GUI.DrawnButtons.Select(b => b.Item1).ToArray(); }
 
     static void Tap(Rect r) { Tap(r.center.x, r.center.y); }
@@ -40,6 +46,16 @@ public class LevelMenuTests : World
         Tap(Object.FindObjectOfType<HUD_SteeringMenu>().homeRect);
         Assert.Equal(0, Scene);
         Assert.Same(core, Object.FindObjectsOfType<GameCore>().Single().gameObject);
+
+        // The title's promo, closed at the start, is back over the title; a tap on it opens the store.
+        Assert.True(Logged("Promo ShowBanner: " + PromoServer.PromoPackage) && Logged("Promo banner Close"));
+        SelfBanner promo = Object.FindObjectOfType<SelfBanner>();
+        Tap((Rect)typeof(SelfBanner).GetField("bannerRect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(promo));
+        Assert.True(Logged("Promo banner go to shop: " + PromoServer.PromoPackage));
+        Assert.True(PlayerPrefsX.GetBool("Promo Click", false));
+        Assert.Equal(PromoServer.PromoPackage, PlayerPrefs.GetString("Promo url"));
+        Tap(Buttons()[0]);
+        Assert.Equal(1, Scene);
     }
 
     [Fact]
@@ -84,6 +100,34 @@ public class LevelMenuTests : World
         Assert.Equal(1, CoreSettings.GetActiveLevel());
         Restart("levels");
         Assert.Equal(3, UserSettings.GetLevelStar(0));
+    }
+
+    /// <summary>Level 0 started from its tile again and again, the menu reloaded in between.</summary>
+    [Theory]
+    [InlineData("true*true", "001")]   // every third start shows a StartApp interstitial
+    [InlineData("true*false", "000")]  // the server turns StartApp off
+    [InlineData("false*true", "0001")] // the server turns first-level ads off: the first start is skipped
+    public void TheSettingsServersSwitchesDecideWhichLevelStartsShowAStartAppInterstitial(string reply, string shown)
+    {
+        Environment.SetEnvironmentVariable("PROMO_SETTINGS", reply);
+        ToLevelMenu();
+        var clock = Stopwatch.StartNew();
+        while (Server.ShowFirstLevelAds() != reply.StartsWith("true") || Server.ShowStartapp() != reply.EndsWith("true"))
+        {
+            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "no settings from the server");
+            Engine.Frame();
+            System.Threading.Thread.Sleep(5);
+        }
+        Rect level0 = Buttons()[1];
+        foreach (char expected in shown)
+        {
+            Tap(level0);
+            Engine.Run(0.2f);
+            Assert.Equal(3, Scene);
+            Assert.Equal(expected - '0', Log.Split("StartApp: showAd").Length - 1);
+            Application.LoadLevel(2);
+            Engine.Frame();
+        }
     }
 
     [Fact]

@@ -517,13 +517,15 @@ public class LevelPlayTests : World
 
         Drive(1f);
         Assert.True(Z > 2f);
-        Assert.Contains(GUI.DrawnButtons, b => b.Item2 == "Benchmark");
-        Tap(new Vector2(17, 15));
+        // The benchmark button sits in the FPS window (at 200, 300); the replay shows its figures there.
+        Tap(GUI.DrawnButtons.Single(b => b.Item2 == "Benchmark").Item1.center);
         Assert.True(Find<HUDFPS>().pilot.play);
         Assert.InRange(Z, 0f, 0.3f);
         Engine.Run(1f);
         Assert.InRange(Z, 4.5f, 5.5f);
         Assert.DoesNotContain(GUI.DrawnButtons, b => b.Item2 == "Benchmark");
+        Assert.Equal(new[] { "60.0 FPS", "Avg 60.0", "Min 60.0 Max 60.0", "Drops -1 Critical 0" },
+            GUI.DrawnLabelsAndTextures.Where(l => l.Item1 == "label" && l.Item2.x == 215f).Select(l => l.Item3));
     }
 
     [Fact]

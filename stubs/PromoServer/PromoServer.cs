@@ -5,7 +5,7 @@
 //   *.png / *.jpg / *.jpeg            -> a blank valid PNG (640x100, a wide banner)
 //   ...?game=<name>                   -> "settings*pkg*<image url>*bottom*pkg*<image url>*corner"
 //   ...?idp=<id>... (banner_.php etc.) -> "pkg*<page name><id>" (the caller appends .png/.jpg)
-//   anything else (settings_.php)     -> "true*true"
+//   anything else (settings_.php)     -> $PROMO_SETTINGS, or "true*true" (first-level ads*StartApp)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -130,7 +130,7 @@ public static class PromoServer
         else if (query.TryGetValue("idp", out string idp))
             text = PromoPackage + "*" + Path.GetFileNameWithoutExtension(path) + idp;
         else
-            text = "true*true";
+            text = Environment.GetEnvironmentVariable("PROMO_SETTINGS") ?? "true*true";
         return Response(200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(text), head_);
     }
 

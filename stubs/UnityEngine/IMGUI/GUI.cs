@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine: immediate-mode GUI (OnGUI). Nothing is drawn; each frame the loop
-// calls OnGUI once and GUI records the buttons. A tap (the mouse button, or a first touch, going
-// up) clicks the top button under it among those drawn the frame before: the lowest GUI.depth
-// first, then the first drawn; GUI.Button returns true for that button in that frame's pass.
+// calls OnGUI once and GUI records the buttons, labels (their text) and textures (their name, and
+// the part of the texture drawn) in screen coordinates; a window's contents are placed inside it.
+// A tap (the mouse button, or a first touch, going up) clicks the top button under it among those
+// drawn the frame before: the lowest GUI.depth first, then the first drawn; GUI.Button returns true
+// for that button in that frame's pass.
 using System;
 using System.Collections.Generic;
 
@@ -19,6 +21,8 @@ namespace UnityEngine
         }
 
         static List<Drawn> current = new List<Drawn>(), last = new List<Drawn>();
+        static List<(string, Rect, string)> currentOther = new List<(string, Rect, string)>(), lastOther = new List<(string, Rect, string)>();
+        static Vector2 origin;
         static MonoBehaviour owner;
         static int ownerIndex;
         static Drawn? clicked;
@@ -35,6 +39,9 @@ namespace UnityEngine
             get { foreach (Drawn d in last) yield return (d.rect, d.label); }
         }
 
+        /// <summary>The labels and textures drawn in the last frame, in drawing order: ("label", rect, text) or ("texture", rect, name).</summary>
+        public static IEnumerable<(string, Rect, string)> DrawnLabelsAndTextures { get { return lastOther; } }
+
         internal static void Pass()
         {
             clicked = null;
@@ -47,6 +54,8 @@ namespace UnityEngine
                 clicked = best;
             }
             current = new List<Drawn>();
+            currentOther = new List<(string, Rect, string)>();
+            origin = Vector2.zero;
             Engine.CallOnGUI(mb =>
             {
                 owner = mb;
@@ -55,30 +64,40 @@ namespace UnityEngine
             });
             owner = null;
             last = current;
+            lastOther = currentOther;
         }
+
+        static Rect Placed(Rect position) { return new Rect(position.x + origin.x, position.y + origin.y, position.width, position.height); }
 
         static bool Record(Rect position, string label)
         {
-            var d = new Drawn { rect = position, label = label, depth = depth, owner = owner, index = ownerIndex++ };
+            var d = new Drawn { rect = Placed(position), label = label, depth = depth, owner = owner, index = ownerIndex++ };
             current.Add(d);
             return clicked.HasValue && clicked.Value.owner == (object)owner && clicked.Value.index == d.index;
         }
 
         public static bool Button(Rect position, string text) { return Record(position, text); }
 
-        public static void Label(Rect position, string text, GUIStyle style) { }
+        public static void Label(Rect position, string text, GUIStyle style) { currentOther.Add(("label", Placed(position), text)); }
 
-        public static void DrawTexture(Rect position, Texture image) { }
+        public static void DrawTexture(Rect position, Texture image) { currentOther.Add(("texture", Placed(position), image ? image.name : "")); }
 
-        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
+        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image); }
 
-        public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords) { }
+        public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords)
+        {
+            currentOther.Add(("texture", Placed(position), (image ? image.name : "") + " [" + texCoords.x.ToString("0.###") + ", "
+                + texCoords.y.ToString("0.###") + ", " + texCoords.width.ToString("0.###") + ", " + texCoords.height.ToString("0.###") + "]"));
+        }
 
         public delegate void WindowFunction(int id);
 
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
         {
+            Vector2 outer = origin;
+            origin = new Vector2(outer.x + clientRect.x, outer.y + clientRect.y);
             func(id);
+            origin = outer;
             return clientRect;
         }
     }
