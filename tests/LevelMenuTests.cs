@@ -23,6 +23,20 @@ public class LevelMenuTests : World
 
     static void Tap(Rect r) { Tap(r.center.x, r.center.y); }
 
+    /// <summary>Frames run until the title's promo is in from the promo server (real time); a rectangle of it, by name.</summary>
+    static Rect Promo(string rect)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!SelfBanner.bannerTexture)
+        {
+            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "no promo from the promo server");
+            Engine.Frame();
+            System.Threading.Thread.Sleep(5);
+        }
+        Engine.Frame();
+        return (Rect)typeof(SelfBanner).GetField(rect, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Object.FindObjectOfType<SelfBanner>());
+    }
+
     /// <summary>Title, Start, the wheel: the level menu of a first run.</summary>
     static void ToLevelMenu()
     {
@@ -47,10 +61,13 @@ public class LevelMenuTests : World
         Assert.Equal(0, Scene);
         Assert.Same(core, Object.FindObjectsOfType<GameCore>().Single().gameObject);
 
-        // The title's promo, closed at the start, is back over the title; a tap on it opens the store.
+        // The promo comes in over the title: closed, it lets the title be; back on the title it is
+        // shown at once, and a tap on it opens the store.
+        Tap(Promo("closeRect"));
         Assert.True(Logged("Promo ShowBanner: " + PromoServer.PromoPackage) && Logged("Promo banner Close"));
-        SelfBanner promo = Object.FindObjectOfType<SelfBanner>();
-        Tap((Rect)typeof(SelfBanner).GetField("bannerRect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(promo));
+        Tap(Buttons()[0]);
+        Tap(Object.FindObjectOfType<HUD_SteeringMenu>().homeRect);
+        Tap(Promo("bannerRect"));
         Assert.True(Logged("Promo banner go to shop: " + PromoServer.PromoPackage));
         Assert.True(PlayerPrefsX.GetBool("Promo Click", false));
         Assert.Equal(PromoServer.PromoPackage, PlayerPrefs.GetString("Promo url"));
@@ -181,6 +198,7 @@ public class LevelMenuTests : World
     public void PromoBannersComeFromThePromoServerTheBottomOneOpensTheStoreAndTheBackKeyQuits()
     {
         Start("levels");
+        Tap(Promo("closeRect"));
         // The side banner of the pause and end screens, on its own here.
         AdvancedSelfBanner side = new GameObject("Side Banner").AddComponent<AdvancedSelfBanner>();
         Engine.Frame();

@@ -72,27 +72,13 @@ public abstract class World : IDisposable
         Start(program);
     }
 
-    /// <summary>
-    /// Loads scene 0 of the program as the player does; the level framework's title promo comes
-    /// from the promo server in real time: frames run until it is in, then its close is tapped.
-    /// </summary>
+    /// <summary>Loads scene 0 of the program as the player does.</summary>
     protected static void Start(string program)
     {
         if (program == "city2017") City2017Scenes.Register();
         else LevelScenes.Register();
         UnityEngine.SceneManagement.SceneManager.LoadScene(0);
         Engine.Frame();
-        if (program == "city2017") return;
-        var clock = System.Diagnostics.Stopwatch.StartNew();
-        while (!SelfBanner.bannerTexture)
-        {
-            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "no promo from the promo server");
-            Engine.Frame();
-            System.Threading.Thread.Sleep(5);
-        }
-        Rect close = (Rect)typeof(SelfBanner).GetField("closeRect", BindingFlags.Instance | BindingFlags.NonPublic)
-            .GetValue(UnityEngine.Object.FindObjectOfType<SelfBanner>());
-        Tap(close.center.x, close.center.y);
     }
 
     /// <summary>An IMGUI tap at a spot from the top left (down one frame, up the next), then a frame for the scene it loads.</summary>
