@@ -67,6 +67,9 @@ public class City2017RideTests : City2017World
         Click("Speed Limit Button");
         Engine.Run(6f);
         Assert.True(Speed > 90f, "speed " + Speed);
+        Click("Speed Limit Button");
+        Engine.Run(4f);
+        Assert.Equal(60f, Speed);
 
         Release("Gas Button");
 

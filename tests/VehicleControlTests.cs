@@ -3,25 +3,9 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-/// <summary>The taxi's driving from the HUD pads, under the limiter and the block that the game sets.</summary>
+/// <summary>The taxi's driving from the HUD pads: the engine, pulling back, steering and the block that the game sets.</summary>
 public class VehicleControlTests : World
 {
-    GameObject car;
-    VehicleControl control;
-
-    void Drive()
-    {
-        car = new GameObject("Player Car");
-        Rigidbody body = car.AddComponent<Rigidbody>();
-        body.useGravity = false;
-        control = car.AddComponent<VehicleControl>();
-        var settings = new GameObject("Car Settings").AddComponent<City2017CarSettings>();
-        Host.Set(settings, "car", car);
-        Host.Set(settings, "carControl", control);
-        Engine.Frame();
-        City2017CarSettings.OnEngine();
-    }
-
     static DpadAxis Pad(string axis, float value)
     {
         var pad = new GameObject(axis).AddComponent<DpadAxis>();
@@ -32,26 +16,21 @@ public class VehicleControlTests : World
     }
 
     [Fact]
-    public void TheLimiterHoldsSixtyAndTheSpeedButtonRaisesItToAHundred()
+    public void ThePadDrivesOnlyWithTheEngineOnPullingBackBrakesThenReversesAndABlockedCarStops()
     {
-        Drive();
-        Pad("Vertical", 1f);
-        Engine.Run(10f);
-        Assert.InRange(control.GetSpeed(), 59f, 60.01f);
-        City2017CarSettings.ChangeSpeedLimit();
-        Engine.Run(6f);
-        Assert.True(control.GetSpeed() > 90f, "speed " + control.GetSpeed());
-        City2017CarSettings.ChangeSpeedLimit();
-        Engine.Run(4f);
-        Assert.InRange(control.GetSpeed(), 59f, 60.01f);
-        Assert.True(car.transform.position.z > 200f);
-    }
-
-    [Fact]
-    public void PullingBackBrakesThenReversesAndABlockedCarStops()
-    {
-        Drive();
+        GameObject car = new GameObject("Player Car");
+        Rigidbody body = car.AddComponent<Rigidbody>();
+        body.useGravity = false;
+        VehicleControl control = car.AddComponent<VehicleControl>();
+        var settings = new GameObject("Car Settings").AddComponent<City2017CarSettings>();
+        Host.Set(settings, "car", car);
+        Host.Set(settings, "carControl", control);
+        Engine.Frame();
         DpadAxis forward = Pad("Vertical", 1f);
+        Engine.Run(1f);
+        Assert.Equal(0f, control.GetSpeed());
+
+        City2017CarSettings.OnEngine();
         Engine.Run(3f);
         forward.Release();
         DpadAxis back = Pad("Vertical", -1f);

@@ -1,6 +1,7 @@
 // Replacement for iTween: Hash, ValueTo and MoveTo (world x, y, z). Each call adds an iTween component to the target
 // that runs on the engine clock (scaled Time.deltaTime), after an optional delay, and reports through
-// SendMessage by name (onupdate with the current value, oncomplete at the end), as iTween does.
+// SendMessage by name (onupdate with the current value, oncomplete at the end), as its callers expect.
+// The eases are the ones the callers name; a call that names none eases out (fast first, slow at the end).
 using System;
 using System.Collections;
 using UnityEngine;
@@ -10,7 +11,6 @@ public class iTween : MonoBehaviour
     public enum EaseType
     {
         easeInQuad,
-        easeOutExpo,
         linear,
         spring
     }
@@ -19,7 +19,7 @@ public class iTween : MonoBehaviour
 
     [NonSerialized] Hashtable args;
     [NonSerialized] Kind kind;
-    [NonSerialized] EaseType ease = EaseType.easeOutExpo;
+    [NonSerialized] EaseType? ease;
     [NonSerialized] float time = 1f;
     [NonSerialized] float delay;
     [NonSerialized] float runningTime;
@@ -29,13 +29,9 @@ public class iTween : MonoBehaviour
     [NonSerialized] float fromValue, toValue;
     [NonSerialized] Vector3 fromPosition, toPosition;
 
+    /// <summary>Key, value, key, value, ... as a table.</summary>
     public static Hashtable Hash(params object[] args)
     {
-        if (args.Length % 2 != 0)
-        {
-            Debug.LogError("Tween Error: Hash requires an even number of arguments!");
-            return null;
-        }
         var table = new Hashtable(args.Length / 2);
         for (int i = 0; i < args.Length - 1; i += 2) table.Add(args[i], args[i + 1]);
         return table;
@@ -43,13 +39,7 @@ public class iTween : MonoBehaviour
 
     public static void ValueTo(GameObject target, Hashtable args)
     {
-        args = CleanArgs(args);
-        if (!args.Contains("from") || !args.Contains("to"))
-        {
-            Debug.LogError("iTween Error: ValueTo() requires an 'from' and 'to' property!");
-            return;
-        }
-        Launch(target, args, Kind.Value);
+        Launch(target, CleanArgs(args), Kind.Value);
     }
 
     public static void MoveTo(GameObject target, Hashtable args)
@@ -79,12 +69,10 @@ public class iTween : MonoBehaviour
 
     static float ToFloat(object value) { return Convert.ToSingle(value, System.Globalization.CultureInfo.InvariantCulture); }
 
+    // Named by the enum or by its name as a string.
     static EaseType ParseEase(object value)
     {
-        if (value is EaseType e) return e;
-        if (Enum.TryParse(value.ToString(), true, out EaseType parsed)) return parsed;
-        Debug.LogWarning("iTween: unknown ease type '" + value + "', using easeOutExpo.");
-        return EaseType.easeOutExpo;
+        return value is EaseType e ? e : (EaseType)Enum.Parse(typeof(EaseType), value.ToString(), true);
     }
 
     void Start()
@@ -164,20 +152,27 @@ public class iTween : MonoBehaviour
         target.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
     }
 
+    // The share of the way covered at p (0 to 1): the eases the callers name, and an ease-out when
+    // they name none.
     float Ease(float start, float end, float p)
     {
+        float share;
         switch (ease)
         {
             case EaseType.linear:
-                return Mathf.Lerp(start, end, p);
+                share = p;
+                break;
             case EaseType.easeInQuad:
-                return (end - start) * p * p + start;
+                share = p * p;
+                break;
             case EaseType.spring:
-                p = Mathf.Clamp01(p);
-                p = (Mathf.Sin(p * Mathf.PI * (0.2f + 2.5f * p * p * p)) * Mathf.Pow(1f - p, 2.2f) + p) * (1f + 1.2f * (1f - p));
-                return start + (end - start) * p;
+                // Past the end and back, in shrinking swings that settle on it.
+                share = 1f - Mathf.Cos(p * Mathf.PI * 2.5f) * (1f - p) * (1f - p);
+                break;
             default:
-                return (end - start) * (-Mathf.Pow(2f, -10f * p) + 1f) + start;
+                share = 1f - (1f - p) * (1f - p) * (1f - p);
+                break;
         }
+        return start + (end - start) * share;
     }
 }

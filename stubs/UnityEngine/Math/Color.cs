@@ -25,7 +25,7 @@ namespace UnityEngine
             return r.Equals(rhs.r) && g.Equals(rhs.g) && b.Equals(rhs.b) && a.Equals(rhs.a);
         }
 
-        public override int GetHashCode() { return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1); }
+        public override int GetHashCode() { return System.HashCode.Combine(r, g, b, a); }
 
         public override string ToString()
         {

@@ -75,15 +75,15 @@ namespace UnityEngine
         {
             float mag = forward.magnitude;
             // Unity also logs "Look rotation viewing vector is zero" here.
-            if (mag < Vector3.kEpsilon) return identity;
+            if (mag < Vector3.Tiny) return identity;
             Vector3 zAxis = forward / mag;
             Vector3 xAxis = Vector3.Cross(upwards, zAxis);
             float xMag = xAxis.magnitude;
-            if (xMag >= Vector3.kEpsilon)
+            if (xMag >= Vector3.Tiny)
             {
                 xAxis = xAxis / xMag;
                 Vector3 yAxis = Vector3.Cross(zAxis, xAxis);
-                if (Math.Abs(yAxis.sqrMagnitude - 1F) <= Vector3.kEpsilon)
+                if (Math.Abs(yAxis.sqrMagnitude - 1F) <= Vector3.Tiny)
                 {
                     float[,] m = {
                         { xAxis.x, yAxis.x, zAxis.x },
@@ -99,7 +99,7 @@ namespace UnityEngine
         public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
         {
             float fromMag = fromDirection.magnitude, toMag = toDirection.magnitude;
-            if (fromMag < Vector3.kEpsilon || toMag < Vector3.kEpsilon) return identity;
+            if (fromMag < Vector3.Tiny || toMag < Vector3.Tiny) return identity;
             return MatrixToQuaternion(FromToMatrix(fromDirection / fromMag, toDirection / toMag));
         }
 
@@ -284,7 +284,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
+            return HashCode.Combine(x, y, z, w);
         }
 
         public override string ToString()

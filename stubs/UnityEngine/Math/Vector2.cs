@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public struct Vector2
     {
-        public const float kEpsilon = 0.00001F;
-
         public float x;
         public float y;
 
@@ -29,7 +27,7 @@ namespace UnityEngine
         public void Normalize()
         {
             float mag = magnitude;
-            if (mag > kEpsilon) this = this / mag;
+            if (mag > Vector3.Tiny) this = this / mag;
             else this = zero;
         }
 
@@ -44,7 +42,7 @@ namespace UnityEngine
 
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
         public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-        public static bool operator ==(Vector2 lhs, Vector2 rhs) { return (lhs - rhs).sqrMagnitude < kEpsilon * kEpsilon; }
+        public static bool operator ==(Vector2 lhs, Vector2 rhs) { return (lhs - rhs).sqrMagnitude < Vector3.Tiny * Vector3.Tiny; }
         public static bool operator !=(Vector2 lhs, Vector2 rhs) { return !(lhs == rhs); }
 
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
@@ -57,7 +55,7 @@ namespace UnityEngine
             return x.Equals(rhs.x) && y.Equals(rhs.y);
         }
 
-        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
+        public override int GetHashCode() { return System.HashCode.Combine(x, y); }
 
         public override string ToString() { return "(" + Mathf.Format(x, 1) + ", " + Mathf.Format(y, 1) + ")"; }
     }

@@ -6,7 +6,8 @@ namespace UnityEngine
     // Left-handed, as in Unity: right = +X, up = +Y, forward = +Z.
     public struct Vector3
     {
-        public const float kEpsilon = 0.00001F;
+        /// <summary>Lengths below this count as zero, and vectors nearer than it as equal.</summary>
+        internal const float Tiny = 0.00001F;
 
         public float x;
         public float y;
@@ -56,7 +57,7 @@ namespace UnityEngine
         public static Vector3 Normalize(Vector3 value)
         {
             float mag = value.magnitude;
-            return mag > kEpsilon ? value / mag : zero;
+            return mag > Tiny ? value / mag : zero;
         }
 
         public void Normalize() { this = Normalize(this); }
@@ -91,7 +92,7 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-        public static bool operator ==(Vector3 lhs, Vector3 rhs) { return SqrMagnitude(lhs - rhs) < kEpsilon * kEpsilon; }
+        public static bool operator ==(Vector3 lhs, Vector3 rhs) { return SqrMagnitude(lhs - rhs) < Tiny * Tiny; }
         public static bool operator !=(Vector3 lhs, Vector3 rhs) { return !(lhs == rhs); }
 
         public override bool Equals(object other)
@@ -101,7 +102,7 @@ namespace UnityEngine
             return x.Equals(rhs.x) && y.Equals(rhs.y) && z.Equals(rhs.z);
         }
 
-        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
+        public override int GetHashCode() { return HashCode.Combine(x, y, z); }
 
         public override string ToString()
         {

@@ -3,20 +3,19 @@ namespace UnityEngine
 {
     public struct Bounds
     {
-        Vector3 m_Center;
-        Vector3 m_Extents;
+        readonly Vector3 halfSize;
 
         public Bounds(Vector3 center, Vector3 size)
         {
-            m_Center = center;
-            m_Extents = size * 0.5f;
+            this.center = center;
+            halfSize = size * 0.5f;
         }
 
-        public Vector3 center { get { return m_Center; } }
+        public Vector3 center { get; }
 
-        public Vector3 min { get { return m_Center - m_Extents; } }
+        public Vector3 min { get { return center - halfSize; } }
 
-        public Vector3 max { get { return m_Center + m_Extents; } }
+        public Vector3 max { get { return center + halfSize; } }
 
         public bool Contains(Vector3 point)
         {

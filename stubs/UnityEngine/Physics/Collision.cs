@@ -3,30 +3,30 @@ namespace UnityEngine
 {
     public struct ContactPoint
     {
-        internal Vector3 m_Point;
-        internal Vector3 m_Normal;
+        internal Vector3 at;
+        internal Vector3 facing;
 
-        public Vector3 point { get { return m_Point; } }
+        public Vector3 point { get { return at; } }
 
         /// <summary>Points from the other collider toward the one receiving the message.</summary>
-        public Vector3 normal { get { return m_Normal; } }
+        public Vector3 normal { get { return facing; } }
     }
 
     public class Collision
     {
-        internal Vector3 m_RelativeVelocity;
-        internal Rigidbody m_Rigidbody;
-        internal Collider m_Collider;
-        internal ContactPoint[] m_Contacts;
+        internal Vector3 relative;
+        internal Rigidbody otherBody;
+        internal Collider other;
+        internal ContactPoint[] points;
 
         /// <summary>The other body's velocity minus the receiver's.</summary>
-        public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
+        public Vector3 relativeVelocity { get { return relative; } }
 
-        public Collider collider { get { return m_Collider; } }
+        public Collider collider { get { return other; } }
 
         /// <summary>As in Unity: the other collider's Rigidbody object when it has one, else the collider's.</summary>
-        public GameObject gameObject { get { return m_Rigidbody != null ? m_Rigidbody.gameObject : m_Collider.gameObject; } }
+        public GameObject gameObject { get { return otherBody != null ? otherBody.gameObject : other.gameObject; } }
 
-        public ContactPoint[] contacts { get { return m_Contacts; } }
+        public ContactPoint[] contacts { get { return points; } }
     }
 }

@@ -24,13 +24,13 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        internal Vector3 m_Point;
-        internal float m_Distance;
-        internal Collider m_Collider;
+        internal Vector3 at;
+        internal float distance;
+        internal Collider hitCollider;
 
-        public Vector3 point { get { return m_Point; } set { m_Point = value; } }
+        public Vector3 point { get { return at; } set { at = value; } }
 
-        public Collider collider { get { return m_Collider; } }
+        public Collider collider { get { return hitCollider; } }
     }
 
     public static class Physics
@@ -111,11 +111,11 @@ namespace UnityEngine
                 if (!c.IsLive || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 Bounds b = c.WorldBounds();
                 if (b.Contains(origin)) continue;
-                if (!Slab(origin, d, b, out float t) || t > maxDistance || (found && t >= hit.m_Distance)) continue;
+                if (!Slab(origin, d, b, out float t) || t > maxDistance || (found && t >= hit.distance)) continue;
                 found = true;
-                hit.m_Distance = t;
-                hit.m_Point = origin + d * t;
-                hit.m_Collider = c;
+                hit.distance = t;
+                hit.at = origin + d * t;
+                hit.hitCollider = c;
             }
             return found;
         }
@@ -258,10 +258,10 @@ namespace UnityEngine
         {
             return new Collision
             {
-                m_Collider = other,
-                m_Rigidbody = otherBody,
-                m_RelativeVelocity = relative,
-                m_Contacts = exit ? new ContactPoint[0] : new[] { new ContactPoint { m_Point = point, m_Normal = normal } },
+                other = other,
+                otherBody = otherBody,
+                relative = relative,
+                points = exit ? new ContactPoint[0] : new[] { new ContactPoint { at = point, facing = normal } },
             };
         }
 

@@ -6,9 +6,9 @@ namespace UnityEngine.UI
 {
     public abstract class Graphic : UIBehaviour
     {
-        [SerializeField] Color m_Color = Color.white;
+        [SerializeField] Color tint = Color.white;
 
-        public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+        public virtual Color color { get { return tint; } set { tint = value; } }
 
         /// <summary>A UI element always has a RectTransform; a plain one is upgraded on first use.</summary>
         public RectTransform rectTransform
@@ -35,28 +35,28 @@ namespace UnityEngine.UI
     {
         public enum OriginHorizontal { Left = 0, Right = 1 }
 
-        [SerializeField] Sprite m_Sprite;
-        [SerializeField] float m_FillAmount = 1f;
-        [SerializeField] int m_FillOrigin;
+        [SerializeField] Sprite image;
+        [SerializeField] float fill = 1f;
+        [SerializeField] int fillFrom;
 
-        public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
+        public Sprite sprite { get { return image; } set { image = value; } }
 
-        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
 
-        public int fillOrigin { get { return m_FillOrigin; } set { m_FillOrigin = value; } }
+        public int fillOrigin { get { return fillFrom; } set { fillFrom = value; } }
     }
 
     public class Text : MaskableGraphic
     {
-        [SerializeField] string m_Text = "";
+        [SerializeField] string shown = "";
 
-        public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+        public virtual string text { get { return shown; } set { shown = value ?? ""; } }
     }
 
     public class Outline : UIBehaviour
     {
-        [SerializeField] Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
+        [SerializeField] Color outlineColor = new Color(0f, 0f, 0f, 0.5f);
 
-        public Color effectColor { get { return m_EffectColor; } set { m_EffectColor = value; } }
+        public Color effectColor { get { return outlineColor; } set { outlineColor = value; } }
     }
 }
