@@ -96,21 +96,13 @@ public static class Program
             case "press" when a.Length >= 2:
             case "release" when a.Length >= 2:
             case "click" when a.Length >= 2:
-                {
-                    GameObject go = Host.FindAny(string.Join(" ", a.Skip(1)));
-                    if (go == null) { Console.WriteLine("no such object"); return true; }
-                    if (!Host.Pointer(go, a[0])) { Console.WriteLine("no such object on screen (it has no size)"); return true; }
-                    break;
-                }
             case "drag" when a.Length >= 4:
                 {
-                    GameObject go = Host.FindAny(string.Join(" ", a.Skip(1).Take(a.Length - 3)));
+                    bool drag = a[0] == "drag";
+                    GameObject go = Host.FindAny(string.Join(" ", a.Skip(1).Take(a.Length - (drag ? 3 : 1))));
                     if (go == null) { Console.WriteLine("no such object"); return true; }
-                    if (!Host.Pointer(go, "drag", new Vector2(F(a[a.Length - 2]), F(a[a.Length - 1]))))
-                    {
-                        Console.WriteLine("no such object on screen (it has no size)");
-                        return true;
-                    }
+                    Vector2 delta = drag ? new Vector2(F(a[a.Length - 2]), F(a[a.Length - 1])) : default(Vector2);
+                    if (!Host.Pointer(go, a[0], delta)) { Console.WriteLine("no such object on screen (it has no size)"); return true; }
                     break;
                 }
             case "show" when a.Length >= 2:

@@ -23,16 +23,22 @@ public class LevelMenuTests : World
 
     static void Tap(Rect r) { Tap(r.center.x, r.center.y); }
 
-    /// <summary>Frames run until the title's promo is in from the promo server (real time); a rectangle of it, by name.</summary>
-    static Rect Promo(string rect)
+    /// <summary>Frames run until the promo server's answers are in (real time, at most 30 s).</summary>
+    static void UntilServed(Func<bool> done, string what)
     {
         var clock = Stopwatch.StartNew();
-        while (!SelfBanner.bannerTexture)
+        while (!done())
         {
-            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "no promo from the promo server");
+            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "no " + what + " from the promo server");
             Engine.Frame();
             System.Threading.Thread.Sleep(5);
         }
+    }
+
+    /// <summary>Frames run until the title's promo is in; a rectangle of it, by name.</summary>
+    static Rect Promo(string rect)
+    {
+        UntilServed(() => SelfBanner.bannerTexture, "promo");
         Engine.Frame();
         return (Rect)typeof(SelfBanner).GetField(rect, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Object.FindObjectOfType<SelfBanner>());
     }
@@ -128,13 +134,7 @@ public class LevelMenuTests : World
     {
         Environment.SetEnvironmentVariable("PROMO_SETTINGS", reply);
         ToLevelMenu();
-        var clock = Stopwatch.StartNew();
-        while (Server.ShowFirstLevelAds() != reply.StartsWith("true") || Server.ShowStartapp() != reply.EndsWith("true"))
-        {
-            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "no settings from the server");
-            Engine.Frame();
-            System.Threading.Thread.Sleep(5);
-        }
+        UntilServed(() => Server.ShowFirstLevelAds() == reply.StartsWith("true") && Server.ShowStartapp() == reply.EndsWith("true"), "settings");
         Rect level0 = Buttons()[1];
         foreach (char expected in shown)
         {
@@ -203,13 +203,7 @@ public class LevelMenuTests : World
         AdvancedSelfBanner side = new GameObject("Side Banner").AddComponent<AdvancedSelfBanner>();
         Engine.Frame();
         side.Show(false, "Side");
-        var clock = Stopwatch.StartNew();
-        while (Buttons().Length < 4)
-        {
-            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "no banners from the promo server");
-            Engine.Frame();
-            System.Threading.Thread.Sleep(5);
-        }
+        UntilServed(() => Buttons().Length >= 4, "banners");
         Rect sideRect = Buttons()[2];
         Assert.Equal(new[] { Screen.width - sideRect.width, Screen.width }, new[] { sideRect.x, Buttons()[1].width });
         Object.Destroy(side.gameObject); // its own bottom banner (depth -10) lies over the title's

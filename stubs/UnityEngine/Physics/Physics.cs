@@ -24,13 +24,11 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        internal Vector3 at;
         internal float distance;
-        internal Collider hitCollider;
 
-        public Vector3 point { get { return at; } set { at = value; } }
+        public Vector3 point { get; set; }
 
-        public Collider collider { get { return hitCollider; } }
+        public Collider collider { get; internal set; }
     }
 
     public static class Physics
@@ -114,8 +112,8 @@ namespace UnityEngine
                 if (!Slab(origin, d, b, out float t) || t > maxDistance || (found && t >= hit.distance)) continue;
                 found = true;
                 hit.distance = t;
-                hit.at = origin + d * t;
-                hit.hitCollider = c;
+                hit.point = origin + d * t;
+                hit.collider = c;
             }
             return found;
         }
@@ -258,10 +256,10 @@ namespace UnityEngine
         {
             return new Collision
             {
-                other = other,
+                collider = other,
                 otherBody = otherBody,
-                relative = relative,
-                points = exit ? new ContactPoint[0] : new[] { new ContactPoint { at = point, facing = normal } },
+                relativeVelocity = relative,
+                contacts = exit ? new ContactPoint[0] : new[] { new ContactPoint { point = point, normal = normal } },
             };
         }
 
