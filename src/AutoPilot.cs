@@ -40,11 +40,12 @@ public class AutoPilot : MonoBehaviour {
 		} else {
 			if (play) {
 				// Increment comes first, so playback continues from frame 1 after StartAutoPlay
-				// placed frame 0; at count it stops on the last frame.
+				// placed frame 0; at count or at the first slot never recorded (its rotation is
+				// all zero) it stops on the last recorded frame.
 				id ++;
-                if ( id >= count ) {
+                if ( id >= count || rotation [id].Equals (new Quaternion ()) ) {
                     play = false;
-                    id = count - 1;
+                    id --;
                 }
 				target.transform.position = position [id];
 				target.transform.rotation = rotation [id];

@@ -183,7 +183,7 @@ public class CheckPointPlus : MonoBehaviour
 					// Remembers where to resume, so the commands before the sleep run only once.
 					lastId = i+1;
 					// A missing or non-numeric value after "Sleep" throws here.
-					sleepTime = float.Parse(nextTargetFuntcionName[i].Split(',')[1]);
+					sleepTime = float.Parse(nextTargetFuntcionName[i].Split(',')[1], System.Globalization.CultureInfo.InvariantCulture);
 					Debug.Log("sleepTime " + sleepTime);
 					// Run by the level core, since a reached stop destroys itself before the sleep ends.
 					LevelCore.INSTANCE.StartCoroutine(Sleep());

@@ -33,14 +33,15 @@ public class CollisionAction : MonoBehaviour {
     {
         if (other.gameObject.name == characterName)
         {
+            lastId = 0;
             SendMessages();
         }
     }
     void SendMessages()
     {
         int n = nextTargetObject.Length;
-        // Starts at lastId so a chain resumed after a Sleep continues past it. lastId is never
-        // reset, so a later trigger entry also resumes from there rather than from the start.
+        // Starts at lastId so a chain resumed after a Sleep continues past it; a new trigger
+        // entry starts from the first entry.
         for (int i = lastId; i < n; i++)
         {
             if (nextTargetObject[i])
@@ -77,7 +78,7 @@ public class CollisionAction : MonoBehaviour {
                     // Remembers where to resume, then stops this pass; Sleep() calls SendMessages
                     // again once the wait is over.
                     lastId = i+1;
-                    sleepTime = float.Parse(nextTargetFuntcionName[i].Split(',')[1]);
+                    sleepTime = float.Parse(nextTargetFuntcionName[i].Split(',')[1], System.Globalization.CultureInfo.InvariantCulture);
                     Debug.Log("sleepTime " + sleepTime);
                     StartCoroutine(Sleep());
                     break;

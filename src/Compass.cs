@@ -195,7 +195,7 @@ public class Compass : MonoBehaviour {
             // carries a Waypoint.
             if ((activeWeypointId%2) == 1)
             {
-                test = Instantiate(super_checkpoint_prefab[levelId], activeWaypoint[activeWeypointId].gameObject.transform.position, activeWaypoint[activeWeypointId].gameObject.transform.rotation);
+                test = Instantiate(super_checkpoint_prefab[Mathf.Max(levelId - 1, 0)], activeWaypoint[activeWeypointId].gameObject.transform.position, activeWaypoint[activeWeypointId].gameObject.transform.rotation);
                 test.SetActive(true);
                 test.gameObject.transform.LookAt(activeWaypoint[activeWeypointId - 1], cam.transform.up);
             }

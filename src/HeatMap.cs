@@ -46,9 +46,9 @@ public class HeatMap : MonoBehaviour {
                 // (25,0,35).
                 go.transform.localPosition = new Vector3(i * resolution+resolution/2f, 0, j * resolution + resolution / 2f);
                 go.transform.localScale = new Vector3(resolution, resolution, resolution);
-                // Query rect's corner is the cube's world position, spanning resolution on x and
-                // z.
-                int count = GetObjectCount( new Rect( go.transform.position.x, go.transform.position.z,  resolution, resolution ));
+                // Query rect is the cube's square: from its world position half a cell back on x
+                // and z, spanning resolution.
+                int count = GetObjectCount( new Rect( go.transform.position.x - resolution / 2f, go.transform.position.z - resolution / 2f,  resolution, resolution ));
                 counter.objectCount = count;
                 // Empty cells are removed, so only occupied cells remain.
                 if (count == 0) {

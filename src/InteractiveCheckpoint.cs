@@ -33,6 +33,7 @@ public class InteractiveCheckpoint : MonoBehaviour
 		Debug.Log("OnTriggerEnter: " + other.gameObject.name);
 		if (other.gameObject.name == characterName)
 		{
+			lastId = 0;
 			SendMessages();
         }		
 	}
@@ -40,7 +41,8 @@ public class InteractiveCheckpoint : MonoBehaviour
 	private void SendMessages()
 	{
 		int num = nextTargetObject.Length;
-		// lastId lets a run resume after a Sleep entry instead of starting over.
+		// lastId lets a run resume after a Sleep entry instead of starting over; a new trigger entry
+		// starts from the first entry.
 		for (var i = lastId; i < num; i++)
 		{
             
@@ -74,7 +76,7 @@ public class InteractiveCheckpoint : MonoBehaviour
 					// Sleep stops the loop and a coroutine later resumes from the next entry, so
 					// entries after it run only once the delay has passed.
 					lastId = i + 1;
-					sleepTime = float.Parse(nextTargetFuntcionName[i].Split(',')[1]);
+					sleepTime = float.Parse(nextTargetFuntcionName[i].Split(',')[1], System.Globalization.CultureInfo.InvariantCulture);
 					Debug.Log("sleepTime " + sleepTime);
 					StartCoroutine(Sleep());
 					break;

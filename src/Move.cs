@@ -31,7 +31,7 @@ public class Move : MonoBehaviour {
 				if(isLocal){
 					transform.Rotate(Time.deltaTime*speed.x, Time.deltaTime*speed.y, Time.deltaTime*speed.z, Space.Self);
 				}else{
-					transform.Rotate(Time.deltaTime*speed.x, Time.deltaTime*speed.y, Time.deltaTime*speed.z);
+					transform.Rotate(Time.deltaTime*speed.x, Time.deltaTime*speed.y, Time.deltaTime*speed.z, Space.World);
 				}
 			}else{
 				if(isLocal){
@@ -43,7 +43,7 @@ public class Move : MonoBehaviour {
 						transform.localPosition = new Vector3(transform.localPosition.x, Mathf.PingPong(Time.time*0.3f, speed.y), transform.localPosition.z);
 					}
 				}else{
-					transform.Translate(Time.deltaTime*speed.x, Time.deltaTime*speed.y, Time.deltaTime*speed.z);
+					transform.Translate(Time.deltaTime*speed.x, Time.deltaTime*speed.y, Time.deltaTime*speed.z, Space.World);
 				}
 			}
 		}

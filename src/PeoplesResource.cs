@@ -43,7 +43,7 @@ public class PeoplesResource : MonoBehaviour
 
 		public static GameObject getPrefab (int id)
 		{
-				if (id < INSTANCE.prefabs.Length-1)
+				if (id < INSTANCE.prefabs.Length)
 						return INSTANCE.prefabs [id];
 				else
 						return null;

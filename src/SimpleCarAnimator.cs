@@ -75,7 +75,7 @@ public class SimpleCarAnimator : MonoBehaviour
 		}
 
 		transform.position = Vector3.Lerp(current.transform.position, next.transform.position, 0.5f);
-		Quaternion rotation = Quaternion.LookRotation(current.transform.position - next.transform.position);
+		Quaternion rotation = Quaternion.LookRotation(next.transform.position - current.transform.position);
 		transform.rotation = rotation ;
 
 		if(WPindexPointer+1 == waypoints.Length)
@@ -96,9 +96,10 @@ public class SimpleCarAnimator : MonoBehaviour
 
 		if(functionState == 0)
 			Accell();
-		// Runs every frame while in state 1, starting a new Slow each time. Code before a
-		// coroutine's first yield runs at once, so each frame applies one braking step.
-		if(functionState == 1)
+		// Runs every frame while in state 1 until the car has stopped, starting a new Slow each
+		// time. Code before a coroutine's first yield runs at once, so each frame applies one
+		// braking step.
+		if(functionState == 1 && currentSpeed > 0)
 			StartCoroutine(Slow());
 	    
 		// Re-read every frame so the index advanced by OnTriggerEnter2 takes effect.
@@ -109,7 +110,7 @@ public class SimpleCarAnimator : MonoBehaviour
 	{
 		// A counter reset to 0 toggles both flashes at 10, 20 … 80, which is eight toggles, so
 		// they end as they began. Starting at 100 keeps it idle.
-		if(nextPointFlashCounter < 80)
+		if(nextPointFlashCounter < 80 && flashFront)
 		{
 			nextPointFlashCounter +=1 ;
 			if(nextPointFlashCounter % 10 == 0)
@@ -191,8 +192,6 @@ public class SimpleCarAnimator : MonoBehaviour
 		
 		if(currentSpeed <= minSpeed) {
 			currentSpeed = 0;
-			// Slows started during this wait see speed 0 and also wait, so state 0 can be set
-			// again afterwards.
 			yield return new WaitForSeconds (stopTime);
 			functionState = 0 ;		
 		}

@@ -61,7 +61,7 @@ public class SimplePeopleAnimator : MonoBehaviour
 		
 		if(functionState == 0)
 			Accell();
-		if(functionState == 1)
+		if(functionState == 1 && currentSpeed > 0)
 			StartCoroutine(Slow());
 
 				waypoint = waypoints[WPindexPointer] ;

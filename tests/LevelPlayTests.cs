@@ -446,6 +446,10 @@ public class LevelPlayTests : World
         Transform hook = GameObject.Find("Crane Hook").transform, windmill = GameObject.Find("Windmill").transform;
         Material billboard = GameObject.Find("Billboard").GetComponent<Renderer>().sharedMaterial;
         Assert.Equal("closed", gate.currentStateName);
+        // A tilted hook still goes straight down; on a device with a decimal comma "Sleep,0.5" is half a second.
+        hook.rotation = Quaternion.Euler(0, 0, 90);
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
         Hold(Gas);
         Until(() => gate.currentStateName == "open");
         Assert.True(Host.FindAny("Detour Sign").activeSelf && !Host.FindAny("Barrier Tape").activeSelf);
@@ -454,12 +458,19 @@ public class LevelPlayTests : World
         Assert.Equal(y, hook.position.y);
         Engine.Run(0.1f);
         Assert.True(hook.position.y < y, "the hook did not start after the sleep");
+        System.Globalization.CultureInfo.CurrentCulture = culture;
         Until(() => gate.currentStateName == "close");
         Lift();
+        Hold(Brake, 1);
         Engine.Run(1.05f);
         y = hook.position.y;
         Engine.Run(0.5f);
         Assert.Equal(y, hook.position.y);
+        // Backing through the gate's trigger runs its chain again from the start.
+        Lift(1);
+        Hold(Back);
+        Until(() => gate.currentStateName == "open", 20f);
+        Lift();
         Assert.NotEqual(0f, windmill.eulerAngles.z);
         Assert.NotEqual(Vector2.zero, billboard.mainTextureOffset);
     }
@@ -473,6 +484,7 @@ public class LevelPlayTests : World
         SimplePeopleAnimator walker = Find<SimplePeopleAnimator>();
         Engine.Run(0.5f);
         Assert.False(traffic.carObject.activeSelf || driver.enabled || walker.enabled || walker.people.activeSelf);
+        Assert.True(Vector3.Dot(traffic.transform.forward, driver.waypoints[driver.WPindexPointer].position - traffic.transform.position) > 0, "placed facing away from its waypoint");
 
         // On the crossing (z 17.5) the car's zone shows them and they go round, until they meet the car.
         DriveAndStop(2f);
@@ -517,6 +529,13 @@ public class LevelPlayTests : World
 
         Drive(1f);
         Assert.True(Z > 2f);
+        // The recorder's own short drive played back ends on its last recorded pose.
+        recorder.record = false;
+        Vector3 end = Car.transform.position;
+        recorder.StartAutoPlay();
+        Until(() => !recorder.play);
+        Assert.NotEqual(new Quaternion(), Car.transform.rotation);
+        Assert.True(Vector3.Distance(end, Car.transform.position) < 0.5f);
         // The benchmark button sits in the FPS window (at 200, 300); the replay shows its figures there.
         Tap(GUI.DrawnButtons.Single(b => b.Item2 == "Benchmark").Item1.center);
         Assert.True(Find<HUDFPS>().pilot.play);
