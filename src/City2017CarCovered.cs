@@ -71,7 +71,7 @@ public class City2017CarCovered : MonoBehaviour {
                 string playerName = PlayerPrefs.GetString("Car_player_name");
                 CarShopPrefab car = City2017CarManager.GetCarDataById(City2017CarManager.GetCarIdp(playerName));
                 carManager.SetCarTargetPosition(carTransform);
-                carManager.ShowShop(gameObject, car.name, car.price, car.speed, car.fuel, car.condition);
+                carManager.ShowShop(gameObject, carCodeName, price, carSpeed, carFuel, carCondition);
             }
         }
     }

@@ -193,6 +193,7 @@ public class City2017CarManager : MonoBehaviour
                 shopCar.transform.DOKill();
                 CancelInvoke("ShowBack");
                 CancelInvoke("StartCarAnimation");
+                CancelInvoke("ShowStartPosition");
 
                 // The scale tween captures the prefab's own scale before it is set to zero below,
                 // so the car grows from nothing back to full size.
@@ -227,6 +228,7 @@ public class City2017CarManager : MonoBehaviour
 
     private void ShowCarLensFlares()
     {
+        if (!shopCar) return;
         LensFlare[] lensFlares = shopCar.GetComponentsInChildren<LensFlare>();
         foreach (var lf in lensFlares)
         {
@@ -564,7 +566,7 @@ public class City2017CarManager : MonoBehaviour
     public static void ShowPrevCar()
     {
         visibleCarId--;
-        if (visibleCarId == -1)
+        if (visibleCarId < 0)
         {
             visibleCarId = visibleCarCount - 1;
         }
@@ -617,11 +619,11 @@ public class City2017CarManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Kills tweens whose target is the GameObject; the turntable tweens target its transform.
+    /// Kills the turntable tweens, which target the car's transform.
     /// </summary>
     public static void KillAnimation()
     {
-        DOTween.Kill(INSTANCE.shopCar);
+        DOTween.Kill(INSTANCE.shopCar.transform);
         INSTANCE.CancelInvoke("StartCarAnimation");
     }
 

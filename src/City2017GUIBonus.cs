@@ -81,12 +81,11 @@ public class City2017GUIBonus : MonoBehaviour
 	{
 		if (City2017ADS.AdsRewardedIsAvailable() || City2017ADS.AdsIsAvailable())
 		{
-			City2017Stats.SendNewEvent("CornerBonus - Ad - NotAvailable");
-
             bonusIsAvaliable = true;
 		}
 		else
 		{
+			City2017Stats.SendNewEvent("CornerBonus - Ad - NotAvailable");
             bonusIsAvaliable = false;
             // With no advert available, the caller still gets HideComplete after two seconds.
             this.Invoke("HideBonusComplete", 2.0f);

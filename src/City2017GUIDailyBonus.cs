@@ -202,6 +202,8 @@ public class City2017GUIDailyBonus : MonoBehaviour {
 	}
 
 	public void Hide () {
+		// One press pays: the shrinking button takes no more.
+		playButton.GetComponent<Button> ().enabled = false;
 		for (int i = 0; i < dayCount; i++) {
 			dayCaption[i].GetComponent<Text>().DOColor(whiteDisable, 0.5f);
 			payCaption[i].GetComponent<Text>().DOColor(goldDisable, 0.5f);

@@ -256,8 +256,11 @@ public class City2017GUIStart : MonoBehaviour {
 		
 		if(City2017ADS.AdsRewardedIsAvailable()) {
 			
-			// Handlers are attached only for the rewarded path; the complete and incomplete
-			// handlers detach all three.
+			// Handlers are attached only for the rewarded path, once however often it is pressed;
+			// the complete and incomplete handlers detach all three.
+			City2017ADS.RewardedAdsStartShow -= new City2017ADS.adsDelegate(RewardedAdsStartShow);
+			City2017ADS.RewardedAdComplete -= new City2017ADS.adsDelegate(RewardedAdComplete);
+			City2017ADS.RewardedAdInComplete -= new City2017ADS.adsDelegate(RewardedAdInComplete);
 			City2017ADS.RewardedAdsStartShow += new City2017ADS.adsDelegate(RewardedAdsStartShow);
 			City2017ADS.RewardedAdComplete += new City2017ADS.adsDelegate(RewardedAdComplete);
 			City2017ADS.RewardedAdInComplete += new City2017ADS.adsDelegate(RewardedAdInComplete);

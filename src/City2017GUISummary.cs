@@ -172,7 +172,7 @@ public class City2017GUISummary : MonoBehaviour
         }
         else
         {
-			City2017Stats.SendNewEvent("Screen - Summary - Ad - Available");
+			City2017Stats.SendNewEvent("Screen - Summary - Ad - NotAvailable");
         }
 
     }
@@ -227,8 +227,11 @@ public class City2017GUISummary : MonoBehaviour
         // without waiting for it to be watched.
         if (City2017ADS.AdsRewardedIsAvailable() == true)
         {
-            // Handlers are added on every call and removed only when the ad reports back, so
-            // repeated calls before a callback would stack them.
+            // Handlers are removed before they are added, so repeated calls before a callback keep
+            // one of each; the ad's report removes them.
+            City2017ADS.RewardedAdsStartShow -= RewardedAdsStartShow;
+            City2017ADS.RewardedAdComplete -= RewardedAdComplete;
+            City2017ADS.RewardedAdInComplete -= RewardedAdInComplete;
             City2017ADS.RewardedAdsStartShow += RewardedAdsStartShow;
             City2017ADS.RewardedAdComplete += RewardedAdComplete;
             City2017ADS.RewardedAdInComplete += RewardedAdInComplete;

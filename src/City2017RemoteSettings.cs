@@ -35,6 +35,11 @@ public class City2017RemoteSettings : MonoBehaviour
         RemoteSettingsUpdated();
     }
 
+    void OnDestroy()
+    {
+        RemoteSettings.Updated -= RemoteSettingsUpdated;
+    }
+
     void RemoteSettingsUpdated()
     {
 
@@ -58,14 +63,14 @@ public class City2017RemoteSettings : MonoBehaviour
         Debug.Log("FuelPrice: " + RemoteSettings.GetFloat("FuelPrice"));
 
 
-        // A key missing from remote settings reads as false or 0, which replaces the defaults
-        // above.
-        ShowBonusFuel = RemoteSettings.GetBool("ShowBonusFuel");
-        ShowBonusHealt = RemoteSettings.GetBool("ShowBonusHealt");
-        ShowBonusMoney = RemoteSettings.GetBool("ShowBonusMoney");
-        AggressiveAdTime = RemoteSettings.GetFloat("AggressiveAdTime");
-        AggressiveAdMinTime = RemoteSettings.GetFloat("AggressiveAdMinTime");
-        AggressiveAdTickCounter = RemoteSettings.GetFloat("AggressiveAdTickCounter");
+        // A key missing from remote settings keeps the value held so far (at first the defaults
+        // above).
+        ShowBonusFuel = RemoteSettings.GetBool("ShowBonusFuel", ShowBonusFuel);
+        ShowBonusHealt = RemoteSettings.GetBool("ShowBonusHealt", ShowBonusHealt);
+        ShowBonusMoney = RemoteSettings.GetBool("ShowBonusMoney", ShowBonusMoney);
+        AggressiveAdTime = RemoteSettings.GetFloat("AggressiveAdTime", AggressiveAdTime);
+        AggressiveAdMinTime = RemoteSettings.GetFloat("AggressiveAdMinTime", AggressiveAdMinTime);
+        AggressiveAdTickCounter = RemoteSettings.GetFloat("AggressiveAdTickCounter", AggressiveAdTickCounter);
         // An ad time under 10 resets the pair to 90 and 0.
         if (AggressiveAdTime < 10)
         {
@@ -83,18 +88,18 @@ public class City2017RemoteSettings : MonoBehaviour
         {
             AggressiveAdTickCounter = 1;
         }
-        AggressiveAdImportScreenCarBuy = RemoteSettings.GetBool("AggressiveAdImportScreenCarBuy");
-        AggressiveAdImportScreenFuel = RemoteSettings.GetBool("AggressiveAdImportScreenFuel");
-        AggressiveAdImportScreenService = RemoteSettings.GetBool("AggressiveAdImportScreenService");
-        AggressiveAdImportScreenAssistance = RemoteSettings.GetBool("AggressiveAdImportScreenAssistance");
-        AggressiveAdImportScreenSummary = RemoteSettings.GetBool("AggressiveAdImportScreenSummary");
-        CarDestroyMin = RemoteSettings.GetFloat("CarDestroyMin");
-        CarDestroyMid = RemoteSettings.GetFloat("CarDestroyMid");
-        CarDestroyMax = RemoteSettings.GetFloat("CarDestroyMax");
-        FuelConsumption = RemoteSettings.GetFloat("FuelConsumption");
-        NitroFuelConsumption = RemoteSettings.GetFloat("NitroFuelConsumption");
-        FuelPrice = RemoteSettings.GetFloat("FuelPrice");
-        PriceDiscount = RemoteSettings.GetFloat("PriceDiscount");
-        PriceBonus = RemoteSettings.GetFloat("PriceBonus");
+        AggressiveAdImportScreenCarBuy = RemoteSettings.GetBool("AggressiveAdImportScreenCarBuy", AggressiveAdImportScreenCarBuy);
+        AggressiveAdImportScreenFuel = RemoteSettings.GetBool("AggressiveAdImportScreenFuel", AggressiveAdImportScreenFuel);
+        AggressiveAdImportScreenService = RemoteSettings.GetBool("AggressiveAdImportScreenService", AggressiveAdImportScreenService);
+        AggressiveAdImportScreenAssistance = RemoteSettings.GetBool("AggressiveAdImportScreenAssistance", AggressiveAdImportScreenAssistance);
+        AggressiveAdImportScreenSummary = RemoteSettings.GetBool("AggressiveAdImportScreenSummary", AggressiveAdImportScreenSummary);
+        CarDestroyMin = RemoteSettings.GetFloat("CarDestroyMin", CarDestroyMin);
+        CarDestroyMid = RemoteSettings.GetFloat("CarDestroyMid", CarDestroyMid);
+        CarDestroyMax = RemoteSettings.GetFloat("CarDestroyMax", CarDestroyMax);
+        FuelConsumption = RemoteSettings.GetFloat("FuelConsumption", FuelConsumption);
+        NitroFuelConsumption = RemoteSettings.GetFloat("NitroFuelConsumption", NitroFuelConsumption);
+        FuelPrice = RemoteSettings.GetFloat("FuelPrice", FuelPrice);
+        PriceDiscount = RemoteSettings.GetFloat("PriceDiscount", PriceDiscount);
+        PriceBonus = RemoteSettings.GetFloat("PriceBonus", PriceBonus);
     }
 }

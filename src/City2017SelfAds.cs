@@ -84,13 +84,6 @@ public class City2017SelfAds : MonoBehaviour {
                 cornerBannerImageURL = list[5];
                 cornerBannerCodeName = list[6];
 
-                // Copying into the serialized fallbacks lets the getters return the fetched names
-                // even if an image download fails.
-                staticBottomBannerGameName = bottomBannerGameName;
-                staticCornerBannerGameName = cornerBannerGameName;
-                staticBottomBannerCodeName = bottomBannerCodeName;
-                staticCornerBannerCodeName = cornerBannerCodeName;
-
                 // Both images download concurrently; each sets only its own IsOk flag.
                 StartCoroutine(DownloadBottomImage(bottomBannerImageURL));
 

@@ -59,6 +59,7 @@ public class City2017BootTests : City2017World
         Assert.True(Logged("***** GOT NEW REMOTE SETTINGS ******"));
         Assert.Equal(200f, City2017RemoteSettings.FuelConsumption);
         Assert.Equal(20f, City2017RemoteSettings.FuelPrice);
+        Assert.True(City2017RemoteSettings.ShowBonusMoney && City2017RemoteSettings.PriceDiscount == 0.5f, "a key left out lost its default");
         Engine.Run(0.5f);
         Assert.True(Logged("Screen - DailyBonus - Show"));
 
@@ -74,6 +75,7 @@ public class City2017BootTests : City2017World
         LastRun(1, 1);
         Start("city2017");
         Engine.Run(8f);
+        Click("Bonus Play Button");
         Click("Bonus Play Button");
         // Shrunk to nothing in half a second, the button is out of the pointer's reach.
         Engine.Run(0.5f);

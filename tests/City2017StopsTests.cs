@@ -141,7 +141,7 @@ public class City2017StopsTests : City2017World
         Assert.True(Active("Car Shop"));
         Assert.Equal(CarStatus.Pause, City2017CarSettings.GetCarStatus());
         Assert.True(CityMixer.GetFloat("vol", out float muted) && muted == -80f);
-        Click("Shop Next Button");
+        // The shop opens on the spot's own car.
         Engine.Run(3f);
         Assert.Equal("买 - 5,000", Text("Shop Buy Mini Button"));
         float wallet = Wallet;
@@ -164,9 +164,12 @@ public class City2017StopsTests : City2017World
     {
         PlayerPrefs.SetFloat("Wallet_", 3000f);
         ToCoveredCar();
-        Assert.Equal("选择一辆车", Text("Shop Caption"));
+        Assert.Equal("买一辆车", Text("Shop Caption"));
         Click("Shop Prev Button");
         Click("Shop Next Button");
+        Engine.Run(2f);
+        Assert.Equal("选择一辆车", Text("Shop Caption"));
+        Click("Shop Prev Button");
         Engine.Run(2f);
         Assert.Equal("买 - 15,000", Text("Shop Buy Button"));
         Click("Shop Next Button");

@@ -2,7 +2,7 @@
 // come from a key=value file that ships with the game (src/RemoteSettings.txt): the file named by
 // REMOTE_SETTINGS_FILE, else RemoteSettings.txt in the program's folder, else src/RemoteSettings.txt
 // found by walking up from the current directory. It is read on first use; Updated fires once, on
-// the first frame after a handler subscribes. A key that is absent reads 0/false.
+// the first frame after a handler subscribes. A key that is absent reads the caller's default (0/false).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -55,14 +55,14 @@ namespace UnityEngine
             catch (Exception e) { Engine.Report(e); }
         }
 
-        public static bool GetBool(string key)
+        public static bool GetBool(string key, bool defaultValue = false)
         {
-            return Load().TryGetValue(key, out string v) && bool.TryParse(v, out bool b) && b;
+            return Load().TryGetValue(key, out string v) && bool.TryParse(v, out bool b) ? b : defaultValue;
         }
 
-        public static float GetFloat(string key)
+        public static float GetFloat(string key, float defaultValue = 0f)
         {
-            return Load().TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0f;
+            return Load().TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
         }
 
         static Dictionary<string, string> Load()
@@ -72,7 +72,7 @@ namespace UnityEngine
             string file = FindFile();
             if (file == null || !File.Exists(file))
             {
-                Debug.LogWarning("RemoteSettings: no settings file" + (file == null ? "" : " at " + file) + "; every key reads 0/false");
+                Debug.LogWarning("RemoteSettings: no settings file" + (file == null ? "" : " at " + file) + "; every key reads its default");
                 return values;
             }
             foreach (string raw in File.ReadAllLines(file))
