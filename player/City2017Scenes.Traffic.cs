@@ -220,8 +220,8 @@ public static partial class City2017Scenes
     /// A crossing light on a two-lane piece: the holder (disabled) keeps the lamp modules, its
     /// child "TrafficLight" runs the cycle and makes the detector cubes; at scale 10 the cubes of
     /// pair 1-2 stand in the lanes 10-15 before the middle, and its own trigger, which counts the
-    /// bumpers in the crossing, covers 5 each way. Modules 3 and 4 are this road's lamps (red
-    /// while cubes 1-2 stand), 1 and 2 those of the crossing road.
+    /// bumpers in the crossing, covers 5 each way. Modules 1 and 2 are this road's lamps (red
+    /// while cubes 1-2 stand), 3 and 4 those of the crossing road.
     /// </summary>
     static void TrafficLight(GameObject piece)
     {

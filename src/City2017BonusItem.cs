@@ -105,5 +105,7 @@ public class City2017BonusItem : MonoBehaviour {
 		Debug.Log ("Destroy Bonus");
 		City2017BonusMenager.DestroyBonus ();
 		Destroy(this.gameObject);
+		// Further physics steps of this frame must not count it again.
+		enabled = false;
 	}
 }

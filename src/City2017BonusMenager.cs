@@ -56,10 +56,11 @@ public class City2017BonusMenager : MonoBehaviour {
 		if (City2017CarRespawn.IsLocked ()) {
 			return null;
 		}
-		// The count goes up even when CreateBonusObject returns null, since it has refused the
-		// spawn after the counter changed; DestroyBonus floors the count at zero.
-		bonusCount++;
-		return INSTANCE.CreateBonusObject (detector);
+		// The count goes up only when CreateBonusObject makes a pickup; DestroyBonus floors the
+		// count at zero.
+		GameObject bonus = INSTANCE.CreateBonusObject (detector);
+		if (bonus) bonusCount++;
+		return bonus;
 	}
 
 	public static void DestroyBonus()

@@ -238,12 +238,11 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 			float rayDistance = 100f;
 			Vector3 rayDirection = new Vector3 (0, -1, 0);
 			// Only layer 13 is hit. The ray starts 50 above and reaches 100 down, so ground within
-			// 50 below the start height is found. On a miss, hit.point is zero and the car drops
-			// to y = 0.
+			// 50 below the start height is found. On a miss the car keeps the start height.
 			int layerMask = 1 << 13;
 
-			Physics.Raycast (new Vector3 (progressPosition.x, progressPosition.y + 50, progressPosition.z), rayDirection, out hit, rayDistance, layerMask);
-			progressPosition.y = hit.point.y;
+			if (Physics.Raycast (new Vector3 (progressPosition.x, progressPosition.y + 50, progressPosition.z), rayDirection, out hit, rayDistance, layerMask))
+				progressPosition.y = hit.point.y;
 		}
 		
 		transform.gameObject.transform.position = progressPosition;
@@ -251,9 +250,10 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 
 	private void Next()
 	{
-		// Per-segment flags are cleared before reclassifying. isLeftSite, isTwoLine and
-		// startDistance are not cleared here.
+		// Per-segment flags are cleared before reclassifying. isLeftSite and startDistance are not
+		// cleared here.
 		isLeft = false;
+		isTwoLine = false;
 		isLeftLine = false;
 		isBigCross = false;
 		courveTypeTwo = false;
@@ -269,7 +269,7 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 		startPosition = startPoint.transform.position;
 		targetPosition = targetPoint.transform.position;
 
-		// isTwoLine is only ever set to true here, so once set it stays set for later segments.
+		// Set for this segment when the group after the target has no "Line 4".
 		if (targetPoint && targetPoint.gameObject.GetComponent<City2017TrafficPoint>().GetNextPoint() && targetPoint.gameObject.GetComponent<City2017TrafficPoint>().GetNextPoint().parent.parent.Find("Line 4") == null) {
 			isTwoLine = true;
 		}
@@ -380,9 +380,9 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 			}
 		}
 
-		// This always overrides the arc length set above with the straight chord distance. On
-		// curves, a therefore reaches 1 earlier than the full arc length.
-		distance = Vector3.Distance (startPosition, targetPoint.position);
+		// A curve keeps the arc length set above; anything else runs the straight distance.
+		if (lineType != City2017TrafficLineType.Courve)
+			distance = Vector3.Distance (startPosition, targetPoint.position);
 	}
 
 	private Transform GetLastPoint(Transform p)

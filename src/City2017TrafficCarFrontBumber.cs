@@ -61,6 +61,12 @@ public class City2017TrafficCarFrontBumber : MonoBehaviour
 	void OnTriggerExit(Collider other)
 	{
 		Debug.Log("Bumper Exit " + other.name);
+		// Driven out of the light's detector, the car no longer waits for it.
+		if(other.gameObject == lightObject)
+		{
+			waitingForLight = false;
+			lightObject = null;
+		}
 		car.OnFrontBumperTriggerExit(other);
 	}
 }

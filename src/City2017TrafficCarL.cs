@@ -121,6 +121,7 @@ public class City2017TrafficCarL : MonoBehaviour
 		// A wrecked car skips the steering below; its rigidbody moves it from here on.
 		if(isDamaged)
 		{
+			destroyDelay++;
 			return;
 		}
 
@@ -190,7 +191,10 @@ public class City2017TrafficCarL : MonoBehaviour
 			return;
 		}
 
-		lights.SetLightType(City2017TrafficCarLightsType.Destroy);
+		if(lights)
+		{
+			lights.SetLightType(City2017TrafficCarLightsType.Destroy);
+		}
 
 		isDamaged = true;
 

@@ -36,7 +36,7 @@ public class City2017TrafficLight : MonoBehaviour
 
 		// The parent's modules are taken over and the parent is switched off so only the child
 		// runs the cycle.
-		City2017TrafficLight parent = transform.parent.GetComponent<City2017TrafficLight>();
+		City2017TrafficLight parent = transform.parent ? transform.parent.GetComponent<City2017TrafficLight>() : null;
 
 		if(parent)
 		{
@@ -146,8 +146,8 @@ public class City2017TrafficLight : MonoBehaviour
 	{
 		yellow = false;
 
-		// Active detectors stop cars, so the pair that turns active is on red and the other on
-		// green.
+		// Active detectors stop cars, so modules 1-2 (detectors 1-2) and 3-4 (detectors 3-4) are
+		// red while their pair is active and green while the other pair is.
 		state = !state;
 
 		light1.SetActive(state);
@@ -157,7 +157,7 @@ public class City2017TrafficLight : MonoBehaviour
 
 		if(lightModule1)
 		{
-			if(state)
+			if(!state)
 			{
 				lightModule1.SetType(City2017TrafficLightModuleType.Green);
 			}
@@ -169,7 +169,7 @@ public class City2017TrafficLight : MonoBehaviour
 
 		if(lightModule2)
 		{
-			if(state)
+			if(!state)
 			{
 				lightModule2.SetType(City2017TrafficLightModuleType.Green);
 			}
@@ -181,7 +181,7 @@ public class City2017TrafficLight : MonoBehaviour
 
 		if(lightModule3)
 		{
-			if(!state)
+			if(state)
 			{
 				lightModule3.SetType(City2017TrafficLightModuleType.Green);
 			}
@@ -193,7 +193,7 @@ public class City2017TrafficLight : MonoBehaviour
 
 		if(lightModule4)
 		{
-			if(!state)
+			if(state)
 			{
 				lightModule4.SetType(City2017TrafficLightModuleType.Green);
 			}

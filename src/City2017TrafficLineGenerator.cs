@@ -263,16 +263,16 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
                     point.transform.localPosition = new Vector3(length - (length / countPoint) * j, 0, 0);
                 }
 
-                // Drops each point onto whatever the downward ray hits within 100 units. The
-                // result of the raycast is not checked.
+                // Drops each point onto whatever the downward ray hits within 100 units; with
+                // nothing below, the point stays.
                 if (findGround)
                 {
                     RaycastHit hit;
                     float dist = 100.0f;
                     Vector3 dir = new Vector3(0, -1, 0);
                     Vector3 pos = point.transform.position;
-                    Physics.Raycast(new Vector3(pos.x, point.transform.position.y, point.transform.position.z), dir, out hit, dist);
-                    point.transform.position = hit.point;
+                    if (Physics.Raycast(new Vector3(pos.x, point.transform.position.y, point.transform.position.z), dir, out hit, dist))
+                        point.transform.position = hit.point;
                 }
 
                 if (prevPoit)

@@ -18,6 +18,8 @@ public class City2017Trash : MonoBehaviour {
 			// Releases a slot in the trash counter before destroying.
 			City2017TrashMenager.DestroyTrash ();
 			Destroy (gameObject);
+			// Further physics steps of this frame must not release the slot again.
+			enabled = false;
 		}
 	}
 }

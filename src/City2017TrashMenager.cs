@@ -21,6 +21,8 @@ public class City2017TrashMenager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		INSTANCE = this;
+		// Trash of an earlier scene is gone with it.
+		trashCount = 0;
 
 		trashTypeCount = trashObjects.Length;
 	}

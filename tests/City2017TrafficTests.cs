@@ -83,7 +83,7 @@ public class City2017TrafficTests : City2017World
         Assert.Equal(end.position, front.startPoint.position);
         Engine.Run(1.5f);
         Vector3 fromHelper = car.carBody.transform.position - GameObject.Find("Traffic/Loop Curve 4/Helper").transform.position;
-        Assert.Equal(18.75f, new Vector2(fromHelper.x, fromHelper.z).magnitude, 1);
+        Assert.Equal(18.75f, new Vector2(fromHelper.x, fromHelper.z).magnitude, 0.05f);
 
         Assert.True(RunUntil(() => front.startPoint.parent.parent.name == "Loop Road", 10f));
         Engine.Run(1f);
@@ -105,6 +105,7 @@ public class City2017TrafficTests : City2017World
         Vector3 stop = car.carBody.transform.position;
 
         Assert.True(RunUntil(() => !light.light1.activeSelf, 13f));
+        Assert.True(GameObject.Find("Traffic/Loop Road/Crossing/Light Module 1/Green").activeSelf, "this road's lamp is not green");
         Engine.Run(3f);
         Assert.True(Speed(car) > 3f);
         Assert.True(car.carBody.transform.position.x > stop.x + 5f);
