@@ -35,9 +35,9 @@ public class HUDFPS : MonoBehaviour
 
     private void Update()
 	{
-		// The sum adds one instant rate per frame scaled by timeScale, so a paused game reads as
-		// 0.
-		accum += Time.timeScale / Time.deltaTime;
+		// The sum adds one instant rate per frame scaled by timeScale, so a paused game (no frame
+		// time) reads as 0.
+		accum += Time.deltaTime > 0f ? Time.timeScale / Time.deltaTime : 0f;
 		++frames;
 	}
 
@@ -49,7 +49,7 @@ public class HUDFPS : MonoBehaviour
         {
             // Averaging over the sample period smooths the shown value, which refreshes every
             // frequency seconds.
-            float fps = accum / (float)frames;
+            float fps = frames > 0 ? accum / (float)frames : 0f;
             ffps = fps;
             sFPS = fps.ToString("f" + Mathf.Clamp(nbDecimal, 0, 10));
             // At 30 or more it turns green; above 10 red, at 10 or less yellow.

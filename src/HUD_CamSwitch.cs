@@ -107,7 +107,7 @@ public class HUD_CamSwitch : MonoBehaviour
                 Touch touch = Input.GetTouch(i);
                 // Releasing the tracked finger frees the buttons for a new press; this pass runs
                 // first so a release and a new press in the same frame both count.
-                if (touch.phase == TouchPhase.Ended && (fingerId == touch.fingerId) )
+                if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && (fingerId == touch.fingerId) )
                 {
                     fingerId = -1;
                 }

@@ -60,7 +60,7 @@ public class HUD_Dock : MonoBehaviour
                 Touch touch = Input.GetTouch(i);
                 // Releasing the tracked finger allows a new press; this runs before new presses
                 // are checked.
-                if (touch.phase == TouchPhase.Ended && (fingerId == touch.fingerId))
+                if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && (fingerId == touch.fingerId))
                 {
                     fingerId = -1;
                 }

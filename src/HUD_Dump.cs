@@ -59,7 +59,7 @@ public class HUD_Dump : MonoBehaviour
             {
                 Touch touch = Input.GetTouch(i);
                 // Clears the tracked finger on release, before checking new touches.
-                if (touch.phase == TouchPhase.Ended && (fingerId == touch.fingerId))
+                if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && (fingerId == touch.fingerId))
                 {
                     fingerId = -1;
                 }

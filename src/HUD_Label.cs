@@ -61,6 +61,8 @@ public class HUD_Label : MonoBehaviour
 
 	protected void DisplayTime(float secound, int px, int py, float scale, bool hour = false, bool center = false, bool mili = false)
 	{
+		// Rounded to hundredths first, so 75.996 carries to 76.00 rather than showing 15.100.
+		secound = Mathf.Round(secound * 100) / 100;
 		int h = Mathf.FloorToInt(secound / 3600.0f);
 		int m = Mathf.FloorToInt(secound / 60.0f % 60.0f);
 		int s = Mathf.FloorToInt(secound % 60.0f);
@@ -115,8 +117,7 @@ public class HUD_Label : MonoBehaviour
 			{
 				tst2 = ""+mili_s;
 			}
-			// The rounded value is at most 100, which can give "100" here; Substring keeps that as
-			// three digits.
+			// The time is rounded to hundredths above, so this is at most 99.
 			if(tst2.Length>2)
 			{
 				tst2 = tst2.Substring(0,3);
@@ -158,17 +159,18 @@ public class HUD_Label : MonoBehaviour
 		
 		string str = "" + s;
 		// A fraction too small to reach one unit at the given precision is shown as ".0"; the
-		// padding below then adds the remaining zeros.
+		// padding below then adds the remaining zeros. Leading zeros keep the places: at 3, 1.05
+		// shows 1.050.
 		if (mili_s > 0)
 		{
-			str += "." + mili_s;
+			str += "." + mili_s.ToString().PadLeft((int)zeroNumbers, '0');
 		}
 		else
 		{
 			str += ".0";
 		}
 		
-		int zerosTemp = mili_s.ToString().Length;
+		int zerosTemp = str.Length - str.IndexOf('.') - 1;
 		for(int i = zerosTemp; i < zeroNumbers; i++)
 		{
 			str += "0";

@@ -114,7 +114,7 @@ public class HUD_SteerWheel : MonoBehaviour
 			Touch touch = Input.GetTouch(i);
 			// A finger that lifts releases the wheel; a second finger starting inside the wheel
 			// can then take it over.
-			if (touch.phase == TouchPhase.Ended && touch.fingerId == fingerId)
+			if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && touch.fingerId == fingerId)
 			{
 				fingerId = -1;
 			}

@@ -53,8 +53,9 @@ public class SceneFadeInOut : MonoBehaviour {
 	}
 
 	IEnumerator EndFade () {
-		// Waits one full in-and-out cycle, 2 x 0.5 = 1 s, then freezes alpha where it is.
+		// Waits one full in-and-out cycle, 2 x 0.5 = 1 s, then clears the fade.
 		yield return new WaitForSeconds(duration*2);
 		fadeActive = false;
+		alpha = 0.0F;
 	}
 }

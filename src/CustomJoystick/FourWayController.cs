@@ -38,9 +38,9 @@ namespace CustomJoystick
                 }
             }
 
-            // Turns the chosen direction into camera-local space, then flattens it so camera pitch
-            // does not lift it.
-            Vector3 camSpaceClosestDirection = _mainCameraTransform.InverseTransformDirection(closestDirection);
+            // Turns the chosen direction from the camera's space into the world, then flattens it so
+            // camera pitch does not lift it.
+            Vector3 camSpaceClosestDirection = _mainCameraTransform.TransformDirection(closestDirection);
             camSpaceClosestDirection.y = 0;
             camSpaceClosestDirection.Normalize();
 

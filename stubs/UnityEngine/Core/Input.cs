@@ -13,7 +13,7 @@ namespace UnityEngine
         Escape = 27, Keypad1 = 257, Keypad2 = 258, Keypad3 = 259, Keypad4 = 260, F7 = 288, F11 = 292
     }
 
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3 }
+    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
 
     public struct Touch
     {
