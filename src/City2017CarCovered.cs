@@ -68,8 +68,6 @@ public class City2017CarCovered : MonoBehaviour {
             {
                 carRigidbody.isKinematic = true;
                 screenIsVisible = true;
-                string playerName = PlayerPrefs.GetString("Car_player_name");
-                CarShopPrefab car = City2017CarManager.GetCarDataById(City2017CarManager.GetCarIdp(playerName));
                 carManager.SetCarTargetPosition(carTransform);
                 carManager.ShowShop(gameObject, carCodeName, price, carSpeed, carFuel, carCondition);
             }
