@@ -18,7 +18,6 @@ public class City2017BannerClient : MonoBehaviour {
 	/// Always returns null; callers must handle a missing texture.
 	/// </summary>
 	public Texture GetBanner() {
-		Texture bannerTexture = null;
-		return bannerTexture;
+		return null;
 	}
 }

@@ -21,30 +21,30 @@ public class City2017CarDestroyDetector : MonoBehaviour {
         Debug.Log("City2017CarDestroyDetector Collision Power: " + power);
         // Damage is a share of max condition in three levels: above 25 the middle share, above 55
         // the largest.
-        float currentCondition = City2017CarSettings.GetMaxCondition() * City2017RemoteSettings.CarDestroyMin;
+        float carDestroyMin = City2017CarSettings.GetMaxCondition() * City2017RemoteSettings.CarDestroyMin;
         float carDestroyMid = City2017CarSettings.GetMaxCondition() * City2017RemoteSettings.CarDestroyMid;
         float carDestroyMax = City2017CarSettings.GetMaxCondition() * City2017RemoteSettings.CarDestroyMax;
-        float num = currentCondition;
+        float damage = carDestroyMin;
         if (power > 25f)
         {
-            num = carDestroyMid;
+            damage = carDestroyMid;
         }
         if (power > 55f)
         {
-            num = carDestroyMax;
+            damage = carDestroyMax;
         }
-        City2017CarSettings.SetCondition(City2017CarSettings.GetCondition() - num);
+        City2017CarSettings.SetCondition(City2017CarSettings.GetCondition() - damage);
         // The penalty is picked by which level was used; if two levels give equal amounts, the
         // first match wins.
-        if (num == currentCondition)
+        if (damage == carDestroyMin)
         {
             City2017Fare.CollisionPenelity(CollisionPenelityType.Small);
         }
-        else if (num == carDestroyMid)
+        else if (damage == carDestroyMid)
         {
             City2017Fare.CollisionPenelity(CollisionPenelityType.Normal);
         }
-        else if (num == carDestroyMax)
+        else if (damage == carDestroyMax)
         {
             City2017Fare.CollisionPenelity(CollisionPenelityType.Big);
         }

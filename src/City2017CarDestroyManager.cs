@@ -15,7 +15,7 @@ public class City2017CarDestroyManager : MonoBehaviour
 	[SerializeField]
 	private ParticleSystem smokeEmiter;
 	private float lastTime;
-	private int i;
+	private int physicsSteps;
 
 	void Start()
 	{
@@ -29,9 +29,9 @@ public class City2017CarDestroyManager : MonoBehaviour
 
 	void FixedUpdate()
 	{
-		i++;
+		physicsSteps++;
 		// Nothing happens for the first 250 physics steps.
-		if (i >= 250)
+		if (physicsSteps >= 250)
 		{
 			if (City2017CarSettings.GetCondition() <= 33f)
 			{

@@ -42,7 +42,7 @@ public class City2017GUIHUD : MonoBehaviour
     gameObject.SetActive(false);
   }
 
-  public void Show(City2017UserSteeringType sterringType)
+  public void Show(City2017UserSteeringType steeringType)
   {
     leftPosition = new Vector3(leftButtons.GetComponent<RectTransform>().localPosition.x, leftButtons.GetComponent<RectTransform>().localPosition.y, leftButtons.GetComponent<RectTransform>().localPosition.z);
     rightPosition = new Vector3(rightButtons.GetComponent<RectTransform>().localPosition.x, rightButtons.GetComponent<RectTransform>().localPosition.y, rightButtons.GetComponent<RectTransform>().localPosition.z);
@@ -55,7 +55,7 @@ public class City2017GUIHUD : MonoBehaviour
     rightButtons.GetComponent<RectTransform>().localPosition = rightPositionHide;
     // The steering wheel replaces the left and right buttons; other steering types leave them as
     // set in the scene.
-    if(sterringType == City2017UserSteeringType.Wheel)
+    if(steeringType == City2017UserSteeringType.Wheel)
     {
       leftButton.SetActive(false);
       rightButton.SetActive(false);

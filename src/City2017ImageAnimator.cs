@@ -5,7 +5,7 @@ public class City2017ImageAnimator : MonoBehaviour
 
     [SerializeField] private GameObject[] images;
 
-    private int idp = 0;
+    private int currentImage = 0;
     private int count = 0;
     [SerializeField] private float speed = 0.1f;
 
@@ -23,13 +23,13 @@ public class City2017ImageAnimator : MonoBehaviour
     {
         // Assumes only the current image is active, so each step hides one and shows the next,
         // wrapping to 0.
-        images[idp].SetActive(false);
+        images[currentImage].SetActive(false);
 
-        idp++;
-        if (idp >= count)
+        currentImage++;
+        if (currentImage >= count)
         {
-            idp = 0;
+            currentImage = 0;
         }
-        images[idp].SetActive(true);
+        images[currentImage].SetActive(true);
     }
 }

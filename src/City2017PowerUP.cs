@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class City2017PowerUP : MonoBehaviour
 {
 
-    Vector3 localP;
+    Vector3 targetLocalPosition;
 
     // Start is called before the first frame update
     void Start()
@@ -24,11 +24,11 @@ public class City2017PowerUP : MonoBehaviour
     public void StartAnimation ()
     {       
             GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-            localP = new Vector3(GetComponent<RectTransform>().localPosition.x, GetComponent<RectTransform>().localPosition.y + 25, 0);
+            targetLocalPosition = new Vector3(GetComponent<RectTransform>().localPosition.x, GetComponent<RectTransform>().localPosition.y + 25, 0);
             // This tween and the move run on their own; only the fade's completion destroys the
             // object.
             GetComponent<RectTransform>().DOScale(new Vector3(2, 2, 1), 1);
-            GetComponent<RectTransform>().DOLocalMove(localP, 1);
+            GetComponent<RectTransform>().DOLocalMove(targetLocalPosition, 1);
             // The fade is delayed 1 s so it starts when scale and move end.
             GetComponent<Image>().DOFade(0, 0.5f).SetDelay(1).OnComplete(Kill);
     }

@@ -18,7 +18,7 @@ public class City2017SceneLoader : MonoBehaviour
 
     float deltaTime = 0.0f;
     float fpsCounter;
-    float fpsTemp;
+    float deltaTimeSum;
     [SerializeField]
     private float fps = 60f;
 
@@ -42,12 +42,12 @@ public class City2017SceneLoader : MonoBehaviour
         // length.
         deltaTime += (Time.realtimeSinceStartup - deltaTime) * 0.1f;
         fpsCounter++;
-        fpsTemp += deltaTime;
+        deltaTimeSum += deltaTime;
         if (fpsCounter == 10)
         {
-            fps = 1f / (fpsTemp / fpsCounter);
+            fps = 1f / (deltaTimeSum / fpsCounter);
             fpsCounter = 0;
-            fpsTemp = 0;
+            deltaTimeSum = 0;
         }
 
         // Overwrites the averaged value from above every frame.
@@ -58,15 +58,15 @@ public class City2017SceneLoader : MonoBehaviour
 
     private void LoadScene(string scene, LoadSceneMode mode)
     {
-        timeTemp = Time.time;
+        loadStartTime = Time.time;
         SceneManager.LoadSceneAsync(scene, mode);
     }
 
-    float timeTemp;
+    float loadStartTime;
 
     private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
-        Debug.Log("OnSceneLoaded: " + scene.name + " time: " + (Time.time - timeTemp) + " s");
+        Debug.Log("OnSceneLoaded: " + scene.name + " time: " + (Time.time - loadStartTime) + " s");
         sceneLoadId++;
         // All listed scenes have loaded, so the daily bonus check runs once.
         if (sceneLoadId == count)

@@ -50,13 +50,13 @@ public class City2017TrashMenager : MonoBehaviour {
 
 		bool isFour = detector.GetComponentInParent<City2017TrafficLineGenerator> ().isFourLine;
 
-		GameObject trashObject = Instantiate (GetRandomTrash());
+		GameObject trashObject = Instantiate (GetNextTrash());
 		trashObject.transform.parent = detector.transform;
 		trashObject.AddComponent (typeof(City2017Trash));
 
 		// Either sign picks a side, 2 units left or right of the detector.
-		float rnd = Random.Range (-100f, 100f);
-		if (rnd > 0) {
+		float side = Random.Range (-100f, 100f);
+		if (side > 0) {
 
 			if (isFour) {
 				// Both lane types use the same offset; the y of 0.015 lifts the trash just above
@@ -84,7 +84,7 @@ public class City2017TrashMenager : MonoBehaviour {
 	/// <summary>
 	/// Goes through the prefabs in order, starting at index 0 because trashId starts at -1.
 	/// </summary>
-	private GameObject GetRandomTrash() {
+	private GameObject GetNextTrash() {
 		trashId++;
 		if (trashId == trashTypeCount)
 			trashId = 0;
