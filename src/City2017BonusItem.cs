@@ -25,7 +25,7 @@ public class City2017BonusItem : MonoBehaviour {
 	/// <summary>
 	/// Fuel and repair pickups give 10, 25 or 50 percent, picked on contact.
 	/// </summary>
-	private float[] randomValue = new[]  {10.0f, 25.0f, 50.0f };
+	private float[] bonusPercents = new[]  {10.0f, 25.0f, 50.0f };
 	
 
 	void Start () {
@@ -72,13 +72,13 @@ public class City2017BonusItem : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		float value					= randomValue[Random.Range(0, 3)];
+		float percent					= bonusPercents[Random.Range(0, 3)];
 
 		if (type == City2017BonusItemType.Fuel) {
 			City2017Stats.SendNewEvent("Bonus - Grab - Fuel");
-			phone.ShowPowerUp(value, City2017PowerUpType.Fuel);
+			phone.ShowPowerUp(percent, City2017PowerUpType.Fuel);
 			// Added as a fraction: 25 percent adds 0.25 to the fuel level.
-			City2017CarSettings.SetFuelPercent(City2017CarSettings.FuelPercent () + value / 100.0f);
+			City2017CarSettings.SetFuelPercent(City2017CarSettings.FuelPercent () + percent / 100.0f);
 			City2017SoundManager.PlayFuelSound();
 		} else if (type == City2017BonusItemType.Money) {
 			City2017Stats.SendNewEvent("Bonus - Grab - Money");
@@ -88,8 +88,8 @@ public class City2017BonusItem : MonoBehaviour {
 			City2017SoundManager.PlayCoinSound();
 		} else if (type == City2017BonusItemType.Healt) {
 			City2017Stats.SendNewEvent("Bonus - Grab - Healt");
-			phone.ShowPowerUp(value, City2017PowerUpType.Healt);
-			City2017CarSettings.AddConditionPercent(value / 100.0f);
+			phone.ShowPowerUp(percent, City2017PowerUpType.Healt);
+			City2017CarSettings.AddConditionPercent(percent / 100.0f);
 			City2017SoundManager.PlayRepairSound();
 		}
 		// Any trigger collider collects the pickup, not only the car.

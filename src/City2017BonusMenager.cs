@@ -74,7 +74,7 @@ public class City2017BonusMenager : MonoBehaviour {
 	private GameObject CreateBonusObject(GameObject detector)
 	{
 		bool fourLine							= detector.GetComponentInParent<City2017TrafficLineGenerator>().isFourLine;
-		GameObject go;
+		GameObject bonus;
 		// Low fuel (10 to 40 percent) takes priority, then damage (10 to 50 percent), otherwise
 		// money. Random.Range(0,1000) > 0 fails only on 0, so the roll passes 999 times in 1000.
 		if (City2017CarSettings.FuelPercent() < 0.4f && City2017CarSettings.FuelPercent() >= 0.1f && Random.Range (0, 1000) > 0) {
@@ -85,7 +85,7 @@ public class City2017BonusMenager : MonoBehaviour {
 			lastTime = Time.time;
 			if (City2017RemoteSettings.ShowBonusFuel) {
 				// bonusObjects order is fixed: 0 fuel, 1 money, 2 repair.
-				go						= Instantiate(bonusObjects [0].gameObject);
+				bonus						= Instantiate(bonusObjects [0].gameObject);
 			} else {
 				return null;
 			}
@@ -95,7 +95,7 @@ public class City2017BonusMenager : MonoBehaviour {
 			}
 			lastTime = Time.time;
 			if (City2017RemoteSettings.ShowBonusHealt) {
-				go						= Instantiate(bonusObjects [2].gameObject);
+				bonus						= Instantiate(bonusObjects [2].gameObject);
 			} else {
 				return null;
 			}
@@ -105,22 +105,22 @@ public class City2017BonusMenager : MonoBehaviour {
 			}
 			lastTime = Time.time;
 			if (City2017RemoteSettings.ShowBonusMoney) {
-				go						= Instantiate(bonusObjects [1].gameObject);
+				bonus						= Instantiate(bonusObjects [1].gameObject);
 			} else {
 				return null;
 			}
 		}
 
 		// Parented to the detector so the pickup moves with its road piece.
-		go.transform.parent			= detector.transform;
+		bonus.transform.parent			= detector.transform;
 		if (fourLine) {
-			go.transform.localPosition			= new Vector3(fourLinePosition[Random.Range(0, 4)], 0.8f, 0.0f);
+			bonus.transform.localPosition			= new Vector3(fourLinePosition[Random.Range(0, 4)], 0.8f, 0.0f);
 		} else {
-			go.transform.localPosition			= new Vector3(twoLinePosition[Random.Range(0, 2)], 1.0f, 0.0f);
+			bonus.transform.localPosition			= new Vector3(twoLinePosition[Random.Range(0, 2)], 1.0f, 0.0f);
 		}
-		lastBonusPosition			= go.transform.position;
-		go.SetActive (true);
-		return go;
+		lastBonusPosition			= bonus.transform.position;
+		bonus.SetActive (true);
+		return bonus;
 	}
 
 	public static int GetCount()
@@ -141,9 +141,9 @@ public class City2017BonusMenager : MonoBehaviour {
 		bonusCount				= 0;
 		// Only pickups under this manager's object are found; ones parented to detectors elsewhere
 		// are not destroyed here.
-		City2017BonusItem[] cs	= INSTANCE.gameObject.GetComponentsInChildren<City2017BonusItem> ();
-		foreach (City2017BonusItem c in cs) {
-			Destroy (c.gameObject);
+		City2017BonusItem[] bonusItems	= INSTANCE.gameObject.GetComponentsInChildren<City2017BonusItem> ();
+		foreach (City2017BonusItem bonusItem in bonusItems) {
+			Destroy (bonusItem.gameObject);
 		}
 	}
 }

@@ -61,9 +61,9 @@ public class City2017CarRespawn : MonoBehaviour
         // A temporary cube parented to the detector turns a lane offset in detector space into a
         // world position and rotation; its collider is removed so it cannot hit the car before it
         // is destroyed.
-        GameObject sphere = GameObject.CreatePrimitive(PrimitiveType.Cube);
-        Destroy(sphere.GetComponent<BoxCollider>());
-        sphere.transform.parent = detector.transform;
+        GameObject marker = GameObject.CreatePrimitive(PrimitiveType.Cube);
+        Destroy(marker.GetComponent<BoxCollider>());
+        marker.transform.parent = detector.transform;
 
         //set position
         car.GetComponent<Rigidbody>().velocity = Vector3.zero;
@@ -72,16 +72,16 @@ public class City2017CarRespawn : MonoBehaviour
         // Four lane streets use a lane 3.75 units along local x; two lane streets use -1.15.
         if (isFourLine)
         {
-            sphere.transform.localPosition = new Vector3(3.75f, 0.25f, 0);
+            marker.transform.localPosition = new Vector3(3.75f, 0.25f, 0);
         } else
         {
-            sphere.transform.localPosition = new Vector3(-1.15f, 0.25f, 0);
+            marker.transform.localPosition = new Vector3(-1.15f, 0.25f, 0);
         }
-        sphere.transform.localEulerAngles = Vector3.zero;
+        marker.transform.localEulerAngles = Vector3.zero;
 
-        car.transform.position = sphere.transform.position;
-        car.transform.eulerAngles = sphere.transform.eulerAngles;
-        Destroy(sphere);
+        car.transform.position = marker.transform.position;
+        car.transform.eulerAngles = marker.transform.eulerAngles;
+        Destroy(marker);
 
         City2017CameraMenager.RespawnUpdate();
         StartCoroutine(Unlock());
@@ -125,10 +125,10 @@ public class City2017CarRespawn : MonoBehaviour
     /// <summary>
     /// A detector is only stored as the respawn point when it has no active client.
     /// </summary>
-    public static void SetLastStreetDetector(City2017TrafficDetector detec)
+    public static void SetLastStreetDetector(City2017TrafficDetector newDetector)
     {
-        Debug.Log("SetLastStreetDetector: " + detec.activeClient);
-        if (detec.activeClient == null) detector = detec;
+        Debug.Log("SetLastStreetDetector: " + newDetector.activeClient);
+        if (newDetector.activeClient == null) detector = newDetector;
     }
 
     public static void RespawnOnStartPosition()

@@ -12,7 +12,7 @@ public class City2017ShoulderNPCManager : MonoBehaviour {
 	[SerializeField]
 	private GameObject[] npcObjects;
 
-	private int idp = 0;
+	private int npcIndex = 0;
 
 	[SerializeField]
 	private GameObject activeShoulder;
@@ -20,8 +20,8 @@ public class City2017ShoulderNPCManager : MonoBehaviour {
 	[SerializeField]
 	private GameObject car;
 
-	private int manIdp = 0;
-	private int womanIdp = 0;
+	private int manOffsetIndex = 0;
+	private int womanOffsetIndex = 0;
 
 	[SerializeField]
 	private Vector2[] manTextureOffset;
@@ -66,30 +66,30 @@ public class City2017ShoulderNPCManager : MonoBehaviour {
 	/// </summary>
 	public GameObject GetNPC() {
 
-		GameObject tmp = Instantiate (npcObjects [idp]);
-		SkinnedMeshRenderer n = tmp.GetComponentInChildren<SkinnedMeshRenderer> ();
+		GameObject npc = Instantiate (npcObjects [npcIndex]);
+		SkinnedMeshRenderer skin = npc.GetComponentInChildren<SkinnedMeshRenderer> ();
 
 		// Gender is decided from the clone name, so the prefab must be named exactly "Man".
-		if (tmp.name == "Man(Clone)") {
-			n.materials [0].SetTextureOffset ("_MainTex", manTextureOffset [manIdp]);
-			manIdp++;
+		if (npc.name == "Man(Clone)") {
+			skin.materials [0].SetTextureOffset ("_MainTex", manTextureOffset [manOffsetIndex]);
+			manOffsetIndex++;
 
 			// Wraps at 8, so each offset array needs at least 8 entries.
-			if (manIdp == 8)
-				manIdp = 0;
+			if (manOffsetIndex == 8)
+				manOffsetIndex = 0;
 		} else {
-			n.materials [0].SetTextureOffset ("_MainTex", womanTextureOffset [womanIdp]);
-			womanIdp++;
+			skin.materials [0].SetTextureOffset ("_MainTex", womanTextureOffset [womanOffsetIndex]);
+			womanOffsetIndex++;
 
-			if (womanIdp == 8)
-				womanIdp = 0;
+			if (womanOffsetIndex == 8)
+				womanOffsetIndex = 0;
 		}
 
-		idp++;
-		if (idp == npcObjects.Length)
-			idp = 0;
+		npcIndex++;
+		if (npcIndex == npcObjects.Length)
+			npcIndex = 0;
 
-		return tmp;
+		return npc;
 	}
 
 	/// <summary>

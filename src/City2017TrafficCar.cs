@@ -65,18 +65,18 @@ public class City2017TrafficCar : MonoBehaviour {
 		journeyLength = carAxisDistance;
 		
 		// Cache
-		int size = Mathf.FloorToInt (carAxisDistance / (Time.deltaTime * speed));
+		int stepCount = Mathf.FloorToInt (carAxisDistance / (Time.deltaTime * speed));
 		
-		for(int i = 0; i < size; i++)
+		for(int i = 0; i < stepCount; i++)
 		{
-			Vector3 v;
+			Vector3 step;
 			
-			v = new Vector3 ();
+			step = new Vector3 ();
 			// The queue is seeded with evenly spaced points from the start of the first segment,
 			// so the back axle follows the same path.
-			v = Vector3.Lerp (frontStartPoint.position, frontTargetPoint.position, Time.deltaTime * speed * i / distance);
+			step = Vector3.Lerp (frontStartPoint.position, frontTargetPoint.position, Time.deltaTime * speed * i / distance);
 			
-			steps.Add (v);
+			steps.Add (step);
 		}
 		
 		isStarted = true;
@@ -106,17 +106,16 @@ public class City2017TrafficCar : MonoBehaviour {
 		
 		steps.RemoveAt(0);
 		
-		Vector3 fas = frontAxis.position;
+		Vector3 frontPosition = frontAxis.position;
 		
-		Vector3 v = new Vector3(fas.x, frontAxis.position.y, frontAxis.position.z);
-		steps.Add(v);
+		steps.Add(new Vector3(frontPosition.x, frontAxis.position.y, frontAxis.position.z));
 		
 		carBody.transform.position = frontAxis.transform.position;
 		
-		Quaternion q = Quaternion.LookRotation (frontAxis.transform.position - backAxis.transform.position, transform.TransformDirection (Vector3.up));
+		Quaternion bodyRotation = Quaternion.LookRotation (frontAxis.transform.position - backAxis.transform.position, transform.TransformDirection (Vector3.up));
 		
 		// The body turns toward the axle direction gradually rather than snapping.
-		carBody.transform.rotation = Quaternion.Lerp (carBody.transform.rotation, q, Time.deltaTime * 3);
+		carBody.transform.rotation = Quaternion.Lerp (carBody.transform.rotation, bodyRotation, Time.deltaTime * 3);
 		
 		// Set wheel rotation
 		wheelFrontLeft.transform.Rotate (Vector3.back, (Time.deltaTime * wheelSpeed), Space.Self);

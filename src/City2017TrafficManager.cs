@@ -137,10 +137,10 @@ public class City2017TrafficManager : MonoBehaviour
     private static bool IsLeftSite(Transform lane)
     {
         City2017TrafficLineGenerator piece = lane.GetComponentInParent<City2017TrafficLineGenerator>();
-        int countLine = piece && piece.isFourLine && !piece.twoSite ? 4 : 2;
+        int laneCount = piece && piece.isFourLine && !piece.twoSite ? 4 : 2;
 
-        int number;
-        int.TryParse(lane.name.Replace("Line ", ""), out number);
-        return number >= 1 && number <= countLine / 2;
+        int laneNumber;
+        int.TryParse(lane.name.Replace("Line ", ""), out laneNumber);
+        return laneNumber >= 1 && laneNumber <= laneCount / 2;
     }
 }
