@@ -44,7 +44,7 @@ public class City2017CameraMenager : MonoBehaviour
 	/// <summary>
 	/// Remembers the cabin view across StartClientAnimation and EndClientAnimation.
 	/// </summary>
-	static bool previewIsInside;
+	static bool wasInside;
 
 	void Start()
 	{
@@ -119,7 +119,7 @@ public class City2017CameraMenager : MonoBehaviour
 	/// </summary>
 	public static void StartClientAnimation()
 	{
-		previewIsInside = INSTANCE.cameraInside.activeSelf;
+		wasInside = INSTANCE.cameraInside.activeSelf;
 		INSTANCE.cameraOutside.SetActive(true);
 		INSTANCE.ShowItems(INSTANCE.cameraOutsideItems);
 		INSTANCE.cameraInside.SetActive(false);
@@ -134,7 +134,7 @@ public class City2017CameraMenager : MonoBehaviour
 	/// </summary>
 	public static void EndClientAnimation()
 	{
-		if (previewIsInside)
+		if (wasInside)
 		{
 			INSTANCE.cameraOutside.SetActive(false);
 			INSTANCE.HideItems(INSTANCE.cameraOutsideItems);
@@ -182,15 +182,15 @@ public class City2017CameraMenager : MonoBehaviour
 		}
 	}
 
-	public static void SetCameraOutPosition(Vector3 targetPosition, bool local)
+	public static void SetCameraOutPosition(Vector3 cameraPosition, bool local)
 	{
 		if (local)
 		{
-			INSTANCE.cameraOutPosition.localPosition = targetPosition;
+			INSTANCE.cameraOutPosition.localPosition = cameraPosition;
 		}
 		else
 		{
-			INSTANCE.cameraOutPosition.position = targetPosition;
+			INSTANCE.cameraOutPosition.position = cameraPosition;
 		}
 	}
 

@@ -26,7 +26,7 @@ public class City2017CarSettings : MonoBehaviour
     private static bool nitroIsOn;
 
     private static City2017CarSettings INSTANCE;
-    private int i;
+    private int saveStepCounter;
 
     // Start is called before the first frame update
     void Start()
@@ -63,10 +63,10 @@ public class City2017CarSettings : MonoBehaviour
     /// </summary>
     private void FixedUpdate()
     {
-        i++;
-        if (i == 250)
+        saveStepCounter++;
+        if (saveStepCounter == 250)
         {
-            i = 0;
+            saveStepCounter = 0;
             City2017DataStore.SaveFuel();
             City2017DataStore.SaveMoney();
             City2017DataStore.SaveCondition();
@@ -153,11 +153,11 @@ public class City2017CarSettings : MonoBehaviour
     /// </summary>
     public static void AddConditionPercent(float percent)
     {
-        float cond = GetCondition();
-        cond += INSTANCE.maxCondition * percent;
-        if (cond > INSTANCE.maxCondition) cond = INSTANCE.maxCondition;
-        if (cond < 0f) cond = 0f;
-        INSTANCE.condition = cond;
+        float newCondition = GetCondition();
+        newCondition += INSTANCE.maxCondition * percent;
+        if (newCondition > INSTANCE.maxCondition) newCondition = INSTANCE.maxCondition;
+        if (newCondition < 0f) newCondition = 0f;
+        INSTANCE.condition = newCondition;
     }
 
     public static void SetCondition(float value)
@@ -223,9 +223,9 @@ public class City2017CarSettings : MonoBehaviour
         return engineStatus;
     }
 
-    public static void SetCarStatus(CarStatus stat)
+    public static void SetCarStatus(CarStatus status)
     {
-        carStatus = stat;
+        carStatus = status;
     }
 
     public static void TurnOnNitro()

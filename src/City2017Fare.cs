@@ -25,10 +25,10 @@ public class City2017Fare : MonoBehaviour
     {
     }
 
-    public static void SetDistance(float dis)
+    public static void SetDistance(float rideDistance)
     {
-        Debug.Log("SetDistance " + dis);
-        distance = dis;
+        Debug.Log("SetDistance " + rideDistance);
+        distance = rideDistance;
         // The time allowed is distance divided by 18 times 3; for example 900 gives 150 seconds.
         counterMaxTime = distance / 18f * 3f;
         maxPrice = 100f;
@@ -46,11 +46,11 @@ public class City2017Fare : MonoBehaviour
             counterTime += Time.deltaTime;
             price += Time.deltaTime;
 
-            float k = counterTime;
-            if (k < 0f) k = 0f;
+            float elapsed = counterTime;
+            if (elapsed < 0f) elapsed = 0f;
             // The tip reaches zero at half the allowed time; for example 150 seconds allowed gives
             // a zero tip after 75.
-            tip = maxTip * (1 - k / (counterMaxTime / 2));
+            tip = maxTip * (1 - elapsed / (counterMaxTime / 2));
             if (tip < 0f) tip = 0f;
 
             if (GetCounterTime() >= GetCounterMaxTime())
@@ -64,10 +64,10 @@ public class City2017Fare : MonoBehaviour
     {
         // The level is the fraction of time left: at least 0.5 is Happy, below 0.5 Normal, below
         // 0.25 Angry.
-        float levelPrint = 1 - GetCounterTime() / GetCounterMaxTime();
-        if (levelPrint >= 0.5f) satisfactionLevel = ClientStatus.Happy;
-        if (levelPrint < 0.5f) satisfactionLevel = ClientStatus.Normal;
-        if (levelPrint < 0.25f) satisfactionLevel = ClientStatus.Angry;
+        float timeLeftFraction = 1 - GetCounterTime() / GetCounterMaxTime();
+        if (timeLeftFraction >= 0.5f) satisfactionLevel = ClientStatus.Happy;
+        if (timeLeftFraction < 0.5f) satisfactionLevel = ClientStatus.Normal;
+        if (timeLeftFraction < 0.25f) satisfactionLevel = ClientStatus.Angry;
     }
 
     public static float GetMaxTime()
@@ -104,9 +104,9 @@ public class City2017Fare : MonoBehaviour
         satisfactionLevel = ClientStatus.Happy;
     }
 
-    public static void SetTime(float t)
+    public static void SetTime(float maxTime)
     {
-        counterMaxTime = t;
+        counterMaxTime = maxTime;
     }
 
     public static void StartCounter()

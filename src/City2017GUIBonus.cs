@@ -46,7 +46,7 @@ public class City2017GUIBonus : MonoBehaviour
 	public delegate void cornerBonusDelegate();
 	public static event cornerBonusDelegate HideComplete;
 
-	DG.Tweening.Tweener tw;
+	DG.Tweening.Tweener countdownTween;
 
 	void Start()
 	{
@@ -67,14 +67,14 @@ public class City2017GUIBonus : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		if (tw != null)
-			tw.Play();
+		if (countdownTween != null)
+			countdownTween.Play();
 	}
 
 	void OnDisable()
 	{
-		if (tw != null)
-			tw.Pause();
+		if (countdownTween != null)
+			countdownTween.Pause();
 	}
 
 	public bool ShowBonus(BonusType type)
@@ -148,7 +148,7 @@ public class City2017GUIBonus : MonoBehaviour
 
 
 		// The effective delay is displayDelay; when the bar empties the bonus hides itself.
-		tw = this.bonusPercentImage.DOFillAmount(0.0f, this.bonusTime).SetDelay(2.0f).OnComplete(HideBonus).SetDelay(displayDelay);
+		countdownTween = this.bonusPercentImage.DOFillAmount(0.0f, this.bonusTime).SetDelay(2.0f).OnComplete(HideBonus).SetDelay(displayDelay);
 
 		return true;
 	}
@@ -189,8 +189,8 @@ public class City2017GUIBonus : MonoBehaviour
 	{
 		this.bonusBackImage.enabled = false;
 
-		if (tw != null)
-			tw.Kill();
+		if (countdownTween != null)
+			countdownTween.Kill();
 
 		// Raises the static event; it needs at least one subscriber.
 		HideComplete();

@@ -221,109 +221,109 @@ public class City2017Phone : MonoBehaviour
 
     private void ShowMoneyPowerUp(float value)
     {
-        GameObject obj = null;
+        GameObject popUp = null;
         // Matches on the float's text, so only exact 100, 250 or 1000 spawn a pop-up; 100.5 or any
         // other value shows nothing.
         switch (value.ToString())
         {
             case "100":
-                obj = Instantiate(powerUp100);
+                popUp = Instantiate(powerUp100);
                 break;
             case "250":
-                obj = Instantiate(powerUp250);
+                popUp = Instantiate(powerUp250);
                 break;
             case "1000":
-                obj = Instantiate(powerUp1000);
+                popUp = Instantiate(powerUp1000);
                 break;
             default:
                 break;
         }
-        if (obj)
+        if (popUp)
         {
             // Parented to the phone so the local positions below are relative to it.
-            obj.transform.parent = transform;
+            popUp.transform.parent = transform;
             // The pop-up sits higher while the fare panel is showing.
             if (leftNormal.activeSelf)
             {
-                obj.GetComponent<RectTransform>().localPosition = new Vector3(-30, 165, 0);
+                popUp.GetComponent<RectTransform>().localPosition = new Vector3(-30, 165, 0);
             }
             else
             {
-                obj.GetComponent<RectTransform>().localPosition = new Vector3(-30, 206, 0);
+                popUp.GetComponent<RectTransform>().localPosition = new Vector3(-30, 206, 0);
             }
-            obj.SetActive(true);
+            popUp.SetActive(true);
             // The animation reads the position set above as its start point, so it must be placed
             // before this call.
-            obj.GetComponent<City2017PowerUP>().StartAnimation();
+            popUp.GetComponent<City2017PowerUP>().StartAnimation();
         }
     }
 
     private void ShowFuelPowerUp(float value)
     {
-        GameObject obj = null;
+        GameObject popUp = null;
         // Only exactly 10, 25 or 50 spawn a pop-up; other values show nothing.
         switch (value.ToString())
         {
             case "10":
-                obj = Instantiate(powerUpFuel10);
+                popUp = Instantiate(powerUpFuel10);
                 break;
             case "25":
-                obj = Instantiate(powerUpFuel25);
+                popUp = Instantiate(powerUpFuel25);
                 break;
             case "50":
-                obj = Instantiate(powerUpFuel50);
+                popUp = Instantiate(powerUpFuel50);
                 break;
             default:
                 break;
         }
-        if (obj)
+        if (popUp)
         {
-            obj.transform.parent = transform;
+            popUp.transform.parent = transform;
             // Position depends on the camera being inside or outside the car.
             if (City2017CameraMenager.CameraInside())
             {
-                obj.GetComponent<RectTransform>().localPosition = new Vector3(90, -160, 0);
+                popUp.GetComponent<RectTransform>().localPosition = new Vector3(90, -160, 0);
             }
             else
             {
-                obj.GetComponent<RectTransform>().localPosition = new Vector3(142, -207, 0);
+                popUp.GetComponent<RectTransform>().localPosition = new Vector3(142, -207, 0);
             }
-            obj.SetActive(true);
-            obj.GetComponent<City2017PowerUP>().StartAnimation();
+            popUp.SetActive(true);
+            popUp.GetComponent<City2017PowerUP>().StartAnimation();
         }
     }
 
     private void ShowHealtPowerUp(float value)
     {
-        GameObject obj = null;
+        GameObject popUp = null;
         // Only exactly 10, 25 or 50 spawn a pop-up; other values show nothing.
         switch (value.ToString())
         {
             case "10":
-                obj = Instantiate(powerUpHealt10);
+                popUp = Instantiate(powerUpHealt10);
                 break;
             case "25":
-                obj = Instantiate(powerUpHealt25);
+                popUp = Instantiate(powerUpHealt25);
                 break;
             case "50":
-                obj = Instantiate(powerUpHealt50);
+                popUp = Instantiate(powerUpHealt50);
                 break;
             default:
                 break;
         }
-        if (obj)
+        if (popUp)
         {
-            obj.transform.parent = transform;
+            popUp.transform.parent = transform;
             if (City2017CameraMenager.CameraInside())
             {
-                obj.GetComponent<RectTransform>().localPosition = new Vector3(-80, -160, 0);
+                popUp.GetComponent<RectTransform>().localPosition = new Vector3(-80, -160, 0);
             }
             else
             {
-                obj.GetComponent<RectTransform>().localPosition = new Vector3(-120, -207, 0);
+                popUp.GetComponent<RectTransform>().localPosition = new Vector3(-120, -207, 0);
             }
-            obj.SetActive(true);
-            obj.GetComponent<City2017PowerUP>().StartAnimation();
+            popUp.SetActive(true);
+            popUp.GetComponent<City2017PowerUP>().StartAnimation();
         }
     }
 
