@@ -194,14 +194,14 @@ public class City2017GUIService : MonoBehaviour
     {
         // Bill is the missing condition times 5, floored at 50; e.g. max 100, condition 80 gives
         // 20 * 5 = 100, while condition 95 gives 25, raised to 50.
-        float num = City2017CarSettings.GetMaxCondition() - City2017CarSettings.GetCondition();
-        num *= 5;
+        float repairPrice = City2017CarSettings.GetMaxCondition() - City2017CarSettings.GetCondition();
+        repairPrice *= 5;
 
-        if (num < 50)
+        if (repairPrice < 50)
         {
-            num = 50;
+            repairPrice = 50;
         }
-        return num;
+        return repairPrice;
     }
 
     public void ShowSummary()

@@ -184,17 +184,17 @@ public class City2017GUIStartCarSelect : MonoBehaviour
 		{
 			this.backImage.CrossFadeAlpha(1f, 0.5f, false);
 			this.selectPanel.active = true;
-			float x = this.selectPanel.GetComponent<RectTransform>().sizeDelta.x;
-			float y = this.selectPanel.GetComponent<RectTransform>().sizeDelta.y;
+			float width = this.selectPanel.GetComponent<RectTransform>().sizeDelta.x;
+			float height = this.selectPanel.GetComponent<RectTransform>().sizeDelta.y;
 			// The panel is squeezed to a square of its own height and later widened back to the
-			// saved (x, y). For example, 800x200 starts at 200x200.
-			this.selectPanel.GetComponent<RectTransform>().sizeDelta = new Vector2(y, y);
+			// saved (width, height). For example, 800x200 starts at 200x200.
+			this.selectPanel.GetComponent<RectTransform>().sizeDelta = new Vector2(height, height);
 			Color color = this.selectPanel.GetComponent<Image>().color;
 			color.a = 0f;
 			this.selectPanel.GetComponent<Image>().color = color;
 			// This is about 200/255 alpha, faded in after the background starts fading.
 			TweenSettingsExtensions.SetDelay<Tweener>(ShortcutExtensions46.DOFade(this.selectPanel.GetComponent<Image>(), 0.78431374f, 0.25f), 0.5f);
-			TweenSettingsExtensions.SetEase<Tweener>(TweenSettingsExtensions.SetDelay<Tweener>(ShortcutExtensions46.DOSizeDelta(this.selectPanel.GetComponent<RectTransform>(), new Vector2(x, y), 1f, false), 0.75f), Ease.OutQuint);
+			TweenSettingsExtensions.SetEase<Tweener>(TweenSettingsExtensions.SetDelay<Tweener>(ShortcutExtensions46.DOSizeDelta(this.selectPanel.GetComponent<RectTransform>(), new Vector2(width, height), 1f, false), 0.75f), Ease.OutQuint);
 			color = this.selectPanelLeftArrow.GetComponent<Image>().color;
 			color.a = 0f;
 			this.selectPanelLeftArrow.GetComponent<Image>().color = color;
@@ -264,10 +264,9 @@ public class City2017GUIStartCarSelect : MonoBehaviour
 		// moves up 120 units.
 		TweenSettingsExtensions.SetEase<Tweener>(TweenSettingsExtensions.SetDelay<Tweener>(ShortcutExtensions.DOMove(this.walletLabel.transform, new Vector3(this.walletLabel.transform.position.x, this.walletLabel.transform.position.y + 60f * Screen.currentResolution.height / 540f, 0f), 0.5f, false), 1.5f), Ease.OutQuint);
 		TweenSettingsExtensions.SetEase<Tweener>(TweenSettingsExtensions.SetDelay<Tweener>(ShortcutExtensions.DOScale(this.engineImage.transform, new Vector3(0f, 0f, 1f), 1f), 1.5f), Ease.OutQuint);
-		Camera main = Camera.main;
 		// The three-second shake matches the three-second wait in Show3dGui before the HUD
 		// appears.
-		ShortcutExtensions.DOShakePosition(main.gameObject.transform, 3f, 0.035f, 10, 0f, false);
+		ShortcutExtensions.DOShakePosition(Camera.main.gameObject.transform, 3f, 0.035f, 10, 0f, false);
 		City2017Stats.SendNewEvent("Screen - CarSelect - StartEngine");
 		City2017CarSettings.OnEngine();
 		City2017AdManager.StartAgressive();
@@ -326,17 +325,17 @@ public class City2017GUIStartCarSelect : MonoBehaviour
 	private void ShowCarStatistic(string carName)
 	{
 		Debug.Log("ShowCarStatistic: " + carName);
-		float num = 2f;
-		float num2 = 2f;
-		float num3 = 3f;
+		float speed = 2f;
+		float fuel = 2f;
+		float condition = 3f;
 		if (carName != "NYC_Taxi")
 		{
-			num = PlayerPrefs.GetFloat("Car_" + carName + "_speed");
-			num2 = PlayerPrefs.GetFloat("Car_" + carName + "_fuel");
-			num3 = PlayerPrefs.GetFloat("Car_" + carName + "_condition");
+			speed = PlayerPrefs.GetFloat("Car_" + carName + "_speed");
+			fuel = PlayerPrefs.GetFloat("Car_" + carName + "_fuel");
+			condition = PlayerPrefs.GetFloat("Car_" + carName + "_condition");
 		}
-		this.speedBar.GetComponent<City2017HudCarStatBar>().SetProgress(num / 5f, 0.5f, 0f);
-		this.fuelBar.GetComponent<City2017HudCarStatBar>().SetProgress(num2 / 5f, 0.5f, 0f);
-		this.healtBar.GetComponent<City2017HudCarStatBar>().SetProgress(num3 / 5f, 0.5f, 0f);
+		this.speedBar.GetComponent<City2017HudCarStatBar>().SetProgress(speed / 5f, 0.5f, 0f);
+		this.fuelBar.GetComponent<City2017HudCarStatBar>().SetProgress(fuel / 5f, 0.5f, 0f);
+		this.healtBar.GetComponent<City2017HudCarStatBar>().SetProgress(condition / 5f, 0.5f, 0f);
 	}
 }

@@ -19,7 +19,7 @@ public class City2017GuiCarShopSpecial : MonoBehaviour
 
     private void Start()
     {
-        ((Component) this).gameObject.SetActive(false);
+        this.gameObject.SetActive(false);
     }
 
     public void Show(float price, string carName)
@@ -27,10 +27,10 @@ public class City2017GuiCarShopSpecial : MonoBehaviour
         this.carCodeName = carName;
         City2017Stats.SendNewEvent("Screen - CarShopSpecial - Show");
         City2017Stats.SendNewEvent("Screen - CarShopSpecial - Show - " + this.carCodeName);
-        Debug.Log((object) "City2017GuiCarShopSpecial show");
+        Debug.Log("City2017GuiCarShopSpecial show");
         this.specialPrice = price;
         this.priceLabel.GetComponent<Text>().text = "GET $" + this.specialPrice.ToString("#,###0");
-        ((Component) this).gameObject.SetActive(true);
+        this.gameObject.SetActive(true);
         this.fallingCoins.Play();
     }
 
@@ -43,16 +43,16 @@ public class City2017GuiCarShopSpecial : MonoBehaviour
         City2017ADS.RewardedAdInComplete -= new City2017ADS.adsDelegate(this.RewardedAdInComplete);
         City2017Stats.SendNewEvent("Screen - CarShopSpecial - Close");
         City2017Stats.SendNewEvent("Screen - CarShopSpecial - Close - " + this.carCodeName);
-        Debug.Log((object) "City2017GuiCarShopSpecial Close");
+        Debug.Log("City2017GuiCarShopSpecial Close");
         City2017AdManager.TickCounter("Shop");
         // Like the other hide events, this throws if no handler is attached.
         this.specialScreenHide();
-        ((Component) this).gameObject.SetActive(false);
+        this.gameObject.SetActive(false);
     }
 
     public void ShowAd()
     {
-        Debug.Log((object) "City2017GuiCarShopSpecial ShowAd");
+        Debug.Log("City2017GuiCarShopSpecial ShowAd");
         if (City2017ADS.AdsRewardedIsAvailable())
         {
             City2017Stats.SendNewEvent("Screen - CarShopSpecial - AdsRewardedIsAvailable");
@@ -71,7 +71,7 @@ public class City2017GuiCarShopSpecial : MonoBehaviour
             City2017ADS.ShowFullScreenAd("Screen - CarShopSpecial");
             City2017DataStore.AddMoney(this.specialPrice);
             this.specialScreenHide();
-            ((Component) this).gameObject.SetActive(false);
+            this.gameObject.SetActive(false);
         }
         else
         {
@@ -82,14 +82,14 @@ public class City2017GuiCarShopSpecial : MonoBehaviour
 
     private void RewardedAdsStartShow()
     {
-        Debug.Log((object) "RewardedAdsStartShow");
+        Debug.Log("RewardedAdsStartShow");
         City2017Stats.SendNewEvent("Screen - CarShopSpecial - RewardedAdsStartShow");
         City2017Stats.SendNewEvent("Screen - CarShopSpecial - RewardedAdsStartShow - " + this.carCodeName);
     }
 
     private void RewardedAdComplete()
     {
-        Debug.Log((object) "RewardedAdComplete");
+        Debug.Log("RewardedAdComplete");
         City2017Stats.SendNewEvent("Screen - CarShopSpecial - RewardedAdComplete");
         City2017Stats.SendNewEvent("Screen - CarShopSpecial - RewardedAdComplete - " + this.carCodeName);
         // Money is added before the screen hides, so listeners to specialScreenHide see the
@@ -99,20 +99,20 @@ public class City2017GuiCarShopSpecial : MonoBehaviour
         City2017ADS.RewardedAdComplete -= new City2017ADS.adsDelegate(this.RewardedAdComplete);
         City2017ADS.RewardedAdInComplete -= new City2017ADS.adsDelegate(this.RewardedAdInComplete);
         this.specialScreenHide();
-        ((Component) this).gameObject.SetActive(false);
+        this.gameObject.SetActive(false);
     }
 
     private void RewardedAdInComplete()
     {
         City2017Stats.SendNewEvent("Screen - CarShopSpecial - RewardedAdInComplete");
         City2017Stats.SendNewEvent("Screen - CarShopSpecial - RewardedAdInComplete - " + this.carCodeName);
-        Debug.Log((object) "RewardedAdInComplete");
+        Debug.Log("RewardedAdInComplete");
         City2017ADS.RewardedAdsStartShow -= new City2017ADS.adsDelegate(this.RewardedAdsStartShow);
         City2017ADS.RewardedAdComplete -= new City2017ADS.adsDelegate(this.RewardedAdComplete);
         City2017ADS.RewardedAdInComplete -= new City2017ADS.adsDelegate(this.RewardedAdInComplete);
         // An unfinished rewarded ad still closes the screen, but grants no money.
         this.specialScreenHide();
-        ((Component) this).gameObject.SetActive(false);
+        this.gameObject.SetActive(false);
     }
 
     public delegate void specialDelegate();
