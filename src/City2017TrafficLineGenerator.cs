@@ -69,7 +69,7 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
     {
         RemoveAll();
         float radius = Vector3.Distance(Vector3.zero, helper.transform.localPosition);
-        float stepRadius = resolution;
+        float angleStep = resolution;
         float tempRadius = radius;
         int countLine = 2;
 
@@ -100,29 +100,29 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
 
             line.transform.localEulerAngles = new Vector3(0, -90, 0);
 
-            GameObject prevPoit = null;
+            GameObject prevPoint = null;
             int idp = 1;
             // Steps the angle from 0 past a quarter turn, one step at a time, and clamps the last
             // sample to PI/2 so the arc always ends exactly at the quarter turn.
-            for (float pasRad = 0; pasRad <= (Mathf.PI / 2) + stepRadius; pasRad += stepRadius)
+            for (float angle = 0; angle <= (Mathf.PI / 2) + angleStep; angle += angleStep)
             {
-                float realPasRad = pasRad;
-                if (realPasRad >= (Mathf.PI / 2))
+                float clampedAngle = angle;
+                if (clampedAngle >= (Mathf.PI / 2))
                 {
-                    realPasRad = Mathf.PI / 2;
+                    clampedAngle = Mathf.PI / 2;
                 }
           
                 // Radius offset of this lane from the helper distance. With 2 lanes, i=0 gives
                 // 11.75 and i=1 gives 4.25. The left-hand form gives -11.25 and -3.75.
-                float clc = -3.25f + 7.5f * (countLine - i);
+                float laneOffset = -3.25f + 7.5f * (countLine - i);
 
                 if (isLeft)
                 {
-                    clc = 3.75f - 7.5f * (countLine - i);
+                    laneOffset = 3.75f - 7.5f * (countLine - i);
                 }
 
-                float x = (tempRadius + clc) * Mathf.Cos(realPasRad + Mathf.PI / 2);
-                float z = (tempRadius + clc) * Mathf.Sin(realPasRad + Mathf.PI / 2);
+                float x = (tempRadius + laneOffset) * Mathf.Cos(clampedAngle + Mathf.PI / 2);
+                float z = (tempRadius + laneOffset) * Mathf.Sin(clampedAngle + Mathf.PI / 2);
 
                 // The second half of the lanes carries traffic the other way, so its arc is swept
                 // in the opposite angular direction.
@@ -130,13 +130,13 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
                 {
                     if (twoSite)
                     {
-                        x = (tempRadius + clc) * Mathf.Cos((Mathf.PI / 2) - realPasRad);
-                        z = (tempRadius + clc) * Mathf.Sin((Mathf.PI / 2) - realPasRad);
+                        x = (tempRadius + laneOffset) * Mathf.Cos((Mathf.PI / 2) - clampedAngle);
+                        z = (tempRadius + laneOffset) * Mathf.Sin((Mathf.PI / 2) - clampedAngle);
                     }
                     else
                     {
-                        x = (tempRadius + clc) * Mathf.Cos(Mathf.PI - realPasRad);
-                        z = (tempRadius + clc) * Mathf.Sin(Mathf.PI - realPasRad);
+                        x = (tempRadius + laneOffset) * Mathf.Cos(Mathf.PI - clampedAngle);
+                        z = (tempRadius + laneOffset) * Mathf.Sin(Mathf.PI - clampedAngle);
                     }
                 }
 
@@ -144,8 +144,8 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
                 // these formulas replace the ones above.
                 if (isLeft)
                 {
-                    x = (tempRadius + clc) * Mathf.Cos((Mathf.PI / 2) - realPasRad);
-                    z = (tempRadius + clc) * Mathf.Sin((Mathf.PI / 2) - realPasRad);
+                    x = (tempRadius + laneOffset) * Mathf.Cos((Mathf.PI / 2) - clampedAngle);
+                    z = (tempRadius + laneOffset) * Mathf.Sin((Mathf.PI / 2) - clampedAngle);
 
                     if (i >= countLine / 2)
                     {
@@ -154,14 +154,14 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
                             // On a two-sided left curve, the returning lanes follow a small fixed
                             // arc of radius 7.5, centred at x = 22.5, rather than the helper
                             // radius.
-                            clc = 7.5f;
-                            x = 22.5f + clc * Mathf.Cos((Mathf.PI) - realPasRad);
-                            z = (clc) * Mathf.Sin((Mathf.PI) - realPasRad);
+                            laneOffset = 7.5f;
+                            x = 22.5f + laneOffset * Mathf.Cos((Mathf.PI) - clampedAngle);
+                            z = (laneOffset) * Mathf.Sin((Mathf.PI) - clampedAngle);
                         }
                         else
                         {
-                            x = (tempRadius + clc) * Mathf.Cos(realPasRad);
-                            z = (tempRadius + clc) * Mathf.Sin(realPasRad);
+                            x = (tempRadius + laneOffset) * Mathf.Cos(clampedAngle);
+                            z = (tempRadius + laneOffset) * Mathf.Sin(clampedAngle);
                         }
                     }
                 }
@@ -189,13 +189,13 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
 
                 // Each point links only to its successor. The last point of a lane keeps an empty
                 // link until one of the connect methods joins it to a neighbouring piece.
-                if (prevPoit)
+                if (prevPoint)
                 {
-                    prevPoit.GetComponent<City2017TrafficPoint>().nextPoint = new Transform[1];
-                    prevPoit.GetComponent<City2017TrafficPoint>().nextPoint[0] = point.transform;
+                    prevPoint.GetComponent<City2017TrafficPoint>().nextPoint = new Transform[1];
+                    prevPoint.GetComponent<City2017TrafficPoint>().nextPoint[0] = point.transform;
                 }
 
-                prevPoit = point;
+                prevPoint = point;
             }
         }
 
@@ -240,7 +240,7 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
             int countPoint = Mathf.FloorToInt(length / resolution);
             countPoint = 1;
 
-            GameObject prevPoit = null;
+            GameObject prevPoint = null;
             for (int j = 0; j < countPoint + 1; j++)
             {
 
@@ -275,13 +275,13 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
                         point.transform.position = hit.point;
                 }
 
-                if (prevPoit)
+                if (prevPoint)
                 {
-                    prevPoit.GetComponent<City2017TrafficPoint>().nextPoint = new Transform[1];
-                    prevPoit.GetComponent<City2017TrafficPoint>().nextPoint[0] = point.transform;
+                    prevPoint.GetComponent<City2017TrafficPoint>().nextPoint = new Transform[1];
+                    prevPoint.GetComponent<City2017TrafficPoint>().nextPoint[0] = point.transform;
                 }
 
-                prevPoit = point;
+                prevPoint = point;
             }
         }
 
@@ -315,32 +315,32 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
 		for (int i = 1; i <= countLine; i++) {
 			
 			GameObject line = transform.Find ("Line " + i).gameObject;
-			GameObject line2 = toConnect.transform.Find ("Line " + i).gameObject;
+			GameObject otherLine = toConnect.transform.Find ("Line " + i).gameObject;
 
 			// The count includes the lane transform itself, so Length - 1 equals the number of
 			// points and names the last point. For example, a lane with 2 points has 3 transforms,
 			// which gives "Traffic Point 2".
 			float pointCount = line.GetComponentsInChildren<Transform>().Length;
-			float pointCount2 = line2.GetComponentsInChildren<Transform>().Length;
+			float otherPointCount = otherLine.GetComponentsInChildren<Transform>().Length;
 
 			GameObject lastObject;
-			GameObject toCennect;
+			GameObject targetPoint;
 
 			if (i <= countLine / 2) {
-				lastObject = line2.transform.Find ("Traffic Point " + (pointCount2 - 1)).gameObject;
-				toCennect = line.transform.Find ("Traffic Point 1").gameObject;
+				lastObject = otherLine.transform.Find ("Traffic Point " + (otherPointCount - 1)).gameObject;
+				targetPoint = line.transform.Find ("Traffic Point 1").gameObject;
 
 				lastObject.GetComponent<City2017TrafficPoint> ().nextPoint = new Transform[1];
-				lastObject.GetComponent<City2017TrafficPoint> ().nextPoint [0] = toCennect.transform;
+				lastObject.GetComponent<City2017TrafficPoint> ().nextPoint [0] = targetPoint.transform;
 				
 			} else {
 
 				
 				lastObject = line.transform.Find ("Traffic Point " + (pointCount - 1)).gameObject;
-				toCennect = line2.transform.Find ("Traffic Point 1").gameObject;
+				targetPoint = otherLine.transform.Find ("Traffic Point 1").gameObject;
 
 				lastObject.GetComponent<City2017TrafficPoint> ().nextPoint = new Transform[1];
-				lastObject.GetComponent<City2017TrafficPoint> ().nextPoint [0] = toCennect.transform;
+				lastObject.GetComponent<City2017TrafficPoint> ().nextPoint [0] = targetPoint.transform;
 			}
 
 
@@ -394,8 +394,8 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
 
             // point2 is placed in world space before it is parented, so it lands exactly on the
             // first point of the prevConnect lane.
-            GameObject toCennect = GetFirstPoint(prevConnect.transform.Find("Line 2").transform).gameObject;
-            point2.transform.position = toCennect.transform.position;
+            GameObject targetPoint = GetFirstPoint(prevConnect.transform.Find("Line 2").transform).gameObject;
+            point2.transform.position = targetPoint.transform.position;
             point2.transform.parent = line.transform;
 
         }
@@ -420,8 +420,8 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
             point1.name = "Traffic Point 1";
 
 
-            GameObject toCennect = GetLastPoint(toConnect.transform.Find("Line 1").transform).gameObject;
-            point1.transform.position = toCennect.transform.position;
+            GameObject targetPoint = GetLastPoint(toConnect.transform.Find("Line 1").transform).gameObject;
+            point1.transform.position = targetPoint.transform.position;
             point1.transform.parent = line.transform;
 
             GameObject point2 = GameObject.CreatePrimitive(PrimitiveType.Sphere);
@@ -460,8 +460,8 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
             point1.name = "Traffic Point 1";
 
 
-            toCennect = GetLastPoint(toConnect.transform.Find("Line 2").transform).gameObject;
-            point1.transform.position = toCennect.transform.position;
+            targetPoint = GetLastPoint(toConnect.transform.Find("Line 2").transform).gameObject;
+            point1.transform.position = targetPoint.transform.position;
             point1.transform.parent = line.transform;
 
             point2 = GameObject.CreatePrimitive(PrimitiveType.Sphere);
@@ -498,7 +498,7 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
             point1.name = "Traffic Point 1";
 
 
-            toCennect = GetLastPoint(prevConnect.transform.Find("Line 3").transform).gameObject;
+            targetPoint = GetLastPoint(prevConnect.transform.Find("Line 3").transform).gameObject;
             point1.transform.parent = line.transform;
             point1.transform.localPosition = Vector3.zero;
 
@@ -514,8 +514,8 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
             point1.GetComponent<City2017TrafficPoint>().nextPoint = new Transform[1];
             point1.GetComponent<City2017TrafficPoint>().nextPoint[0] = point2.transform;
 
-            toCennect = GetFirstPoint(toConnect.transform.Find("Line 3").transform).gameObject;
-            point2.transform.position = toCennect.transform.position;
+            targetPoint = GetFirstPoint(toConnect.transform.Find("Line 3").transform).gameObject;
+            point2.transform.position = targetPoint.transform.position;
             point2.transform.parent = line.transform;
 
         }
@@ -988,23 +988,23 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
             return false;
         }
 
-        City2017TrafficPoint pt = point.GetComponent<City2017TrafficPoint>();
+        City2017TrafficPoint trafficPoint = point.GetComponent<City2017TrafficPoint>();
 
-        if (pt.nextPoint.Length == 0)
+        if (trafficPoint.nextPoint.Length == 0)
         {
             return false;
         }
 
-        Transform nextPoint = pt.nextPoint[0];
+        Transform nextPoint = trafficPoint.nextPoint[0];
 
         if (nextPoint == null)
         {
             return false;
         }
 
-        if (Vector3.Distance(pt.transform.position, nextPoint.position) > .0009f)
+        if (Vector3.Distance(trafficPoint.transform.position, nextPoint.position) > .0009f)
         {
-            Debug.Log(pt.transform.position + " " + nextPoint.position);
+            Debug.Log(trafficPoint.transform.position + " " + nextPoint.position);
             return false;
         }
         return true;
@@ -1096,11 +1096,11 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
 			return;
 		}
 
-		// The detectors are centred along the road. For example, dist 130 gives count 3 and off
+		// The detectors are centred along the road. For example, dist 130 gives count 3 and offset
 		// (130 - 120) / 2 = 5, so the detectors sit at 5, 45 and 85.
 		int count = Mathf.FloorToInt(dist / 40);
 
-		float off = (dist - (count * 40))/2;
+		float offset = (dist - (count * 40))/2;
 
 		for (int i = 0; i < count; i++) {
 			GameObject detector = GameObject.CreatePrimitive (PrimitiveType.Sphere);
@@ -1109,11 +1109,11 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
 
 			if(countLine == 2)
 			{
-				detector.transform.localPosition = new Vector3 (0, 0, pointStart.localPosition.x + off + (i * 40));
+				detector.transform.localPosition = new Vector3 (0, 0, pointStart.localPosition.x + offset + (i * 40));
 			}
 			else
 			{
-				detector.transform.localPosition = new Vector3 (-15, 0, pointStart.localPosition.x + off + (i * 40));
+				detector.transform.localPosition = new Vector3 (-15, 0, pointStart.localPosition.x + offset + (i * 40));
 			}
 
 
@@ -1130,11 +1130,11 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
             // for two lanes.
             if (isFourLine)
             {
-                trigger.distance = off + (i * 40);
+                trigger.distance = offset + (i * 40);
             }
             else
             {
-                trigger.distance = dist - (off + (i * 40));
+                trigger.distance = dist - (offset + (i * 40));
             }
 
             // Detectors go on layer 15, which other code presumably filters on.
@@ -1147,16 +1147,16 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
 	/// Relies on GetComponentsInChildren returning children in hierarchy order, so the last point
 	/// is the last child. A lane with no points throws. Inactive points are not included.
 	/// </summary>
-	private Transform GetLastPoint(Transform p)
+	private Transform GetLastPoint(Transform lane)
 	{
-		var points = p.GetComponentsInChildren<City2017TrafficPoint> ();
+		var points = lane.GetComponentsInChildren<City2017TrafficPoint> ();
 
 		return points [points.Length - 1].transform;
 	}
 
-	private Transform GetFirstPoint(Transform p)
+	private Transform GetFirstPoint(Transform lane)
 	{
-		var points = p.GetComponentsInChildren<City2017TrafficPoint>();
+		var points = lane.GetComponentsInChildren<City2017TrafficPoint>();
 
 		return points [0].transform;
 	}
@@ -1346,12 +1346,12 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
             point1.GetComponent<City2017TrafficPoint>().nextPoint = new Transform[1];
             point1.GetComponent<City2017TrafficPoint>().nextPoint[0] = point2.transform;
 
-            GameObject toCennect = GetFirstPoint(leftCrossLine.transform.Find("Line 1").transform).gameObject;
-            point2.transform.position = toCennect.transform.position;
+            GameObject targetPoint = GetFirstPoint(leftCrossLine.transform.Find("Line 1").transform).gameObject;
+            point2.transform.position = targetPoint.transform.position;
             point2.transform.parent = line.transform;
 
             point2.GetComponent<City2017TrafficPoint>().nextPoint = new Transform[1];
-            point2.GetComponent<City2017TrafficPoint>().nextPoint[0] = toCennect.transform;
+            point2.GetComponent<City2017TrafficPoint>().nextPoint[0] = targetPoint.transform;
 
         }
 
@@ -1393,12 +1393,12 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
             point1.GetComponent<City2017TrafficPoint>().nextPoint = new Transform[1];
             point1.GetComponent<City2017TrafficPoint>().nextPoint[0] = point2.transform;
 
-            GameObject toCennect = GetFirstPoint(leftCrossLine.transform.Find("Line 2").transform).gameObject;
-            point2.transform.position = toCennect.transform.position;
+            GameObject targetPoint = GetFirstPoint(leftCrossLine.transform.Find("Line 2").transform).gameObject;
+            point2.transform.position = targetPoint.transform.position;
             point2.transform.parent = line.transform;
 
             point2.GetComponent<City2017TrafficPoint>().nextPoint = new Transform[1];
-            point2.GetComponent<City2017TrafficPoint>().nextPoint[0] = toCennect.transform;
+            point2.GetComponent<City2017TrafficPoint>().nextPoint[0] = targetPoint.transform;
 
         }
 
@@ -1413,7 +1413,7 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
     public void CreateBigCrossCourve()
     {
         float radius = Vector3.Distance(Vector3.zero, helper.transform.localPosition);
-        float stepRadius = resolution;
+        float angleStep = resolution;
         float tempRadius = radius;
         int countLine = 4;
 
@@ -1438,40 +1438,40 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
 
             line.transform.localEulerAngles = new Vector3(0, -90, 0);
 
-            GameObject prevPoit = null;
+            GameObject prevPoint = null;
             int idp = 1;
-            for (float pasRad = 0; pasRad <= (Mathf.PI / 2) + stepRadius; pasRad += stepRadius)
+            for (float angle = 0; angle <= (Mathf.PI / 2) + angleStep; angle += angleStep)
             {
-                float realPasRad = pasRad;
-                if (realPasRad >= (Mathf.PI / 2))
+                float clampedAngle = angle;
+                if (clampedAngle >= (Mathf.PI / 2))
                 {
-                    realPasRad = Mathf.PI / 2;
+                    clampedAngle = Mathf.PI / 2;
                 }
 
-                float clc = -3.25f + 7.5f * (countLine - i);
+                float laneOffset = -3.25f + 7.5f * (countLine - i);
 
-                clc = 3.75f - 7.5f * (countLine - i);
+                laneOffset = 3.75f - 7.5f * (countLine - i);
 
                 float x = 0f;
                 float z = 0f;
 
-                x = (tempRadius + clc) * Mathf.Cos((Mathf.PI / 2) - realPasRad);
-                z = (tempRadius + clc) * Mathf.Sin((Mathf.PI / 2) - realPasRad);
+                x = (tempRadius + laneOffset) * Mathf.Cos((Mathf.PI / 2) - clampedAngle);
+                z = (tempRadius + laneOffset) * Mathf.Sin((Mathf.PI / 2) - clampedAngle);
 
                 if (i >= countLine / 2)
                 {
 
                     if (i == 2)
                     {
-                        clc = 15f;
+                        laneOffset = 15f;
                     }
                     if (i == 3)
                     {
-                        clc = 7.5f;
+                        laneOffset = 7.5f;
                     }
 
-                    x = 37.5f + clc * Mathf.Cos((Mathf.PI) - realPasRad);
-                    z = (clc) * Mathf.Sin((Mathf.PI) - realPasRad);
+                    x = 37.5f + laneOffset * Mathf.Cos((Mathf.PI) - clampedAngle);
+                    z = (laneOffset) * Mathf.Sin((Mathf.PI) - clampedAngle);
                 }
 
                 Vector3 pos = new Vector3(x, 0, z);
@@ -1491,13 +1491,13 @@ public class City2017TrafficLineGenerator : MonoBehaviour {
 
                 idp++;
 
-                if (prevPoit)
+                if (prevPoint)
                 {
-                    prevPoit.GetComponent<City2017TrafficPoint>().nextPoint = new Transform[1];
-                    prevPoit.GetComponent<City2017TrafficPoint>().nextPoint[0] = point.transform;
+                    prevPoint.GetComponent<City2017TrafficPoint>().nextPoint = new Transform[1];
+                    prevPoint.GetComponent<City2017TrafficPoint>().nextPoint[0] = point.transform;
                 }
 
-                prevPoit = point;
+                prevPoint = point;
             }
         }
     }
