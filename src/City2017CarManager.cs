@@ -170,15 +170,15 @@ public class City2017CarManager : MonoBehaviour
         else
         {
             Debug.Log("Prefab loaded");
-            GameObject o = Instantiate(request.asset) as GameObject;
+            GameObject loadedCar = Instantiate(request.asset) as GameObject;
 
-            o.transform.parent = carPositon.parent;
-            o.transform.localPosition = carPositon.localPosition;
-            o.transform.localScale = carPositon.localScale;
+            loadedCar.transform.parent = carPositon.parent;
+            loadedCar.transform.localPosition = carPositon.localPosition;
+            loadedCar.transform.localScale = carPositon.localScale;
     
-            o.SetActive(false);
+            loadedCar.SetActive(false);
 
-            shopCar = o;
+            shopCar = loadedCar;
 
             if (isHome)
             {
@@ -197,7 +197,7 @@ public class City2017CarManager : MonoBehaviour
 
                 // The scale tween captures the prefab's own scale before it is set to zero below,
                 // so the car grows from nothing back to full size.
-                shopCar.transform.DOScale(new Vector3(o.transform.localScale.x, o.transform.localScale.y, o.transform.localScale.z), 1.0F).SetDelay(0.5F).SetEase(Ease.OutBack);
+                shopCar.transform.DOScale(new Vector3(loadedCar.transform.localScale.x, loadedCar.transform.localScale.y, loadedCar.transform.localScale.z), 1.0F).SetDelay(0.5F).SetEase(Ease.OutBack);
                 // 755 degrees is two full turns plus 35, which ends on the same angle that
                 // ShowStartPosition rotates back to.
                 shopCar.transform.DOLocalRotate(new Vector3(0F, 755F, 0F), 1.2F).SetDelay(0.5F).SetEase(Ease.OutSine);
@@ -207,9 +207,9 @@ public class City2017CarManager : MonoBehaviour
                 // Flares stay off while the car is growing and turn on 0.6 s later, once it has
                 // some size.
                 var lensFlares = shopCar.GetComponentsInChildren<LensFlare>();
-                foreach (var lf in lensFlares)
+                foreach (var lensFlare in lensFlares)
                 {
-                    lf.enabled = false;
+                    lensFlare.enabled = false;
                 }
                 Invoke("ShowCarLensFlares", 0.6F);
 
@@ -230,9 +230,9 @@ public class City2017CarManager : MonoBehaviour
     {
         if (!shopCar) return;
         LensFlare[] lensFlares = shopCar.GetComponentsInChildren<LensFlare>();
-        foreach (var lf in lensFlares)
+        foreach (var lensFlare in lensFlares)
         {
-            lf.enabled = true;
+            lensFlare.enabled = true;
         }
     }
 

@@ -58,9 +58,9 @@ public class City2017GuiCarShop : MonoBehaviour
 
     private void Start()
     {
-        this.carRigidbody = ((Component)this.car).GetComponent<Rigidbody>();
-        ((Graphic)this.captionLabel.GetComponent<Text>()).color = new Color(0.9843137f, 0.88235295f, 0.5019608f, 0.0f);
-        ((Component)this).gameObject.SetActive(false);
+        this.carRigidbody = this.car.GetComponent<Rigidbody>();
+        this.captionLabel.GetComponent<Text>().color = new Color(0.9843137f, 0.88235295f, 0.5019608f, 0.0f);
+        this.gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -86,7 +86,7 @@ public class City2017GuiCarShop : MonoBehaviour
             this.nextButton.GetComponent<RectTransform>().DOScale(new Vector3(0.0f, 0.0f, 1f), 0.0f);
             this.prevButton.GetComponent<RectTransform>().DOScale(new Vector3(0.0f, 0.0f, 1f), 0.0f);
         }
-        Debug.Log((object)("Show pay screen price: " + (object)price));
+        Debug.Log("Show pay screen price: " + price);
         City2017Stats.SendNewEvent("Screen - BuyCar - Show");
         City2017Stats.SendNewEvent("Screen - BuyCar - Show - " + carCodeName);
         City2017Stats.SendNewCustomEvent("Screen - BuyCar - Show - Wallet", "Wallet", City2017DataStore.GetWallet());
@@ -158,7 +158,7 @@ public class City2017GuiCarShop : MonoBehaviour
             // The 1.6 s delays match the UnlockChange delay so buttons and arrows appear together.
             this.Invoke("ShowSelectButtons", 1.6f);
         }
-        ((Component)this).gameObject.SetActive(true);
+        this.gameObject.SetActive(true);
         this.Invoke("UnlockChange", 1.6f);
     }
 
@@ -216,8 +216,8 @@ public class City2017GuiCarShop : MonoBehaviour
         }
         City2017SoundManager.PlayButtonSound1();
         this.carRigidbody.isKinematic = false;
-        ((Graphic)this.captionLabel.GetComponent<Text>()).color = new Color(0.9843137f, 0.88235295f, 0.5019608f, 0.0f);
-        ((Component)this).gameObject.SetActive(false);
+        this.captionLabel.GetComponent<Text>().color = new Color(0.9843137f, 0.88235295f, 0.5019608f, 0.0f);
+        this.gameObject.SetActive(false);
         this.carManager.HideShop();
         City2017SoundManager.UnmuteCity();
         City2017CarSettings.SetCarStatus(CarStatus.Run);
@@ -366,7 +366,7 @@ public class City2017GuiCarShop : MonoBehaviour
     {
         City2017Stats.SendNewEvent("Screen - BuyCar - ShowHalfPriceAds");
         City2017Stats.SendNewEvent("Screen - BuyCar - " + this.carName + " - ShowHalfPriceAds");
-        Debug.Log((object)"ShowBonusAds");
+        Debug.Log("ShowBonusAds");
         // Rewarded ads charge only on completion. An interstitial charges the discounted price at
         // once, with no completion check.
         if (City2017ADS.AdsRewardedIsAvailable())
@@ -398,14 +398,14 @@ public class City2017GuiCarShop : MonoBehaviour
 
     private void RewardedAdsStartShow()
     {
-        Debug.Log((object)"RewardedAdsStartShow");
+        Debug.Log("RewardedAdsStartShow");
         City2017Stats.SendNewEvent("Screen - BuyCar - RewardedAdsStartShow");
         City2017Stats.SendNewEvent("Screen - BuyCar - " + this.carName + " - RewardedAdsStartShow");
     }
 
     private void RewardedAdComplete()
     {
-        Debug.Log((object)"RewardedAdComplete");
+        Debug.Log("RewardedAdComplete");
         City2017Stats.SendNewEvent("Screen - BuyCar - RewardedAdComplete");
         City2017Stats.SendNewEvent("Screen - BuyCar - " + this.carName + " - RewardedAdComplete");
         City2017ADS.RewardedAdsStartShow -= new City2017ADS.adsDelegate(this.RewardedAdsStartShow);
@@ -420,7 +420,7 @@ public class City2017GuiCarShop : MonoBehaviour
 
     private void RewardedAdInComplete()
     {
-        Debug.Log((object)"RewardedAdInComplete");
+        Debug.Log("RewardedAdInComplete");
         City2017Stats.SendNewEvent("Screen - BuyCar - RewardedAdInComplete");
         City2017Stats.SendNewEvent("Screen - BuyCar - " + this.carName + " - RewardedAdInComplete");
         City2017ADS.RewardedAdsStartShow -= new City2017ADS.adsDelegate(this.RewardedAdsStartShow);
@@ -443,7 +443,7 @@ public class City2017GuiCarShop : MonoBehaviour
 
     private void NoMoneyClosed()
     {
-        Debug.Log((object)"NoMoneyClosed");
+        Debug.Log("NoMoneyClosed");
         this.screens.noMoneyScreen.noMoneyScreenHide -= new City2017GuiCarNoMoney.noMoneyDelegate(this.NoMoneyClosed);
         // The wallet label is refreshed because the no-money screen may have added money.
         this.walletLabel.GetComponent<Text>().text = "$ " + City2017DataStore.GetWallet().ToString("#,###0");

@@ -16,12 +16,12 @@ public class City2017GuiCarShopOpps : MonoBehaviour
 
     private void Start()
     {
-        ((Component) this).gameObject.SetActive(false);
+        this.gameObject.SetActive(false);
     }
 
     public void Show()
     {
-        ((Component) this).gameObject.SetActive(true);
+        this.gameObject.SetActive(true);
     }
 
     public void Close()
@@ -29,7 +29,7 @@ public class City2017GuiCarShopOpps : MonoBehaviour
         // Raising the event throws if there are no subscribers; a listener must be attached before
         // Close is called.
         this.oppsScreenHide();
-        ((Component) this).gameObject.SetActive(false);
+        this.gameObject.SetActive(false);
     }
 
     public delegate void noMoneyOppsDelegate();

@@ -43,7 +43,7 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 	private Vector3 progressPosition;
 
 	void Start () {
-		MeshRenderer meshRenderer = GetComponent<MeshRenderer> () as MeshRenderer;
+		MeshRenderer meshRenderer = GetComponent<MeshRenderer> ();
 		// The marker mesh is hidden at runtime, and this needs a MeshRenderer on the same object.
 		meshRenderer.enabled = false;
 
@@ -86,27 +86,27 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 
 		travel += Time.deltaTime * speed;
 		
-		// a is the progress fraction along the current segment, from 0 to 1. For example, travel 5
+		// progress is the fraction along the current segment, from 0 to 1. For example, travel 5
 		// over a distance of 20 gives 0.25.
-		float a = (travel / distance);
+		float progress = (travel / distance);
 	
 		
-		if (a >= 1f) {
+		if (progress >= 1f) {
 			// At the end of a segment, progress resets to 0 instead of carrying the overshoot.
 			// Next may change the line type, centre and radius used below.
 			Next();
-			a = 0;
+			progress = 0;
 		}
 		
 		progressPosition.y = startPosition.y;
 	
 		if (lineType == City2017TrafficLineType.Courve) {
-			// This is a quarter-circle around the helper, sweeping 90 degrees as a goes from 0 to
+			// This is a quarter-circle around the helper, sweeping 90 degrees as progress goes from 0 to
 			// 1. The base angle follows the segment's Y rotation, negated because Unity rotates
 			// clockwise seen from above while cos and sin run anticlockwise. The branches below
 			// may override this default.
-			progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - a));
-			progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - a));
+			progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - progress));
+			progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - progress));
 		}
 
 		// Each combination of side, lane and lane count picks a start angle and sweep direction on
@@ -118,43 +118,43 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 						stringType = "Courve 1";
 						if (isTwoLine) {
 							if (isLeftLine) {
-								progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - a));
-								progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - a));
+								progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - progress));
+								progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - progress));
 							} else {
-								progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (a));
-								progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (a));
+								progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (progress));
+								progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (progress));
 							}
 						} else {
-							progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - a));
-							progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - a));
+							progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - progress));
+							progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - progress));
 						}
 					} else if (isLeftLine) {
 						stringType = "Courve 2";
-						progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (a));
-						progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (a));
+						progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (progress));
+						progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (progress));
 					} else {
 						stringType = "Courve 3";
 						if (courveTypeTwo) {
-							progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (a));
-							progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (a));
+							progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (progress));
+							progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (progress));
 						} else {
 							// On the first step of a segment, the expected start point is checked
 							// against where the car actually is. If they are more than 5 apart,
 							// the sweep is reversed for the rest of the segment. hardInverse is
 							// cleared only in Next.
-							if (a == 0) {
-								Vector3 expected = new Vector3 (courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (a)), startPosition.y, courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (a)));
+							if (progress == 0) {
+								Vector3 expected = new Vector3 (courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (progress)), startPosition.y, courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (progress)));
 								if (Vector3.Distance (expected, gameObject.transform.position) > 5) {
 									hardInverse = true;
 								}
 							}
 
 							if (hardInverse) {
-								progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (1f - a));
-								progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (1f - a));
+								progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (1f - progress));
+								progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (1f - progress));
 							} else {
-								progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (a));
-								progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (a));
+								progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (progress));
+								progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (progress));
 							}
 						}
 					}
@@ -162,49 +162,49 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 					stringType = "Courve 4";
 					if (isTwoLine) {
 						if (isLeftLine) {
-							progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (a));
-							progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (a));
+							progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (progress));
+							progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (progress));
 						} else {
-							progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (1f - a));
-							progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (1f - a));
+							progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (1f - progress));
+							progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (1f - progress));
 						}
 					} else {
-						progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (a));
-						progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (a));
+						progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (progress));
+						progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (progress));
 					}
 				} else if (isLeftLine) {
 					stringType = "Courve 5";
-					progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (a));
-					progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (a));
+					progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (progress));
+					progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (progress));
 				} else if (courveTypeTwo) {
 					stringType = "Courve 6a";
-					progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 180 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (a));
-					progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 180 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (a));
+					progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 180 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (progress));
+					progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 180 * Mathf.Deg2Rad - 90 * Mathf.Deg2Rad * (progress));
 				} else {
 					stringType = "Courve 6b";
-					if (a == 0) {
+					if (progress == 0) {
 						// This is the same start-point check as above, for the right-hand variant.
-						Vector3 expected = new Vector3 (courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (a)), startPosition.y, courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (a)));
+						Vector3 expected = new Vector3 (courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (progress)), startPosition.y, courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (progress)));
 						if (Vector3.Distance (expected, gameObject.transform.position) > 5) {
 							hardInverse = true;
 						}
 					}
 
 					if (hardInverse) {
-						progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (1f - a));
-						progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (1f - a));
+						progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (1f - progress));
+						progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (1f - progress));
 					} else {
-						progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (a));
-						progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (a));
+						progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (progress));
+						progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (progress));
 					}
 				}
 			} else if (lineSideType == City2017TrafficLineSideType.Right) {
-				progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - a));
-				progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - a));
+				progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - progress));
+				progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - progress));
 			}else if (lineSideType == City2017TrafficLineSideType.Left) {
 				// This differs from the checks above: it tests the target point against the arc
 				// start, with a tolerance of 2, to choose the sweep direction.
-				if (a == 0) {
+				if (progress == 0) {
 					Vector3 courveStart = new Vector3 ();
 					courveStart.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle);
 					courveStart.y = startPosition.y;
@@ -216,11 +216,11 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 				}
 
 				if (hardInverse) {
-					progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (a));
-					progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (a));
+					progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (progress));
+					progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad + 90 * Mathf.Deg2Rad * (progress));
 				} else {
-					progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - a));
-					progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - a));
+					progressPosition.x = courvePosition.x + radius * Mathf.Cos (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - progress));
+					progressPosition.z = courvePosition.z + radius * Mathf.Sin (courveExtraAngle + 90 * Mathf.Deg2Rad * (1f - progress));
 				}
 			}
 		}
@@ -228,9 +228,9 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 		// Straight and hilly segments interpolate only X and Z. Height comes from the start point
 		// or from the raycast below.
 		if (lineType == City2017TrafficLineType.Line || lineType == City2017TrafficLineType.Mountain) {
-			Vector3 v = Vector3.Lerp(startPosition, targetPosition, a);
-			progressPosition.x = v.x;
-			progressPosition.z = v.z;
+			Vector3 linePosition = Vector3.Lerp(startPosition, targetPosition, progress);
+			progressPosition.x = linePosition.x;
+			progressPosition.z = linePosition.z;
 		}
 
 		if (lineType == City2017TrafficLineType.Mountain) {
@@ -279,12 +279,12 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 			isBigCross = true;
 		}
 
-		Vector2 v = new Vector2(0, startPosition.y);
-		Vector2 t = new Vector2(0, targetPosition.y);
-		float dis = Vector2.Distance(v, t);
+		Vector2 startHeight = new Vector2(0, startPosition.y);
+		Vector2 targetHeight = new Vector2(0, targetPosition.y);
+		float heightDifference = Vector2.Distance(startHeight, targetHeight);
 		// A height difference over 10 between the segment ends, or a generator flagged findGround,
 		// makes the segment follow the ground.
-		if (dis>10 || startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().findGround)
+		if (heightDifference>10 || startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().findGround)
 		{
 			lineType = City2017TrafficLineType.Mountain;
 		}
@@ -293,9 +293,9 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 		// arc, and the helper's local X sign tells which side it turns to.
 		if (startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper) {
 		
-			Vector3 p = startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.localPosition;
+			Vector3 helperLocalPosition = startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.localPosition;
 
-			if (p.x < 0) {
+			if (helperLocalPosition.x < 0) {
 				isLeft = true;
 			}
 
@@ -344,12 +344,12 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 				// 0, 0) and then restored. The helper is moved only temporarily and is left as it
 				// was.
 				courveExtraAngle += 90 * Mathf.Deg2Rad;
-				Vector3 p = startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.localPosition;
+				Vector3 helperLocalPosition = startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.localPosition;
 				startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.localPosition = new Vector3(3.71f, 0, 0);
 				courvePosition = new Vector3(startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.position.x, startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.position.y, startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.position.z);;
 				radius = Vector3.Distance (startPoint.transform.position, startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.position);
 				distance = 90.0f * Mathf.Deg2Rad * radius;
-				startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.localPosition = p;
+				startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.localPosition = helperLocalPosition;
 			}
 		} else if ((isTwoLine && startPoint.gameObject.GetComponent<City2017TrafficPoint>().GetNextPoint().parent.parent.Find("Line 3") != null) || startPoint.gameObject.GetComponent<City2017TrafficPoint>().GetNextPoint().parent.parent.Find("Line 5") != null) {
 			if (startPoint.parent.name == "Line 5") {
@@ -367,12 +367,12 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 			if (startPoint.parent.name == "Line 2") {
 				lineSideType = City2017TrafficLineSideType.Right;
 				courveExtraAngle += 90 * Mathf.Deg2Rad;
-				Vector3 p = startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.localPosition;
+				Vector3 helperLocalPosition = startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.localPosition;
 				startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.localPosition = new Vector3(3.71f, 0, 0);
 				courvePosition = new Vector3(startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.position.x, startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.position.y, startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.position.z);
 				radius = Vector3.Distance (startPoint.transform.position, startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.position);
 				distance = 90.0f * Mathf.Deg2Rad * radius;
-				startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.localPosition = p;
+				startPoint.parent.parent.GetComponent<City2017TrafficLineGenerator>().helper.transform.localPosition = helperLocalPosition;
 			}
 
 			if (startPoint.parent.name == "Line 1") {
@@ -385,9 +385,9 @@ public class City2017TrafficCarAxis : MonoBehaviour {
 			distance = Vector3.Distance (startPosition, targetPoint.position);
 	}
 
-	private Transform GetLastPoint(Transform p)
+	private Transform GetLastPoint(Transform point)
 	{
-		City2017TrafficPoint[] points = p.transform.parent.GetComponentsInChildren<City2017TrafficPoint> ();
+		City2017TrafficPoint[] points = point.transform.parent.GetComponentsInChildren<City2017TrafficPoint> ();
 		// The last point found in the group is taken as the end. The group must contain at least
 		// one City2017TrafficPoint.
 		return points[points.Length - 1].transform;
