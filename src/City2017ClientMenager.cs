@@ -61,29 +61,29 @@ public class City2017ClientMenager : MonoBehaviour
 
         bool isFourLine = activeDetector.GetComponentInParent<City2017TrafficLineGenerator>().isFourLine;
 
-        GameObject createClient = Instantiate(City2017TrafficManager.GetClientPrefab());
-        createClient.transform.parent = detector.transform;
+        GameObject newClient = Instantiate(City2017TrafficManager.GetClientPrefab());
+        newClient.transform.parent = detector.transform;
         float side = UnityEngine.Random.Range(-100f, 100f);
         // Random side: a positive value puts the client on the left shoulder turned 180 degrees;
         // otherwise it goes on the right shoulder, whose offset depends on the lane count.
         if (side > 0f)
         {
-            createClient.transform.localPosition = new Vector3(-5.67f, 0.11f, 0);
-            createClient.transform.localEulerAngles = new Vector3(0, 180f, 0);
+            newClient.transform.localPosition = new Vector3(-5.67f, 0.11f, 0);
+            newClient.transform.localEulerAngles = new Vector3(0, 180f, 0);
         } else
         {
             if (isFourLine)
             {
-                createClient.transform.localPosition = new Vector3(5.67f, 0.11f, 0);
+                newClient.transform.localPosition = new Vector3(5.67f, 0.11f, 0);
             } else
             {
-                createClient.transform.localPosition = new Vector3(0.75f, 0.11f, 0);
+                newClient.transform.localPosition = new Vector3(0.75f, 0.11f, 0);
             }
-            createClient.transform.localEulerAngles = new Vector3(0f, 0, 0);
+            newClient.transform.localEulerAngles = new Vector3(0f, 0, 0);
         }
 
-        activeClient = createClient;
-        createClient.SetActive(true);
+        activeClient = newClient;
+        newClient.SetActive(true);
         UpdatePosition();
     }
 
@@ -150,14 +150,14 @@ public class City2017ClientMenager : MonoBehaviour
     private void UpdatePosition()
     {
         Vector2 carPos = new Vector2(car.transform.position.x, car.transform.position.z);
-        GameObject createClient = GameObject.CreatePrimitive(PrimitiveType.Cube);
-        createClient.transform.parent = activeClient.transform;
-        createClient.transform.localPosition = Vector3.zero;
-        createClient.transform.localEulerAngles = Vector3.zero;
-        createClient.transform.LookAt(new Vector3(carPos.x, createClient.transform.position.y, carPos.y), Vector3.up);
+        GameObject lookHelper = GameObject.CreatePrimitive(PrimitiveType.Cube);
+        lookHelper.transform.parent = activeClient.transform;
+        lookHelper.transform.localPosition = Vector3.zero;
+        lookHelper.transform.localEulerAngles = Vector3.zero;
+        lookHelper.transform.LookAt(new Vector3(carPos.x, lookHelper.transform.position.y, carPos.y), Vector3.up);
         Vector2 clientPos = new Vector2(activeClient.transform.position.x, activeClient.transform.position.z);
         Vector2 offset = carPos - clientPos;
-        float angle = createClient.transform.localEulerAngles.y;
+        float angle = lookHelper.transform.localEulerAngles.y;
         bool isFourLine = activeDetector.GetComponentInParent<City2017TrafficLineGenerator>().isFourLine;
         Debug.Log("UpdateMetaPosition " + isFourLine + " angle: " + angle + " angle floor: " + Mathf.Abs(angle));
         if (Mathf.Abs(angle) <= 90f || Mathf.Abs(angle) >= 270f)
@@ -171,7 +171,7 @@ public class City2017ClientMenager : MonoBehaviour
             }
             activeClient.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
         }
-        Destroy(createClient);
+        Destroy(lookHelper);
     }
 
     /// <summary>

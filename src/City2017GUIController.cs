@@ -172,209 +172,209 @@ public class City2017GUIController : MonoBehaviour
         // GetComponentsInChildren includes the root itself and, by default, skips inactive
         // GameObjects. Captions under a canvas that is switched off when Start runs are therefore
         // neither visited nor translated.
-        Transform[] trans6 = phone.GetComponentsInChildren<Transform>();
-        for (int i = 0; i < trans6.Length; i++)
+        Transform[] phoneTransforms = phone.GetComponentsInChildren<Transform>();
+        for (int i = 0; i < phoneTransforms.Length; i++)
         {
             // The name and index are concatenated with no separator, so "Text" at index 12 logs as
             // "Text12".
-            Debug.Log("游戏地图" + trans6[i].name + i);
-            if (trans6[i].name == "Total Caption Text")
+            Debug.Log("游戏地图" + phoneTransforms[i].name + i);
+            if (phoneTransforms[i].name == "Total Caption Text")
             {
-                if (trans6[i].GetComponent<UnityEngine.UI.Text>().text == "TOTAL $")
+                if (phoneTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "TOTAL $")
                 {
-                    trans6[i].GetComponent<UnityEngine.UI.Text>().text = "总计";
+                    phoneTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "总计";
                 }
             }
-            if (trans6[i].GetComponent<UnityEngine.UI.Text>() != null)
+            if (phoneTransforms[i].GetComponent<UnityEngine.UI.Text>() != null)
             {
-                Debug.Log("游戏地图文本" + trans6[i].GetComponent<UnityEngine.UI.Text>().text);
+                Debug.Log("游戏地图文本" + phoneTransforms[i].GetComponent<UnityEngine.UI.Text>().text);
             }
         }
 
-        Transform[] trans = summaryCanvas.GetComponentsInChildren<Transform>();
-        for (int i = 0; i < trans.Length; i++)
+        Transform[] summaryTransforms = summaryCanvas.GetComponentsInChildren<Transform>();
+        for (int i = 0; i < summaryTransforms.Length; i++)
         {
-            Debug.Log("游戏中" + trans[i].name + i);
-            if (trans[i].name == "Earned Caption Text")
+            Debug.Log("游戏中" + summaryTransforms[i].name + i);
+            if (summaryTransforms[i].name == "Earned Caption Text")
             {
-                if (trans[i].GetComponent<UnityEngine.UI.Text>().text == "Earned")
+                if (summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Earned")
                 {
-                    trans[i].GetComponent<UnityEngine.UI.Text>().text = "获得";
+                    summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "获得";
                 }
             }
-            if (trans[i].name == "Extra Caption Text")
+            if (summaryTransforms[i].name == "Extra Caption Text")
             {
-                if (trans[i].GetComponent<UnityEngine.UI.Text>().text == "Tip")
+                if (summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Tip")
                 {
-                    trans[i].GetComponent<UnityEngine.UI.Text>().text = "提示";
+                    summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "提示";
                 }
             }
-            if (trans[i].name == "Extra Caption Text (1)")
+            if (summaryTransforms[i].name == "Extra Caption Text (1)")
             {
-                if (trans[i].GetComponent<UnityEngine.UI.Text>().text == "Time Bonus")
+                if (summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Time Bonus")
                 {
-                    trans[i].GetComponent<UnityEngine.UI.Text>().text = "时间奖金";
+                    summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "时间奖金";
                 }
             }
-            if (trans[i].name == "Total Caption Text")
+            if (summaryTransforms[i].name == "Total Caption Text")
             {
-                if (trans[i].GetComponent<UnityEngine.UI.Text>().text == "TOTAL")
+                if (summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "TOTAL")
                 {
-                    trans[i].GetComponent<UnityEngine.UI.Text>().text = "总计";
+                    summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "总计";
                 }
             }
             // One object can hold either caption. The two checks run in order on the current text,
             // so at most one of them matches.
-            if(trans[i].name == "Caption Text")
+            if(summaryTransforms[i].name == "Caption Text")
             {
-                if (trans[i].GetComponent<UnityEngine.UI.Text>().text == "Get this amount")
+                if (summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Get this amount")
                 {
-                    trans[i].GetComponent<UnityEngine.UI.Text>().text = "得到这个数量";
+                    summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "得到这个数量";
                 }
-                if (trans[i].GetComponent<UnityEngine.UI.Text>().text == "Watch")
+                if (summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Watch")
                 {
-                    trans[i].GetComponent<UnityEngine.UI.Text>().text = "观看";
-                }
-            }
-            if(trans[i].name == "Caption Text 2")
-            {
-                if (trans[i].GetComponent<UnityEngine.UI.Text>().text == "the ad")
-                {
-                    trans[i].GetComponent<UnityEngine.UI.Text>().text = "这个广告";
+                    summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "观看";
                 }
             }
-            if (trans[i].GetComponent<UnityEngine.UI.Text>() != null)
+            if(summaryTransforms[i].name == "Caption Text 2")
             {
-                Debug.Log("游戏中文本" + trans[i].GetComponent<UnityEngine.UI.Text>().text);
+                if (summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "the ad")
+                {
+                    summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "这个广告";
+                }
+            }
+            if (summaryTransforms[i].GetComponent<UnityEngine.UI.Text>() != null)
+            {
+                Debug.Log("游戏中文本" + summaryTransforms[i].GetComponent<UnityEngine.UI.Text>().text);
             }
         }
 
-        Transform[] trans2 = fuelCanvas.GetComponentsInChildren<Transform>();
-        for (int i = 0; i < trans2.Length; i++)
+        Transform[] fuelTransforms = fuelCanvas.GetComponentsInChildren<Transform>();
+        for (int i = 0; i < fuelTransforms.Length; i++)
         {
-            Debug.Log("加油中" + trans2[i].name + i);
-            if (trans2[i].name == "Pay Caption Text")
+            Debug.Log("加油中" + fuelTransforms[i].name + i);
+            if (fuelTransforms[i].name == "Pay Caption Text")
             {
-                if (trans2[i].GetComponent<UnityEngine.UI.Text>().text == "Pay")
+                if (fuelTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Pay")
                 {
-                    trans2[i].GetComponent<UnityEngine.UI.Text>().text = "赔偿";
+                    fuelTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "赔偿";
                 }
             }
-            if (trans2[i].name == "Top Caption Text")
+            if (fuelTransforms[i].name == "Top Caption Text")
             {
-                if (trans2[i].GetComponent<UnityEngine.UI.Text>().text == "Refuel your car")
+                if (fuelTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Refuel your car")
                 {
-                    trans2[i].GetComponent<UnityEngine.UI.Text>().text = "给你的车加油";
+                    fuelTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "给你的车加油";
                 }
             }
-            if (trans2[i].name == "Caption Text")
+            if (fuelTransforms[i].name == "Caption Text")
             {
-                if (trans2[i].GetComponent<UnityEngine.UI.Text>().text == "Watch the ad")
+                if (fuelTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Watch the ad")
                 {
-                    trans2[i].GetComponent<UnityEngine.UI.Text>().text = "观看广告";
+                    fuelTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "观看广告";
                 }
             }
-            if (trans2[i].name == "Earned Caption Text")
+            if (fuelTransforms[i].name == "Earned Caption Text")
             {
-                if (trans2[i].GetComponent<UnityEngine.UI.Text>().text == "FREE")
+                if (fuelTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "FREE")
                 {
-                    trans2[i].GetComponent<UnityEngine.UI.Text>().text = "免费";
+                    fuelTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "免费";
                 }
             }
             // Unlike the other captions, this one is replaced whatever its text is, so any text
             // set in the editor is lost.
-            if (trans2[i].name == "Wallet Text (1)")
+            if (fuelTransforms[i].name == "Wallet Text (1)")
             {
-                trans2[i].GetComponent<UnityEngine.UI.Text>().text = "总计";
+                fuelTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "总计";
             }
-            if (trans2[i].name == "Wallet Text (2)")
+            if (fuelTransforms[i].name == "Wallet Text (2)")
             {
-                if (trans2[i].GetComponent<UnityEngine.UI.Text>().text == "FUEL UNIT PRICE $")
+                if (fuelTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "FUEL UNIT PRICE $")
                 {
-                    trans2[i].GetComponent<UnityEngine.UI.Text>().text = "燃油单位价格";
+                    fuelTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "燃油单位价格";
                 }
             }
-            if (trans2[i].GetComponent<UnityEngine.UI.Text>() != null)
+            if (fuelTransforms[i].GetComponent<UnityEngine.UI.Text>() != null)
             {
-                Debug.Log("加油中文本" + trans2[i].GetComponent<UnityEngine.UI.Text>().text);
+                Debug.Log("加油中文本" + fuelTransforms[i].GetComponent<UnityEngine.UI.Text>().text);
             }
         }
 
-        Transform[] trans3 = assistanceCanvas.GetComponentsInChildren<Transform>();
-        for (int i = 0; i < trans3.Length; i++)
+        Transform[] assistanceTransforms = assistanceCanvas.GetComponentsInChildren<Transform>();
+        for (int i = 0; i < assistanceTransforms.Length; i++)
         {
-            Debug.Log("协助中" + trans3[i].name + i);
+            Debug.Log("协助中" + assistanceTransforms[i].name + i);
             // This block and the "Caption Text" block below test the same name. The text check
             // decides which replacement applies.
-            if (trans3[i].name == "Caption Text")
+            if (assistanceTransforms[i].name == "Caption Text")
             {
-                if (trans3[i].GetComponent<UnityEngine.UI.Text>().text == "Pay")
+                if (assistanceTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Pay")
                 {
-                    trans3[i].GetComponent<UnityEngine.UI.Text>().text = "赔偿";
+                    assistanceTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "赔偿";
                 }
             }
-            if (trans3[i].name == "Top Caption Text")
+            if (assistanceTransforms[i].name == "Top Caption Text")
             {
-                if (trans3[i].GetComponent<UnityEngine.UI.Text>().text == "Refuel your car")
+                if (assistanceTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Refuel your car")
                 {
-                    trans3[i].GetComponent<UnityEngine.UI.Text>().text = "给你的车加油";
+                    assistanceTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "给你的车加油";
                 }
             }
-            if (trans3[i].name == "Caption Text")
+            if (assistanceTransforms[i].name == "Caption Text")
             {
-                if (trans3[i].GetComponent<UnityEngine.UI.Text>().text == "Watch the ad")
+                if (assistanceTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Watch the ad")
                 {
-                    trans3[i].GetComponent<UnityEngine.UI.Text>().text = "观看广告";
+                    assistanceTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "观看广告";
                 }
             }
-            if (trans3[i].name == "Earned Caption Text")
+            if (assistanceTransforms[i].name == "Earned Caption Text")
             {
-                if (trans3[i].GetComponent<UnityEngine.UI.Text>().text == "FREE")
+                if (assistanceTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "FREE")
                 {
-                    trans3[i].GetComponent<UnityEngine.UI.Text>().text = "免费";
+                    assistanceTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "免费";
                 }
             }
-            if (trans3[i].GetComponent<UnityEngine.UI.Text>() != null)
+            if (assistanceTransforms[i].GetComponent<UnityEngine.UI.Text>() != null)
             {
-                Debug.Log("协助中文本" + trans3[i].GetComponent<UnityEngine.UI.Text>().text);
+                Debug.Log("协助中文本" + assistanceTransforms[i].GetComponent<UnityEngine.UI.Text>().text);
             }
         }
 
-        Transform[] trans4 = serviceCanvas.GetComponentsInChildren<Transform>();
-        for (int i = 0; i < trans4.Length; i++)
+        Transform[] serviceTransforms = serviceCanvas.GetComponentsInChildren<Transform>();
+        for (int i = 0; i < serviceTransforms.Length; i++)
         {
-            Debug.Log("服务中" + trans4[i].name + i);
-            if (trans4[i].name == "Caption Text")
+            Debug.Log("服务中" + serviceTransforms[i].name + i);
+            if (serviceTransforms[i].name == "Caption Text")
             {
-                if (trans4[i].GetComponent<UnityEngine.UI.Text>().text == "Pay")
+                if (serviceTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Pay")
                 {
-                    trans4[i].GetComponent<UnityEngine.UI.Text>().text = "赔偿";
+                    serviceTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "赔偿";
                 }
             }
-            if (trans4[i].name == "Top Caption Text")
+            if (serviceTransforms[i].name == "Top Caption Text")
             {
-                if (trans4[i].GetComponent<UnityEngine.UI.Text>().text == "Repair your car")
+                if (serviceTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Repair your car")
                 {
-                    trans4[i].GetComponent<UnityEngine.UI.Text>().text = "修理你的车";
+                    serviceTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "修理你的车";
                 }
             }
-            if (trans4[i].name == "Caption Text")
+            if (serviceTransforms[i].name == "Caption Text")
             {
-                if (trans4[i].GetComponent<UnityEngine.UI.Text>().text == "Watch the ad")
+                if (serviceTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "Watch the ad")
                 {
-                    trans4[i].GetComponent<UnityEngine.UI.Text>().text = "观看广告";
+                    serviceTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "观看广告";
                 }
             }
-            if (trans4[i].name == "Earned Caption Text")
+            if (serviceTransforms[i].name == "Earned Caption Text")
             {
-                if (trans4[i].GetComponent<UnityEngine.UI.Text>().text == "FREE")
+                if (serviceTransforms[i].GetComponent<UnityEngine.UI.Text>().text == "FREE")
                 {
-                    trans4[i].GetComponent<UnityEngine.UI.Text>().text = "免费";
+                    serviceTransforms[i].GetComponent<UnityEngine.UI.Text>().text = "免费";
                 }
             }
-            if (trans4[i].GetComponent<UnityEngine.UI.Text>() != null)
+            if (serviceTransforms[i].GetComponent<UnityEngine.UI.Text>() != null)
             {
-                Debug.Log("服务中文本" + trans4[i].GetComponent<UnityEngine.UI.Text>().text);
+                Debug.Log("服务中文本" + serviceTransforms[i].GetComponent<UnityEngine.UI.Text>().text);
             }
         }
     }

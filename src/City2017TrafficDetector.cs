@@ -73,27 +73,27 @@ public class City2017TrafficDetector : MonoBehaviour
 	{
 		bool isFourLine = GetComponentInParent<City2017TrafficLineGenerator>().isFourLine;
 
-		GameObject go = GameObject.CreatePrimitive(PrimitiveType.Cube);
+		GameObject clientSlot = GameObject.CreatePrimitive(PrimitiveType.Cube);
 
-		go.transform.parent = transform;
-		go.transform.localEulerAngles = Vector3.zero;
+		clientSlot.transform.parent = transform;
+		clientSlot.transform.localEulerAngles = Vector3.zero;
 
 		if(isFourLine)
 		{
-			go.transform.localPosition = City2017TrafficSettings.TARGET_RIGHT_POSITION_4;
+			clientSlot.transform.localPosition = City2017TrafficSettings.TARGET_RIGHT_POSITION_4;
 		}
 		else
 		{
-			go.transform.localPosition = City2017TrafficSettings.TARGET_RIGHT_POSITION_2;
+			clientSlot.transform.localPosition = City2017TrafficSettings.TARGET_RIGHT_POSITION_2;
 		}
 
-		client.transform.parent = go.transform;
+		client.transform.parent = clientSlot.transform;
 		client.transform.localPosition = Vector3.zero;
-		client.transform.localEulerAngles = go.transform.localEulerAngles;
+		client.transform.localEulerAngles = clientSlot.transform.localEulerAngles;
 		client.transform.parent = transform;
 		activeClient = client;
 
-		Destroy(go);
+		Destroy(clientSlot);
 	}
 
 	/// <summary>
@@ -101,19 +101,19 @@ public class City2017TrafficDetector : MonoBehaviour
 	/// </summary>
 	public void UpdateMetaPosition(Vector3[] route)
 	{
-		Vector2 wp = new Vector2(route[route.Length-2].x, route[route.Length-2].z);
+		Vector2 routePoint = new Vector2(route[route.Length-2].x, route[route.Length-2].z);
 
-		GameObject go = GameObject.CreatePrimitive(PrimitiveType.Cube);
-		go.transform.parent = activeClient.transform;
-		go.transform.localPosition = Vector3.zero;
-		go.transform.localEulerAngles = Vector3.zero;
+		GameObject lookHelper = GameObject.CreatePrimitive(PrimitiveType.Cube);
+		lookHelper.transform.parent = activeClient.transform;
+		lookHelper.transform.localPosition = Vector3.zero;
+		lookHelper.transform.localEulerAngles = Vector3.zero;
 
-		go.transform.LookAt(new Vector3(wp.x, go.transform.position.y, wp.y), Vector3.up);
+		lookHelper.transform.LookAt(new Vector3(routePoint.x, lookHelper.transform.position.y, routePoint.y), Vector3.up);
 
-		Vector2 meta = new Vector2(activeClient.transform.position.x, activeClient.transform.position.z);
-		Vector2 forward = wp - meta;
+		Vector2 clientPosition = new Vector2(activeClient.transform.position.x, activeClient.transform.position.z);
+		Vector2 forward = routePoint - clientPosition;
 		
-		float angle = go.transform.localEulerAngles.y; 
+		float angle = lookHelper.transform.localEulerAngles.y; 
 		bool isFourLine = GetComponentInParent<City2017TrafficLineGenerator>().isFourLine;
 
 		Debug.Log("UpdateMetaPosition " + isFourLine + " angle: " + angle + " angle floor: " + Mathf.Abs(angle));
@@ -134,6 +134,6 @@ public class City2017TrafficDetector : MonoBehaviour
 			activeClient.transform.localEulerAngles = new Vector3(0, 180, 0);
 		}
 
-		Destroy(go);
+		Destroy(lookHelper);
 	}
 }

@@ -55,8 +55,7 @@ public class City2017TrafficLight : MonoBehaviour
 			Debug.LogWarning("TrafficLight don't have parent: " + name);
 		}
 
-		Vector3 flagVector = transform.eulerAngles;
-		float flag = flagVector.y;
+		float yAngle = transform.eulerAngles.y;
 
 		// Rotation is zeroed while the detectors are built and restored at the end, so the offsets
 		// apply in unrotated local space.
@@ -108,7 +107,7 @@ public class City2017TrafficLight : MonoBehaviour
 		light3.SetActive(false);
 		light4.SetActive(false);
 
-		transform.eulerAngles = new Vector3(0, flag, 0);
+		transform.eulerAngles = new Vector3(0, yAngle, 0);
 	}
 
 	void FixedUpdate()
