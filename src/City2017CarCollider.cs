@@ -66,8 +66,7 @@ public class City2017CarCollider : MonoBehaviour {
         if(collision.gameObject.name == "Block Wall" || collision.gameObject.name == "Invisible Wall"){
 			
 		}else{
-			Vector3 relativeVelocity = collision.relativeVelocity;
-            City2017CarDestroyDetector.Collision(relativeVelocity.magnitude);
+            City2017CarDestroyDetector.Collision(collision.relativeVelocity.magnitude);
 		}
 
         cameraOut.Shake(collision.relativeVelocity.magnitude);

@@ -40,7 +40,7 @@ public class City2017GameCore : MonoBehaviour
     public static void CarOnTarget()
     {
         // Called statically, so it throws if no City2017GameCore has run Start yet.
-        INSTANCE.ClientOnTarger();
+        INSTANCE.ClientOnTarget();
     }
 
     public void StartGame()
@@ -57,7 +57,7 @@ public class City2017GameCore : MonoBehaviour
         City2017Fare.StartCounter();
     }
 
-    private void ClientOnTarger()
+    private void ClientOnTarget()
     {
         // Blocks the car before the summary opens; ClientComplete undoes this with UnblockCar.
         City2017GameplayMenager.BlockCar();

@@ -17,22 +17,22 @@ public class City2017HUDDigitDisplay : MonoBehaviour
     /// Shows the last three decimal digits, ones in digits[0]; 1234 displays as 234. digits needs
     /// at least three entries.
     /// </summary>
-    public void SetValue(int val)
+    public void SetValue(int value)
     {
-        digits[0].ShowDigit(digit(val, 1));
-        digits[1].ShowDigit(digit(val, 2));
-        digits[2].ShowDigit(digit(val, 3));
+        digits[0].ShowDigit(GetDigit(value, 1));
+        digits[1].ShowDigit(GetDigit(value, 2));
+        digits[2].ShowDigit(GetDigit(value, 3));
     }
 
     /// <summary>
-    /// Returns the digit at position digit, counting from 1 for ones: 345 with 2 gives 345 / 10 =
+    /// Returns the digit at position, counting from 1 for ones: 345 with 2 gives 345 / 10 =
     /// 34.5, truncated to 34, then 4.
     /// </summary>
-    private int digit(int val, int digit)
+    private int GetDigit(int value, int position)
     {
-        float temp = val / Mathf.Pow(10, digit - 1);
+        float shifted = value / Mathf.Pow(10, position - 1);
 
-        int temp1 = ((int) temp);
-        return (temp1 %= 10);
+        int truncated = ((int) shifted);
+        return (truncated %= 10);
     }
 }

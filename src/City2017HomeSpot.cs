@@ -43,11 +43,11 @@ public class City2017HomeSpot : MonoBehaviour
 
         if (carInSpot == true && screenIsVisible == false )
 	    {
-	        var vel = car.GetSpeed();
+	        var speed = car.GetSpeed();
 
 	        // The car counts as stopped below 60 in the units GetSpeed returns; screenIsVisible
 	        // keeps the screen from reopening each physics step.
-	        if (vel < 60f)
+	        if (speed < 60f)
 	        {
                 screenIsVisible = true;
 

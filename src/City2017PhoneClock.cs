@@ -15,10 +15,10 @@ public class City2017PhoneClock : MonoBehaviour
     void Update()
     {
         // Remaining seconds, clamped to 0..max so overtime never shows a negative number.
-        float value = City2017Fare.GetCounterMaxTime() - City2017Fare.GetCounterTime();
-        if (value < 0) value = 0;
-        if (value > City2017Fare.GetCounterMaxTime()) value = City2017Fare.GetCounterMaxTime();
-        timerLabel.text = value.ToString("F0") + "s";
+        float remainingTime = City2017Fare.GetCounterMaxTime() - City2017Fare.GetCounterTime();
+        if (remainingTime < 0) remainingTime = 0;
+        if (remainingTime > City2017Fare.GetCounterMaxTime()) remainingTime = City2017Fare.GetCounterMaxTime();
+        timerLabel.text = remainingTime.ToString("F0") + "s";
         // Fill is not clamped; overtime gives a negative value, which the Image treats as empty.
         clockImage.fillAmount = 1f - City2017Fare.GetCounterTime() / City2017Fare.GetCounterMaxTime();
     }

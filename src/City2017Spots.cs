@@ -31,8 +31,8 @@ public class City2017Spots : MonoBehaviour {
 			fuelPump.gameObject.SetActive (true);
 		}
 
-		City2017GPSPin[] GPSPinPumpSpots = GetComponentsInChildren <City2017GPSPin> (true);
-		foreach (City2017GPSPin gpsPin in GPSPinPumpSpots) {
+		City2017GPSPin[] gpsPinSpots = GetComponentsInChildren <City2017GPSPin> (true);
+		foreach (City2017GPSPin gpsPin in gpsPinSpots) {
 			gpsPin.gameObject.SetActive (true);
 		}
 	}
@@ -56,8 +56,8 @@ public class City2017Spots : MonoBehaviour {
 			fuelPump.gameObject.SetActive (false);
 		}
 
-		City2017GPSPin[] GPSPinPumpSpots = GetComponentsInChildren <City2017GPSPin> (true);
-		foreach (City2017GPSPin gpsPin in GPSPinPumpSpots) {
+		City2017GPSPin[] gpsPinSpots = GetComponentsInChildren <City2017GPSPin> (true);
+		foreach (City2017GPSPin gpsPin in gpsPinSpots) {
 			gpsPin.gameObject.SetActive (false);
 		}
 	}

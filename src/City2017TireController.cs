@@ -57,19 +57,19 @@ public class City2017TireController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The local shadows the field; 160 scales speed to a factor, e.g. speed 80 gives 0.5.
-		float speed = City2017Car.GetSpeed () / 160;
+		// 160 scales speed to a factor, e.g. speed 80 gives 0.5.
+		float spinFactor = City2017Car.GetSpeed () / 160;
 
 		// Negative rpm means reverse, so the wheels spin backwards.
 		if (vc.rpm < 0.0f)
-			speed *= -1;
+			spinFactor *= -1;
 
 		// this.speed is the inspector multiplier; the per-wheel vector sets the axis and direction
 		// of spin.
-		tireFL_IN.transform.Rotate (tireFLV * this.speed * speed, Space.Self);
-		tireFR_IN.transform.Rotate (tireFRV * this.speed * speed, Space.Self);
-		tireBL_IN.transform.Rotate (tireBLV * this.speed * speed, Space.Self);
-		tireBR_IN.transform.Rotate (tireBRV * this.speed * speed, Space.Self);
+		tireFL_IN.transform.Rotate (tireFLV * this.speed * spinFactor, Space.Self);
+		tireFR_IN.transform.Rotate (tireFRV * this.speed * spinFactor, Space.Self);
+		tireBL_IN.transform.Rotate (tireBLV * this.speed * spinFactor, Space.Self);
+		tireBR_IN.transform.Rotate (tireBRV * this.speed * spinFactor, Space.Self);
 
 		// Steering goes to the Z angle of the outer tire, with the inner mesh as a child of it.
 		float wheelRotation = vc.GetSteerValue () * wheelAngle;
