@@ -150,7 +150,7 @@ public class City2017AdManager : MonoBehaviour
     /// <summary>
     /// Releases held controls first so that no input stays pressed while the ad covers the screen.
     /// </summary>
-    void ShowAd(string adN) // Показываем рекламу
+    void ShowAd(string adCodeName) // Показываем рекламу
     {
         // Отпускаем элементы управления при автоматическом показе
         speedAxisForward.Release();
@@ -164,52 +164,52 @@ public class City2017AdManager : MonoBehaviour
         // Reset runs before the ad so time starts at 0 and the duration events count from this
         // show.
         Reset();
-        City2017ADS.ShowFullScreenAd(adN);
+        City2017ADS.ShowFullScreenAd(adCodeName);
     }
 
     /// <summary>
     /// Each call adds one tick and restarts the 2 s tick window.
     /// </summary>
-    public static void TickCounter(string adN) // Если вызывается какое-либо окно - делаем запрос
+    public static void TickCounter(string screenName) // Если вызывается какое-либо окно - делаем запрос
     {
         Debug.Log("TickCounter");
         City2017Stats.SendNewEvent("TickCounter");
-        City2017Stats.SendNewEvent("TickCounter - " + adN);
+        City2017Stats.SendNewEvent("TickCounter - " + screenName);
 
         lastTickTime = Time.time; // Вермя последнего тика
         counter++; // Добавляем тик
 
         // Если по ремоут конфигу разрешен запрос рекламы на определённом окне - сбрасываем время и счетчик
-        if (adN == "Shop" && City2017RemoteSettings.AggressiveAdImportScreenCarBuy) // Перед покупкой машины
+        if (screenName == "Shop" && City2017RemoteSettings.AggressiveAdImportScreenCarBuy) // Перед покупкой машины
         {
             City2017Stats.SendNewEvent("TickCounter - ShowAggressive");
-            City2017Stats.SendNewEvent("TickCounter - ShowAggressive - " + adN);
+            City2017Stats.SendNewEvent("TickCounter - ShowAggressive - " + screenName);
             // Jumps straight to the threshold, so the tick rule can fire right after this screen
             // once the minimum time has passed.
             counter = City2017RemoteSettings.AggressiveAdTickCounter;
         }
-        if (adN == "Service" && City2017RemoteSettings.AggressiveAdImportScreenService) // Перед посещением сервиса
+        if (screenName == "Service" && City2017RemoteSettings.AggressiveAdImportScreenService) // Перед посещением сервиса
         {
             City2017Stats.SendNewEvent("TickCounter - ShowAggressive");
-            City2017Stats.SendNewEvent("TickCounter - ShowAggressive - " + adN);
+            City2017Stats.SendNewEvent("TickCounter - ShowAggressive - " + screenName);
             counter = City2017RemoteSettings.AggressiveAdTickCounter;
         }
-        if (adN == "Summary" && City2017RemoteSettings.AggressiveAdImportScreenSummary) // Перед сохранением перед окончании игры
+        if (screenName == "Summary" && City2017RemoteSettings.AggressiveAdImportScreenSummary) // Перед сохранением перед окончании игры
         {
             City2017Stats.SendNewEvent("TickCounter - ShowAggressive");
-            City2017Stats.SendNewEvent("TickCounter - ShowAggressive - " + adN);
+            City2017Stats.SendNewEvent("TickCounter - ShowAggressive - " + screenName);
             counter = City2017RemoteSettings.AggressiveAdTickCounter;
         }
-        if (adN == "Fuel" && City2017RemoteSettings.AggressiveAdImportScreenFuel) // Перед покупкой бензина
+        if (screenName == "Fuel" && City2017RemoteSettings.AggressiveAdImportScreenFuel) // Перед покупкой бензина
         {
             City2017Stats.SendNewEvent("TickCounter - ShowAggressive");
-            City2017Stats.SendNewEvent("TickCounter - ShowAggressive - " + adN);
+            City2017Stats.SendNewEvent("TickCounter - ShowAggressive - " + screenName);
             counter = City2017RemoteSettings.AggressiveAdTickCounter;
         }
-        if (adN == "Assistance" && City2017RemoteSettings.AggressiveAdImportScreenAssistance) // Перед вызовом такси
+        if (screenName == "Assistance" && City2017RemoteSettings.AggressiveAdImportScreenAssistance) // Перед вызовом такси
         {
             City2017Stats.SendNewEvent("TickCounter - ShowAggressive");
-            City2017Stats.SendNewEvent("TickCounter - ShowAggressive - " + adN);
+            City2017Stats.SendNewEvent("TickCounter - ShowAggressive - " + screenName);
             counter = City2017RemoteSettings.AggressiveAdTickCounter;
         }
     }

@@ -13,7 +13,7 @@ public class City2017AdsCornerBanner : MonoBehaviour {
 	[SerializeField]
 	private Image bannerButtonImage;
 
-	private Tweener tw;
+	private Tweener fillTween;
 	private bool clickEnable = false;
 
 	public float displayTime = 35.0f;
@@ -27,22 +27,22 @@ public class City2017AdsCornerBanner : MonoBehaviour {
 	void OnEnable()
 	{
 		// Pausing on disable and resuming on enable keeps the timing from running while hidden.
-		if (tw != null) {
-			tw.Play ();
+		if (fillTween != null) {
+			fillTween.Play ();
 		}
 	}
 
 	void OnDisable()
 	{
-		if (tw != null) {
-			tw.Pause ();
+		if (fillTween != null) {
+			fillTween.Pause ();
 		}
 	}
 
 	public void Show()
 	{
 		bannerButtonImage.sprite = City2017SelfAds.GetCornerBannerSprite();
-		tw = bannerButtonImage.DOFillAmount (1.0f, 0.5f).SetDelay (displayDelay).SetEase (Ease.OutQuint).OnComplete (ShowCompleteEvent);
+		fillTween = bannerButtonImage.DOFillAmount (1.0f, 0.5f).SetDelay (displayDelay).SetEase (Ease.OutQuint).OnComplete (ShowCompleteEvent);
 	}
 
 	public void ShowCompleteEvent()
@@ -57,14 +57,14 @@ public class City2017AdsCornerBanner : MonoBehaviour {
 
 	public void Hide()
 	{
-		tw = bannerButtonImage.DOFillAmount (0.0f, 0.5f).SetDelay (displayTime).OnComplete (HideCompleteEvent);
+		fillTween = bannerButtonImage.DOFillAmount (0.0f, 0.5f).SetDelay (displayTime).OnComplete (HideCompleteEvent);
 	}
 
 	public void HideCompleteEvent()
 	{
 		clickEnable = false;
-		if (tw != null) {
-			tw.Kill (false);
+		if (fillTween != null) {
+			fillTween.Kill (false);
 		}
 		// HideComplete has no null check; at least one listener must be subscribed before the hide
 		// finishes or is clicked.
@@ -75,8 +75,8 @@ public class City2017AdsCornerBanner : MonoBehaviour {
 	{
 		if (clickEnable) {
 			clickEnable = false;
-			if (tw != null) {
-				tw.Kill (false);
+			if (fillTween != null) {
+				fillTween.Kill (false);
 			}
 			// Zero duration empties the fill at once, since the running tween was just killed.
 			bannerButtonImage.DOFillAmount (0.0f, 0.0f);

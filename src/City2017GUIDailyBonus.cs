@@ -140,9 +140,9 @@ public class City2017GUIDailyBonus : MonoBehaviour {
 
 		backImage.CrossFadeAlpha (1, 0, false);
 		walletLabel.GetComponent<Text> ().text = "$ " + City2017DataStore.GetWallet ().ToString ("#,###0");
-		Color tempColor = nameLabel.GetComponent<Text> ().color;
-		tempColor.a = 0f;
-		nameLabel.GetComponent<Text> ().color = tempColor;
+		Color nameColor = nameLabel.GetComponent<Text> ().color;
+		nameColor.a = 0f;
+		nameLabel.GetComponent<Text> ().color = nameColor;
 
 		// This offsets the wallet up and the banner down by an amount scaled from a 540-pixel-high
 		// reference. At 1080 the offsets are 120 and 270. Show and GoToNextScreen move them back
@@ -165,9 +165,9 @@ public class City2017GUIDailyBonus : MonoBehaviour {
 	public void ShowCenterPanel () {
 		// The panel is collapsed to zero width and then tweened back to its authored size. Its
 		// width has to be read before it is zeroed.
-		Vector2 tempSize = centerPanel.GetComponent<RectTransform> ().sizeDelta;
-		centerPanel.GetComponent<RectTransform> ().sizeDelta = new Vector2 (0f, tempSize.y);
-		centerPanel.GetComponent<RectTransform> ().DOSizeDelta (tempSize, 0.50f).OnComplete (ShowDays);
+		Vector2 panelSize = centerPanel.GetComponent<RectTransform> ().sizeDelta;
+		centerPanel.GetComponent<RectTransform> ().sizeDelta = new Vector2 (0f, panelSize.y);
+		centerPanel.GetComponent<RectTransform> ().DOSizeDelta (panelSize, 0.50f).OnComplete (ShowDays);
 		centerPanel.SetActive (true);
 	}
 
@@ -188,16 +188,16 @@ public class City2017GUIDailyBonus : MonoBehaviour {
 	}
 
 	public void ShowBottomLine () {
-		Vector2 tempSize = bottomLine.GetComponent<RectTransform> ().sizeDelta;
-		bottomLine.GetComponent<RectTransform> ().sizeDelta = new Vector2 (0f, tempSize.y);
-		bottomLine.GetComponent<RectTransform> ().DOSizeDelta (tempSize, 0.3f).OnComplete (ShowButton);
+		Vector2 lineSize = bottomLine.GetComponent<RectTransform> ().sizeDelta;
+		bottomLine.GetComponent<RectTransform> ().sizeDelta = new Vector2 (0f, lineSize.y);
+		bottomLine.GetComponent<RectTransform> ().DOSizeDelta (lineSize, 0.3f).OnComplete (ShowButton);
 		bottomLine.SetActive (true);
 	}
 
 	public void ShowButton () {
-		Vector2 tempSize = playButton.GetComponent<RectTransform> ().sizeDelta;
+		Vector2 buttonSize = playButton.GetComponent<RectTransform> ().sizeDelta;
 		playButton.GetComponent<RectTransform> ().sizeDelta = new Vector2 (0f, 0f);
-		playButton.GetComponent<RectTransform> ().DOSizeDelta (tempSize, 0.3f);
+		playButton.GetComponent<RectTransform> ().DOSizeDelta (buttonSize, 0.3f);
 		playButton.SetActive (true);
 	}
 

@@ -48,9 +48,9 @@ public class City2017GUISteeringSelect : MonoBehaviour
 		this.flipPosition = true;
 		if (this.flipPosition)
 		{
-			Vector2 anchoredPosition = this.leftPanel.GetComponent<RectTransform>().anchoredPosition;
+			Vector2 leftPanelPosition = this.leftPanel.GetComponent<RectTransform>().anchoredPosition;
 			this.leftPanel.GetComponent<RectTransform>().anchoredPosition = this.rightPanel.GetComponent<RectTransform>().anchoredPosition;
-			this.rightPanel.GetComponent<RectTransform>().anchoredPosition = anchoredPosition;
+			this.rightPanel.GetComponent<RectTransform>().anchoredPosition = leftPanelPosition;
 		}
 	}
 

@@ -68,21 +68,21 @@ public class City2017SelfAds : MonoBehaviour {
             string answer = www.text;
             // Reply is '*'-separated: "settings", then game name, image URL and code name for the
             // bottom banner, then the same three for the corner banner.
-            string[] list = answer.Split('*');
-            for (int i = 0, count = list.Length; i < count; i++)
+            string[] fields = answer.Split('*');
+            for (int i = 0, count = fields.Length; i < count; i++)
             {
-                Debug.Log("param " + i + ": " + list[i]);
+                Debug.Log("param " + i + ": " + fields[i]);
             }
-            if (list[0] == "settings")
+            if (fields[0] == "settings")
             {
-                bottomBannerGameName = list[1];
-                bottomBannerImageURL = list[2];
-                bottomBannerCodeName = list[3];
+                bottomBannerGameName = fields[1];
+                bottomBannerImageURL = fields[2];
+                bottomBannerCodeName = fields[3];
                 
 
-                cornerBannerGameName = list[4];
-                cornerBannerImageURL = list[5];
-                cornerBannerCodeName = list[6];
+                cornerBannerGameName = fields[4];
+                cornerBannerImageURL = fields[5];
+                cornerBannerCodeName = fields[6];
 
                 // Both images download concurrently; each sets only its own IsOk flag.
                 StartCoroutine(DownloadBottomImage(bottomBannerImageURL));
@@ -107,8 +107,8 @@ public class City2017SelfAds : MonoBehaviour {
 			// pixels per unit.
 			Texture2D texture = new Texture2D (www.texture.width, www.texture.height, TextureFormat.DXT1, false);
 			www.LoadImageIntoTexture (texture);
-			Rect myRect = new Rect (0, 0, texture.width, texture.height);  
-			bottomBannerSprite = Sprite.Create(texture, myRect, new Vector2(0.5f, 0.5f), 100.0f);
+			Rect textureRect = new Rect (0, 0, texture.width, texture.height);  
+			bottomBannerSprite = Sprite.Create(texture, textureRect, new Vector2(0.5f, 0.5f), 100.0f);
 			// Set only after the sprite is built, so the getters switch over to a complete banner.
 			bottomBannerIsOk = true;
 		}
@@ -123,8 +123,8 @@ public class City2017SelfAds : MonoBehaviour {
 		} else {
 			Texture2D texture = new Texture2D (www.texture.width, www.texture.height, TextureFormat.DXT1, false);
 			www.LoadImageIntoTexture (texture);
-			Rect myRect = new Rect (0, 0, texture.width, texture.height);  
-			cornerBannerSprite = Sprite.Create(texture, myRect, new Vector2(0.5f, 0.5f), 100.0f);
+			Rect textureRect = new Rect (0, 0, texture.width, texture.height);  
+			cornerBannerSprite = Sprite.Create(texture, textureRect, new Vector2(0.5f, 0.5f), 100.0f);
 			cornerBannerIsOk = true;
 		}
 	}
