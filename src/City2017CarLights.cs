@@ -106,7 +106,7 @@ public class City2017CarLights : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        BreakOFF();
+        BrakeOFF();
         BackOFF();
     }
 
@@ -116,15 +116,15 @@ public class City2017CarLights : MonoBehaviour
         // brake lamps; at speed 0.5 with negative accel they stay off.
         if (car.brake)
         {
-            BreakOn();
+            BrakeOn();
         }
         else if (car.accel < 0 && car.speed >= 1f)
         {
-            BreakOn();
+            BrakeOn();
         }
         else
         {
-            BreakOFF();
+            BrakeOFF();
         }
 
         // Reverse lamps need both gear 0 and speed of at least 5, so they stay dark at low speeds
@@ -139,7 +139,7 @@ public class City2017CarLights : MonoBehaviour
         }
     }
 
-    public void BreakOn()
+    public void BrakeOn()
     {
         if (!this.tailLightBrakeL_is_broken)
         {
@@ -179,7 +179,7 @@ public class City2017CarLights : MonoBehaviour
     /// Besides the brake lamps this also turns the reverse lamps off, so it runs every frame even
     /// while BackON is lighting them again later in the same Update.
     /// </summary>
-    public void BreakOFF()
+    public void BrakeOFF()
     {
         if (!this.tailLightBrakeL_is_broken)
         {
@@ -204,7 +204,7 @@ public class City2017CarLights : MonoBehaviour
         }
 
         // Presence here is checked through trunkLightBrakeL_CRASH rather than the OFF object used
-        // in BreakOn, so both must be assigned or unassigned together.
+        // in BrakeOn, so both must be assigned or unassigned together.
         if (this.trunkLightBrakeL_CRASH)
         {
             if (!this.trunkLightBrakeL_is_broken)
@@ -347,7 +347,7 @@ public class City2017CarLights : MonoBehaviour
     }
 
     /// <summary>
-    /// Setting the flag first matters: later BreakOn/BackON calls check it and skip this lamp,
+    /// Setting the flag first matters: later BrakeOn/BackON calls check it and skip this lamp,
     /// leaving the crash object shown.
     /// </summary>
     private void BrokeTailLighL()

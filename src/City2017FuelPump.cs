@@ -45,7 +45,7 @@ public class City2017FuelPump : MonoBehaviour
         Debug.Log("CarOnSpot");
         City2017GameCore.StartCarRefueling(this);
         City2017GameplayMenager.BlockCar();
-        car.GetComponentInChildren<City2017CarLights>().BreakOFF();
+        car.GetComponentInChildren<City2017CarLights>().BrakeOFF();
         car.GetComponentInChildren<City2017CarLights>().BackOFF();
         spot.SetActive(false);
         status = City2017FuelPumpStatus.CarIn;

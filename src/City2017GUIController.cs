@@ -22,7 +22,7 @@ public class City2017GUIController : MonoBehaviour
     void Start ()
 	{
         // Translation runs once, in Start. Captions the screens set later in code overwrite it.
-        UIDisPlay();
+        TranslateCaptions();
     }
 
 	// Update is called once per frame
@@ -167,7 +167,7 @@ public class City2017GUIController : MonoBehaviour
     /// only when both its object name and its current text match, so a second run leaves
     /// already-translated captions alone.
     /// </summary>
-    public void UIDisPlay()
+    public void TranslateCaptions()
     {
         // GetComponentsInChildren includes the root itself and, by default, skips inactive
         // GameObjects. Captions under a canvas that is switched off when Start runs are therefore

@@ -52,7 +52,7 @@ public class City2017GameCore : MonoBehaviour
     {
         // The (true) overload also finds the lights component while it is inactive.
         INSTANCE.car.GetComponentInChildren<City2017CarLights>(true).TopLightOff();
-        INSTANCE.car.GetComponentInChildren<City2017CarLights>(true).BreakOFF();
+        INSTANCE.car.GetComponentInChildren<City2017CarLights>(true).BrakeOFF();
         INSTANCE.car.GetComponentInChildren<City2017CarLights>(true).BackOFF();
         City2017Fare.StartCounter();
     }
@@ -63,7 +63,7 @@ public class City2017GameCore : MonoBehaviour
         City2017GameplayMenager.BlockCar();
         City2017CameraMenager.StartClientAnimation();
         car.GetComponentInChildren<City2017CarLights>(true).TopLightOn();
-        car.GetComponentInChildren<City2017CarLights>(true).BreakOFF();
+        car.GetComponentInChildren<City2017CarLights>(true).BrakeOFF();
         car.GetComponentInChildren<City2017CarLights>(true).BackOFF();
         City2017Fare.StopCounter();
         guiController.ShowSummary(true);

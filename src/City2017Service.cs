@@ -70,7 +70,7 @@ public class City2017Service : MonoBehaviour {
 		// The car is blocked from driving while it is in the service.
 		City2017GameplayMenager.BlockCar ();
 
-		car.GetComponentInChildren<City2017CarLights> ().BreakOFF ();
+		car.GetComponentInChildren<City2017CarLights> ().BrakeOFF ();
 		car.GetComponentInChildren<City2017CarLights> ().BackOFF ();
 
 		// Hiding the spot stops its trigger from firing again while the car is inside.
