@@ -21,7 +21,7 @@ public class BusPassenger : MonoBehaviour
 	{
 		GameObject prefab = PeoplesResource.getRandomPrefab ();
 		if (prefab) {
-			people = (GameObject)Instantiate (prefab);
+			people = Instantiate (prefab);
 			people.transform.parent = transform;
 			// id 1 gives z 0; each id step shifts the passenger 2 units along z.
 			people.transform.localPosition = new Vector3 (4.5f, 0, 2 - 2 * id);

@@ -57,8 +57,7 @@ public class CarColider : MonoBehaviour {
         // 12 m/s gives 30, and only impacts above 9 play the crash sound.
         if(collision.gameObject.name != "Street")
         {
-           Vector3 v = collision.relativeVelocity;
-            if(v.magnitude > 9)
+            if(collision.relativeVelocity.magnitude > 9)
             {
                 SoundClass.PlayCrash();
             }
@@ -74,8 +73,8 @@ public class CarColider : MonoBehaviour {
         Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
         Vector3 pos = contact.point;
         GameObject instance = GameObject.Instantiate(sparkPrefab, pos, rot);
-        ParticleSystem ps = instance.GetComponent<ParticleSystem>();
+        ParticleSystem particles = instance.GetComponent<ParticleSystem>();
         // The spark object is removed once its particle system's duration has passed.
-        Destroy(instance, ps.duration);
+        Destroy(instance, particles.duration);
     }
 }

@@ -20,10 +20,10 @@ public class ComponentFinder : MonoBehaviour {
     /// scene should hold only one enabled listener.
     /// </summary>
     public void Search() {
-        var search = GetComponentsInChildren<AudioListener>(false);
+        var listeners = GetComponentsInChildren<AudioListener>(false);
 
-        foreach (var sarch in search) {
-            Debug.Log(GetGameObjectPath(sarch.gameObject.transform) + " : " + sarch.isActiveAndEnabled);
+        foreach (var listener in listeners) {
+            Debug.Log(GetGameObjectPath(listener.gameObject.transform) + " : " + listener.isActiveAndEnabled);
         }
     }
 

@@ -22,11 +22,11 @@ public class Hydrant : MonoBehaviour
     /// </summary>
     private void TurnOff()
     {
-        if ((bool)emiter)
+        if (emiter)
         {
             emiter.emit = false;
         }
-        if ((bool)emiter2)
+        if (emiter2)
         {
             emiter2.enableEmission = false;
         }
@@ -35,11 +35,11 @@ public class Hydrant : MonoBehaviour
     private IEnumerator Example()
     {
         yield return new WaitForSeconds(1f);
-        if ((bool)emiter)
+        if (emiter)
         {
             emiter.emit = false;
         }
-        if ((bool)emiter2)
+        if (emiter2)
         {
             emiter2.enableEmission = false;
         }
@@ -52,8 +52,8 @@ public class Hydrant : MonoBehaviour
     {
         // Both arrays are read by the same index, so the names array must be at least as long as
         // the objects array.
-        int num = nextTargetObject.Length;
-        for (int i = 0; i < num; i++)
+        int targetCount = nextTargetObject.Length;
+        for (int i = 0; i < targetCount; i++)
         {
             // "Active" and "Deactive" toggle the object directly; any other name is sent as a
             // message.

@@ -40,38 +40,38 @@ public class InteractiveCheckpoint : MonoBehaviour
 
 	private void SendMessages()
 	{
-		int num = nextTargetObject.Length;
+		int targetCount = nextTargetObject.Length;
 		// lastId lets a run resume after a Sleep entry instead of starting over; a new trigger entry
 		// starts from the first entry.
-		for (var i = lastId; i < num; i++)
+		for (var i = lastId; i < targetCount; i++)
 		{
             
-			if ((bool)nextTargetObject[i])
+			if (nextTargetObject[i])
 			{
 				// Each entry is "command" or "command,argument"; PlayAnimation, CrossFadeAnimation
 				// and Sleep need the argument after the comma.
-				string[] array = nextTargetFuntcionName[i].Split(',');
-				string text = array[0];
-                Debug.Log("functionName :" + text + " object: " + nextTargetObject[i]);
-				if (text == "Active")
+				string[] parts = nextTargetFuntcionName[i].Split(',');
+				string command = parts[0];
+                Debug.Log("functionName :" + command + " object: " + nextTargetObject[i]);
+				if (command == "Active")
 				{
 					nextTargetObject[i].SetActive(true);
 				}
-				else if (text == "Deactive")
+				else if (command == "Deactive")
 				{
 					nextTargetObject[i].SetActive(false);
 				}
-				else if (text == "PlayAnimation")
+				else if (command == "PlayAnimation")
 				{
-					string animName = array[1];
+					string animName = parts[1];
 					nextTargetObject[i].SendMessage("PlayAnimation", animName);
 				}
-				else if (text == "CrossFadeAnimation")
+				else if (command == "CrossFadeAnimation")
 				{
-					string animName2 = array[1];
-					nextTargetObject[i].SendMessage("CrossFadeAnimation", animName2);
+					string animName = parts[1];
+					nextTargetObject[i].SendMessage("CrossFadeAnimation", animName);
 				}
-				else if (text == "Sleep")
+				else if (command == "Sleep")
 				{
 					// Sleep stops the loop and a coroutine later resumes from the next entry, so
 					// entries after it run only once the delay has passed.
@@ -81,13 +81,13 @@ public class InteractiveCheckpoint : MonoBehaviour
 					StartCoroutine(Sleep());
 					break;
 				}
-				else if (text == "SetInventoryPosition")
+				else if (command == "SetInventoryPosition")
 				{
                     // Receives the previous entry's object, so this command cannot be the first in
                     // the list.
                     nextTargetObject[i].SendMessage("SetInventoryPosition", nextTargetObject[i - 1]);
                 }
-				else if (text != string.Empty)
+				else if (command != string.Empty)
 				{
 					nextTargetObject[i].SendMessage(nextTargetFuntcionName[i]);
 				}

@@ -18,8 +18,8 @@ public class NPCStreet : MonoBehaviour
         //Если BezierPathManager
         if (pathContainer is BezierPathManager)
         {
-            BezierPathManager pathContainerCast = pathContainer as BezierPathManager;
-            pathDetail = pathContainerCast.pathDetail;
+            BezierPathManager bezierPath = pathContainer as BezierPathManager;
+            pathDetail = bezierPath.pathDetail;
             // One spawn point for every pathDetail*10 path points. For example, 200 points with
             // pathDetail 2 gives 10. Any other path type leaves spawnCount at 0, so no spawn
             // points are created.
@@ -42,7 +42,7 @@ public class NPCStreet : MonoBehaviour
             // Since i < spawnCount, this index stays below the point count. For example, i = 9
             // with pathDetail 2 gives 180 of 200.
             int pointId = (int)(i * (10 * pathDetail));
-            GameObject spawnPoint = Instantiate(spawnPrefab) as GameObject;
+            GameObject spawnPoint = Instantiate(spawnPrefab);
 
             spawnPoint.name = "Spawn point " + (i + 1);
             spawnPoint.GetComponent<NPCStreetSpawn>().street = this;

@@ -18,14 +18,14 @@ public class RotationFix : MonoBehaviour {
 		}
 	}
 
-	float GetFixedValue(float rv)
+	float GetFixedValue(float angle)
 	{
-		float value = rv;
+		float value = angle;
 
 		// An angle within 4 degrees of a multiple of 45 snaps onto it. For example, 47 becomes 45
 		// and 88 becomes 90, while 40 stays 40.
-		if (Mathf.Abs (rv - Mathf.RoundToInt (rv / 45.0f) * 45) < 4) {
-			value = Mathf.RoundToInt (rv / 45.0f) * 45;
+		if (Mathf.Abs (angle - Mathf.RoundToInt (angle / 45.0f) * 45) < 4) {
+			value = Mathf.RoundToInt (angle / 45.0f) * 45;
 		}
 		Debug.Log (value);
 
@@ -45,15 +45,15 @@ public class RotationFix : MonoBehaviour {
 		Transform[] childTransforms = GetComponentsInChildren<Transform> (true);
 
 		foreach (Transform item in childTransforms) {
-			MeshFilter mf = item.GetComponent<MeshFilter> ();
+			MeshFilter meshFilter = item.GetComponent<MeshFilter> ();
 
-			if (mf) {
-				MeshRenderer mr = item.GetComponent<MeshRenderer> () as MeshRenderer;
+			if (meshFilter) {
+				MeshRenderer meshRenderer = item.GetComponent<MeshRenderer> ();
 
-				if (mr == null) {
+				if (meshRenderer == null) {
 					// DestroyImmediate is used so it also works from editor tools. A mesh filter
 					// is removed only when no renderer sits beside it.
-					DestroyImmediate (mf);
+					DestroyImmediate (meshFilter);
 					modified++;
 				}
 			}
@@ -64,17 +64,16 @@ public class RotationFix : MonoBehaviour {
 
 	public int CheckInverseScale()
 	{
-		int modified = 0;
+		int invertedCount = 0;
 		Transform[] childTransforms = GetComponentsInChildren<Transform> (true);
 
 		foreach (Transform item in childTransforms) {
-			// This only counts transforms with any negative scale axis and changes nothing,
-			// despite the variable name.
+			// This only counts transforms with any negative scale axis and changes nothing.
 			if (item.localScale.x < 0 || item.localScale.y < 0 || item.localScale.z < 0) {
-				modified++;
+				invertedCount++;
 			}
 		}
 
-		return modified;
+		return invertedCount;
 	}
 }

@@ -40,8 +40,7 @@ public class SceneFadeInOut : MonoBehaviour {
 		}
 		
 		// PingPong over 0.5 s: alpha rises 0 to 1 by 0.5 s, then falls back to 0 by 1 s.
-		float lerp = Mathf.PingPong(Time.time - startTime, duration) / duration;
-		alpha = lerp;
+		alpha = Mathf.PingPong(Time.time - startTime, duration) / duration;
 	}
 	
 	public void FadeInFadeOut() {

@@ -16,7 +16,7 @@ public class SimplePeopleControler : MonoBehaviour {
 		yield return new WaitForSeconds (0.2f);       
 
 		// Destroy takes effect at the end of the frame, so this transform stays readable below.
-		Transform trans = people1.transform;
+		Transform placeholder = people1.transform;
 
 		Destroy(people1);
 
@@ -25,10 +25,10 @@ public class SimplePeopleControler : MonoBehaviour {
 		// With no prefab, the placeholder is gone and no detector is made.
 		if(prefab)
 		{
-			people1 = (GameObject)Instantiate(prefab);
+			people1 = Instantiate(prefab);
 			
-			people1.transform.position = trans.position ;
-			people1.transform.rotation = trans.rotation ;
+			people1.transform.position = placeholder.position ;
+			people1.transform.rotation = placeholder.rotation ;
 			people1.transform.parent = transform ;
 			
 			GetComponent<SimplePeopleAnimator>().people = people1 ;
@@ -50,8 +50,8 @@ public class SimplePeopleControler : MonoBehaviour {
 	void CreateDetector() {
 		
 		GameObject detector = GameObject.CreatePrimitive(PrimitiveType.Cube);
-		PlayerCarDetector player = detector.AddComponent<PlayerCarDetector>();
-		player.people = true;
+		PlayerCarDetector carDetector = detector.AddComponent<PlayerCarDetector>();
+		carDetector.people = true;
 		detector.transform.parent = transform;
 		
 		detector.transform.localPosition = new Vector3(0,0.5f,1) ;
