@@ -70,13 +70,13 @@ public class Compass : MonoBehaviour {
         // e.g. [A,B,C] becomes [C,B,A].
         if (inverted)
         {
-            int n = activeWaypoint.Length;
-            Transform[] tr = new Transform[n];
-            for (int i = 0; i < n; i++)
+            int count = activeWaypoint.Length;
+            Transform[] reversed = new Transform[count];
+            for (int i = 0; i < count; i++)
             {
-                tr[i] = activeWaypoint[n - 1 - i];
+                reversed[i] = activeWaypoint[count - 1 - i];
             }
-            activeWaypoint = tr;
+            activeWaypoint = reversed;
         }
 
         // Order matters: the car is placed on waypoint 0 before SetNextWeyPoint moves the target
@@ -161,8 +161,8 @@ public class Compass : MonoBehaviour {
             LevelClock.AddExtraTime(30);
         }
         activeWeypointId++;
-        string c = "Level " + CoreSettings.GetActiveLevel() + " check point " + (activeWeypointId - 1);
-        GameAnalytics.NewDesignEvent(c, LevelClock.GetTime());
+        string eventName = "Level " + CoreSettings.GetActiveLevel() + " check point " + (activeWeypointId - 1);
+        GameAnalytics.NewDesignEvent(eventName, LevelClock.GetTime());
         // Reaching past the last index ends the level; with 5 waypoints the fifth call ends it.
         if (activeWeypointId > activeWaypoint.Length-1)
         {
@@ -213,26 +213,26 @@ public class Compass : MonoBehaviour {
         if (GameSettings.MEDICAL_CAR)
         {
             
-            int levelId = CoreSettings.GetActiveLevel();
+            int activeLevel = CoreSettings.GetActiveLevel();
            
-            if (levelId<0)
+            if (activeLevel<0)
             {
-                levelId = 0;
+                activeLevel = 0;
             }
             // medicalSuperPointId holds, per level, the one waypoint index that gets the super
             // checkpoint.
-            if (medicalSuperPointId[levelId] == activeWeypointId || allSuperCheckpoints)
+            if (medicalSuperPointId[activeLevel] == activeWeypointId || allSuperCheckpoints)
             {
                
                 if (allSuperCheckpoints)
                 {
-                    test = Instantiate(super_checkpoint_prefab[levelId], activeWaypoint[activeWeypointId].gameObject.transform.position, activeWaypoint[activeWeypointId].gameObject.transform.rotation);
+                    test = Instantiate(super_checkpoint_prefab[activeLevel], activeWaypoint[activeWeypointId].gameObject.transform.position, activeWaypoint[activeWeypointId].gameObject.transform.rotation);
                 }
                 else
                 {
                   
-                    print("TEST "+levelId);
-                    test = Instantiate(super_checkpoint_prefab[levelId], activeWaypoint[activeWeypointId].gameObject.transform.position, activeWaypoint[activeWeypointId].gameObject.transform.rotation);
+                    print("TEST "+activeLevel);
+                    test = Instantiate(super_checkpoint_prefab[activeLevel], activeWaypoint[activeWeypointId].gameObject.transform.position, activeWaypoint[activeWeypointId].gameObject.transform.rotation);
                 }
                 test.SetActive(true);
                 if (autoRotation&&checkPointAutoRotation)
@@ -272,23 +272,23 @@ public class Compass : MonoBehaviour {
     private void AddMedicalTent()
     {
 
-        Transform obj = null;
+        Transform tent = null;
         
         // Level 0 always uses entry 0; for other levels an empty slot leaves the tent hidden.
         if (CoreSettings.GetActiveLevel() > 0)
         {
             if (medicalTentPosition[CoreSettings.GetActiveLevel()])
             {
-                obj = medicalTentPosition[CoreSettings.GetActiveLevel()];
+                tent = medicalTentPosition[CoreSettings.GetActiveLevel()];
             }
         }
         else
         {
-            obj = medicalTentPosition[0];
+            tent = medicalTentPosition[0];
         }
-        if (obj)
+        if (tent)
         {
-            obj.gameObject.SetActive(true);
+            tent.gameObject.SetActive(true);
         }
     }
 
@@ -319,7 +319,7 @@ public class Compass : MonoBehaviour {
         int n = activeWaypoint.Length-1;
         // Random.Range with ints excludes n, so the last waypoint never gets the storm.
         int rndId = Mathf.FloorToInt(Random.Range(0, n));
-        GameObject obj = Instantiate(dust_storm_prefab, activeWaypoint[rndId].gameObject.transform.position, activeWaypoint[rndId].gameObject.transform.rotation);
+        GameObject dustStorm = Instantiate(dust_storm_prefab, activeWaypoint[rndId].gameObject.transform.position, activeWaypoint[rndId].gameObject.transform.rotation);
     }
     public Transform[] allFreeWaypoint;
     void InitFree()
@@ -327,18 +327,18 @@ public class Compass : MonoBehaviour {
         // Time trial collects every second waypoint of levels 2 to 22 into one route; the total
         // must fit the 85 slots or the loop throws.
         allFreeWaypoint = new Transform[85]; 
-        int nid = 0;
+        int nextFree = 0;
         for (int i = 2; i < 23; i++)
         {
             waypoints = waypointArray[i];
             waypoints.SetActive(true);
-            int n= waypoints.GetComponentInChildren<WaypointCircuit>().Waypoints.Length;
-            for (int j = 0; j < n; j++)
+            int waypointCount= waypoints.GetComponentInChildren<WaypointCircuit>().Waypoints.Length;
+            for (int j = 0; j < waypointCount; j++)
             {
                 if(j%2==0)
                 {
-                    allFreeWaypoint[nid] = waypoints.GetComponentInChildren<WaypointCircuit>().Waypoints[j].gameObject.transform;
-                    nid++;
+                    allFreeWaypoint[nextFree] = waypoints.GetComponentInChildren<WaypointCircuit>().Waypoints[j].gameObject.transform;
+                    nextFree++;
                 }
             }
             waypoints.SetActive(false);

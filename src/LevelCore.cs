@@ -407,33 +407,33 @@ public class LevelCore : LevelSettings
 	
 	void PauseCargo()
 	{
-		Cargo[] objs = FindObjectsOfType(typeof(Cargo)) as Cargo[];
-		foreach(Cargo obj in objs) {
-			obj.Pause();
+		Cargo[] cargos = FindObjectsOfType(typeof(Cargo)) as Cargo[];
+		foreach(Cargo cargo in cargos) {
+			cargo.Pause();
 		}
 	}
 	
 	void ResumeCargo()
 	{
-		Cargo[] objs = FindObjectsOfType(typeof(Cargo)) as Cargo[];
-		foreach(Cargo obj in objs) {
-			obj.Resume();
+		Cargo[] cargos = FindObjectsOfType(typeof(Cargo)) as Cargo[];
+		foreach(Cargo cargo in cargos) {
+			cargo.Resume();
 		}
 	}
 	
 	void PauseWagon()
 	{
-		Wagon[] objs = FindObjectsOfType(typeof(Wagon)) as Wagon[];
-		foreach(Wagon obj in objs) {
-			obj.Pause();
+		Wagon[] wagons = FindObjectsOfType(typeof(Wagon)) as Wagon[];
+		foreach(Wagon wagon in wagons) {
+			wagon.Pause();
 		}
 	}
 	
 	void ResumeWagon()
 	{
-		Wagon[] objs = FindObjectsOfType(typeof(Wagon)) as Wagon[];
-		foreach(Wagon obj in objs) {
-			obj.Resume();
+		Wagon[] wagons = FindObjectsOfType(typeof(Wagon)) as Wagon[];
+		foreach(Wagon wagon in wagons) {
+			wagon.Resume();
 		}
 	}
 	
@@ -460,17 +460,17 @@ public class LevelCore : LevelSettings
 		INSTANCE.ghostObject = ghost;
 		ghost.SetActive(false);
 		
-		GameObject car = (GameObject)Instantiate(INSTANCE.playerPrefab, ghost.transform.position, ghost.transform.rotation);
+		GameObject newPlayer = Instantiate(INSTANCE.playerPrefab, ghost.transform.position, ghost.transform.rotation);
 		
 		Car carOld = INSTANCE.player.GetComponentInChildren(typeof(Car)) as Car;
 		carOld.enabled = false;
 		carOld.transform.position = new Vector3(0, -50, 0);
 		INSTANCE.player.GetComponentInChildren<Rigidbody>().isKinematic = true;
 
-		Car carNew = car.GetComponentInChildren(typeof(Car)) as Car;
+		Car carNew = newPlayer.GetComponentInChildren(typeof(Car)) as Car;
 		carNew.enabled = true;
 				   
-		INSTANCE.player = car;
+		INSTANCE.player = newPlayer;
 		
    	   	INSTANCE.ChangeMetaCar(INSTANCE.player);
 		INSTANCE.ChangeCameraTarget(INSTANCE.player);
@@ -483,33 +483,33 @@ public class LevelCore : LevelSettings
 		
 	}
 	
-	void ChangeCameraTarget(GameObject gameObject)
+	void ChangeCameraTarget(GameObject playerObject)
 	{
-		GameObject areaObject = getChildGameObject(gameObject, "PlayerCar");
-		if(areaObject){
-			camType1.target = areaObject.transform;
-			camType2.target = areaObject.transform;
-			camType3.target = areaObject.transform;
+		GameObject playerCar = getChildGameObject(playerObject, "PlayerCar");
+		if(playerCar){
+			camType1.target = playerCar.transform;
+			camType2.target = playerCar.transform;
+			camType3.target = playerCar.transform;
 		}else{
-			camType1.target = gameObject.transform;
-			camType2.target = gameObject.transform;
-			camType3.target = gameObject.transform;
+			camType1.target = playerObject.transform;
+			camType2.target = playerObject.transform;
+			camType3.target = playerObject.transform;
 		}
 	}
 	
-	void ChangeMetaCar(GameObject gameObject)
+	void ChangeMetaCar(GameObject playerObject)
 	{
-		GameObject areaObject = getChildGameObject(gameObject, "PlayerCar");
-		if(!areaObject)
-			areaObject = gameObject;
+		GameObject playerCar = getChildGameObject(playerObject, "PlayerCar");
+		if(!playerCar)
+			playerCar = playerObject;
 		
 		if(meta)
-			meta.car = areaObject;
+			meta.car = playerCar;
 	}
 	
 	public static GameObject getChildGameObject(GameObject fromGameObject, string withName) {
-        Transform[] ts = fromGameObject.GetComponentsInChildren<Transform>();
-        foreach (Transform t in ts) if (t.gameObject.name == withName) return t.gameObject;
+        Transform[] children = fromGameObject.GetComponentsInChildren<Transform>();
+        foreach (Transform child in children) if (child.gameObject.name == withName) return child.gameObject;
         return null;
     }
 	
@@ -537,15 +537,15 @@ public class LevelCore : LevelSettings
 	
 	public static void OpenCloseTop()
 	{
-		Car carOld = INSTANCE.player.GetComponentInChildren(typeof(Car)) as Car;
-		carOld.OpenCloseTop();
+		Car car = INSTANCE.player.GetComponentInChildren(typeof(Car)) as Car;
+		car.OpenCloseTop();
 	}
 	
 	/// <summary>
-	/// Hits of 5 or less are ignored. Above half health damage costs demage/150, below it
-	/// demage/300; a hit of 30 costs 0.2, then 0.1.
+	/// Hits of 5 or less are ignored. Above half health damage costs damage/150, below it
+	/// damage/300; a hit of 30 costs 0.2, then 0.1.
 	/// </summary>
-	public static void ChangeHealt(float demage)
+	public static void ChangeHealt(float damage)
 	{
 		if(!HEALTH_ACTIVE)
 			return;
@@ -553,15 +553,15 @@ public class LevelCore : LevelSettings
 		if(HEALTH <= 0f)
 			return;
 
-		if(demage > 5f){	
+		if(damage > 5f){	
 			if(HEALTH > 0.5f){
-				HEALTH -= demage/50f/3f;
+				HEALTH -= damage/50f/3f;
 			}else{
-				HEALTH -= demage/100f/3f;
+				HEALTH -= damage/100f/3f;
 			}
 		}
 		
-		Debug.Log("demage " + demage + "  " + HEALTH);
+		Debug.Log("demage " + damage + "  " + HEALTH);
 		
 		if(HEALTH <= 0f){
 			HEALTH = 0;
@@ -628,7 +628,7 @@ public class LevelCore : LevelSettings
 			
 			// With cargo attached past the start checkpoint a fresh cargo vehicle is spawned and
 			// then moved to the checkpoint below.
-			player = (GameObject)GameObject.Instantiate(LevelCore.INSTANCE.playerPrefab);
+			player = GameObject.Instantiate(LevelCore.INSTANCE.playerPrefab);
 		}else{
 			player = playerWithoutCargo;
 			// Height is forced to -0.6 here; the line below keeps this height and only sets x and
