@@ -66,9 +66,9 @@ public class AdvancedSelfBottomBanner : AdvancedSelfBottomBannerServer {
 			float width 	= Screen.width;
 			float height 	= (AdvancedSelfBottomBannerServer.bannerTexture.height * width) / AdvancedSelfBottomBannerServer.bannerTexture.width;
 			
-			Rect r = new Rect(Screen.width - width, Screen.height - height * animationPercent, width, height);
+			Rect bannerRect = new Rect(Screen.width - width, Screen.height - height * animationPercent, width, height);
 		
-			GUI.DrawTexture (r, AdvancedSelfBottomBannerServer.bannerTexture);
+			GUI.DrawTexture (bannerRect, AdvancedSelfBottomBannerServer.bannerTexture);
 			
 			if (GUI.Button(new Rect(Screen.width - width, Screen.height - height, width, height), "")) GoToMarket();
 			

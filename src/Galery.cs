@@ -45,12 +45,12 @@ public class Galery : MonoBehaviour {
 	}
 	
 	void OnGUI() {
-		Rect pos = new Rect(0,0,100,100);
-		if (GUI.Button(pos, "prev")) {
+		Rect buttonRect = new Rect(0,0,100,100);
+		if (GUI.Button(buttonRect, "prev")) {
 			ShowPreview();
 		}
-		pos = new Rect(Screen.width - 100, 0, 100, 100);
-		if (GUI.Button(pos, "next")) {
+		buttonRect = new Rect(Screen.width - 100, 0, 100, 100);
+		if (GUI.Button(buttonRect, "next")) {
 			ShowNext();
 		}
 	}

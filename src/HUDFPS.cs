@@ -26,7 +26,7 @@ public class HUDFPS : MonoBehaviour
     private float frameDrop;
     private float frameCritical;
     private bool drawButtons = true;
-    private float ffps=0f;
+    private float currentFps=0f;
 
     private void Start()
     {
@@ -50,7 +50,7 @@ public class HUDFPS : MonoBehaviour
             // Averaging over the sample period smooths the shown value, which refreshes every
             // frequency seconds.
             float fps = frames > 0 ? accum / (float)frames : 0f;
-            ffps = fps;
+            currentFps = fps;
             sFPS = fps.ToString("f" + Mathf.Clamp(nbDecimal, 0, 10));
             // At 30 or more it turns green; above 10 red, at 10 or less yellow.
             color = ((fps >= 30f) ? Color.green : ((!(fps > 10f)) ? Color.yellow : Color.red));
@@ -74,7 +74,7 @@ public class HUDFPS : MonoBehaviour
 
     private void DoMyWindow(int windowID)
     {
-        GUI.Label(new Rect(15f, 0f, (float)startRect.width, (float)startRect.height * 0.25f), sFPS + " FPS", style);
+        GUI.Label(new Rect(15f, 0f, startRect.width, startRect.height * 0.25f), sFPS + " FPS", style);
         if (pilot.play)
         {
             // The benchmark's figures as they build up over the replay.
@@ -105,24 +105,24 @@ public class HUDFPS : MonoBehaviour
     {
         if (pilot.play)
         {
-            frameBenchmark += ffps;
-            if (ffps > frameBenchmarkMax)
+            frameBenchmark += currentFps;
+            if (currentFps > frameBenchmarkMax)
             {
-                frameBenchmarkMax = ffps;
+                frameBenchmarkMax = currentFps;
             }
             // Readings of 1 or less are ignored so the zero readout of the first moments does not
             // become the minimum.
-            if (ffps < frameBenchmarkMin && ffps > 1)
+            if (currentFps < frameBenchmarkMin && currentFps > 1)
             {
-                frameBenchmarkMin = ffps;
+                frameBenchmarkMin = currentFps;
             }
             // A drop is counted when the current rate is below three quarters of the running
             // average.
-            if ((ffps / (frameBenchmark / pilot.GetFrameId())) < 0.75f)
+            if ((currentFps / (frameBenchmark / pilot.GetFrameId())) < 0.75f)
             {
                 frameDrop++;
             }
-            if (ffps <= 15.5f)
+            if (currentFps <= 15.5f)
             {
                 frameCritical++;
             }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class HUD_Brake : MonoBehaviour
 {
     private Rect rect = new Rect( 277f, 30f, 308f, 217f );
-    private Rect rectFake = new Rect( 277f, 30f, 308f, 217f );
+    private Rect padRect = new Rect( 277f, 30f, 308f, 217f );
     public float marginRight = 20f;
     private float marginBottom = 0f;
     
@@ -42,9 +42,9 @@ public class HUD_Brake : MonoBehaviour
         rect.x -= marginRight;
         rect.y -= marginBottom;
         // The drawn and touch area is square, using the scaled width for both sides.
-        rectFake.width = rectFake.height = rect.width;
-        rectFake.x = rect.x;
-        rectFake.y = rect.y;
+        padRect.width = padRect.height = rect.width;
+        padRect.x = rect.x;
+        padRect.y = rect.y;
         
         sirenRect.width *= LevelSettings.getScaleY();
         sirenRect.height = rect.height;
@@ -70,7 +70,7 @@ public class HUD_Brake : MonoBehaviour
 
     private void DrawTextures()
     {
-        GUI.DrawTexture(rectFake, backTexture);
+        GUI.DrawTexture(padRect, backTexture);
         if( sirenVisible )
         {
             GUI.DrawTexture(sirenRect, sirenTexture);
@@ -82,13 +82,13 @@ public class HUD_Brake : MonoBehaviour
         // Reset every GUI pass so the pad counts as down only while a touch is inside it in this
         // pass; several touches are fine.
         isDown = false;
-        int length = Input.touchCount;
-        for (int i = 0; i < length; i++)
+        int touchCount = Input.touchCount;
+        for (int i = 0; i < touchCount; i++)
         {
             Touch touch = Input.GetTouch(i);
             // Touch positions have their origin at the bottom, GUI rects at the top, so y is
             // flipped.
-            if (inRect(touch.position.x, Screen.height - touch.position.y, rectFake))
+            if (inRect(touch.position.x, Screen.height - touch.position.y, padRect))
             {
                 isDown = true;
             }

@@ -94,9 +94,9 @@ public class HUD_CheckPointBar : MonoBehaviour
 	/// </summary>
 	private static HUD_CheckPointBar INSTANCE;
 
-	public static void SetValue( float val )
+	public static void SetValue( float fraction )
 	{
-		INSTANCE.value = val;
+		INSTANCE.value = fraction;
 	}
 
 	public static void Show()

@@ -54,8 +54,8 @@ public class HUD_Dump : MonoBehaviour
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            int length = Input.touchCount;
-            for (int i = 0; i < length; i++)
+            int touchCount = Input.touchCount;
+            for (int i = 0; i < touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
                 // Clears the tracked finger on release, before checking new touches.
@@ -65,7 +65,7 @@ public class HUD_Dump : MonoBehaviour
                 }
             }
 
-            for (int i = 0; i < length; i++)
+            for (int i = 0; i < touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
                 // A new press is accepted only when no finger is tracked, so one touch fires once.

@@ -87,11 +87,11 @@ public class HUD_EndLevelSettings : HUD_Label
 		captionRect = new Rect(Screen.width / 2f - CoreSettings.scaleY(353), CoreSettings.scaleY(CAPTION_TOP_MARGIN), CoreSettings.scaleY(706), CoreSettings.scaleY(170));
 
 		starsY = CoreSettings.scaleY(STARS_TOP_MARGIN);
-		float backCenterition = backRect.x + backRect.width / 2;
+		float backCenterX = backRect.x + backRect.width / 2;
 		float size = CoreSettings.scaleY(ITEMS_SIZE);
-		star1Rect = new Rect(backCenterition - CoreSettings.scaleY(342), starsY, size, size);
-		star2Rect = new Rect(backCenterition - CoreSettings.scaleY(BUTTONS_SPACE), starsY, size, size);
-		star3Rect = new Rect(backCenterition + CoreSettings.scaleY(154), starsY, size, size);
+		star1Rect = new Rect(backCenterX - CoreSettings.scaleY(342), starsY, size, size);
+		star2Rect = new Rect(backCenterX - CoreSettings.scaleY(BUTTONS_SPACE), starsY, size, size);
+		star3Rect = new Rect(backCenterX + CoreSettings.scaleY(154), starsY, size, size);
 
 		float buttonSize = CoreSettings.scaleY(ITEMS_SIZE);
 		float y = Screen.height - Advertisement.banner2Height - buttonSize;
@@ -99,9 +99,9 @@ public class HUD_EndLevelSettings : HUD_Label
 		// This overwrites the banner-based value above, so the buttons sit a fixed 240/1456 of the
 		// screen width above the bottom, plus a 40 px gap.
 		y = Screen.height - 240f * Screen.width / 1456f - buttonSize - 40;
-		button1Rect = new Rect(backCenterition - CoreSettings.scaleY(376), y, buttonSize, buttonSize);
-		button2Rect = new Rect(backCenterition - CoreSettings.scaleY(BUTTONS_SPACE), y, buttonSize, buttonSize);
-		button3Rect = new Rect(backCenterition + CoreSettings.scaleY(ITEMS_SIZE), y, buttonSize, buttonSize);
+		button1Rect = new Rect(backCenterX - CoreSettings.scaleY(376), y, buttonSize, buttonSize);
+		button2Rect = new Rect(backCenterX - CoreSettings.scaleY(BUTTONS_SPACE), y, buttonSize, buttonSize);
+		button3Rect = new Rect(backCenterX + CoreSettings.scaleY(ITEMS_SIZE), y, buttonSize, buttonSize);
 
 		// The cast to int drops the fractional part so the time row lands on whole pixels.
 		float timeTop = (int)(star1Rect.y + star1Rect.height + CoreSettings.scaleY(30) + CoreSettings.scaleY(65));

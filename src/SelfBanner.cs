@@ -64,13 +64,13 @@ public class SelfBanner: MonoBehaviour {
 
     IEnumerator DownloadSettings() {
         Debug.Log("DownloadTexture " + settingsUrl);
-        WWW WWWClient = new WWW(settingsUrl);
-        yield return WWWClient;
-        if (!string.IsNullOrEmpty(WWWClient.error)) {
-            Debug.Log(WWWClient.error);
+        WWW www = new WWW(settingsUrl);
+        yield return www;
+        if (!string.IsNullOrEmpty(www.error)) {
+            Debug.Log(www.error);
         } else {
             // Expects the response as package id, '*', image name.
-            string[] settings = WWWClient.text.Split(new char[] { '*' });
+            string[] settings = www.text.Split(new char[] { '*' });
             gameURL = settings[0];
             imageUrl += settings[1] + ".jpg";
             StartCoroutine("DownloadTexture");
@@ -79,21 +79,21 @@ public class SelfBanner: MonoBehaviour {
 
     IEnumerator DownloadTexture() {
         Debug.Log("DownloadTexture " + imageUrl);
-        WWW WWWClient = new WWW(imageUrl);
-        yield return WWWClient;
-        if (!string.IsNullOrEmpty(WWWClient.error)) {
-            Debug.Log(WWWClient.error);
+        WWW www = new WWW(imageUrl);
+        yield return www;
+        if (!string.IsNullOrEmpty(www.error)) {
+            Debug.Log(www.error);
         } else {
             if (displayTest) {
-                Debug.Log(WWWClient.texture.width);
+                Debug.Log(www.texture.width);
                 // Reset because DownloadSettings appends to imageUrl; in test mode settings and
                 // image are fetched again and again.
                 imageUrl = imageUrlTemp;
-                bannerTexture = WWWClient.texture;
+                bannerTexture = www.texture;
                 ShowBanner();
                 StartCoroutine("DownloadSettings");
             } else {
-                bannerTexture = WWWClient.texture;
+                bannerTexture = www.texture;
                 ShowBanner();
             }
         }
