@@ -67,10 +67,10 @@ public class FireManCheckpointPlus : MonoBehaviour
 		cube.SetActive(false);
 		// Casts straight down from the exit point to drop the firefighter onto the ground below
 		// it.
-		var fwd = exitPoint.transform.TransformDirection(Vector3.down);
-		fwd *= 100f;
+		var down = exitPoint.transform.TransformDirection(Vector3.down);
+		down *= 100f;
 		RaycastHit hit;
-		Ray ray = new Ray(exitPoint.transform.position, fwd);
+		Ray ray = new Ray(exitPoint.transform.position, down);
 		if (Physics.Raycast(ray, out hit)) {
 			// When nothing is hit, or only an object named "Cube" is hit, both positions keep
 			// their old values.

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class PlayerCarDetector : MonoBehaviour {
 
-	private bool colision = false ;
+	private bool carInside = false ;
 
 	public bool people = false ;
 
@@ -23,7 +23,7 @@ public class PlayerCarDetector : MonoBehaviour {
 
 		// The player car is matched by object name only.
 		if(other.gameObject.name == "CarCollider"){
-			colision = true ;
+			carInside = true ;
 			if(people)
 			{
 				// The parent must carry a SimplePeopleAnimator when people is true.
@@ -44,7 +44,7 @@ public class PlayerCarDetector : MonoBehaviour {
 	{
 
 		if(other.gameObject.name == "CarCollider"){
-			colision = false ;
+			carInside = false ;
 			// Each exit starts its own 5-second timer.
 			StartCoroutine(Restart());
 		}
@@ -54,7 +54,7 @@ public class PlayerCarDetector : MonoBehaviour {
 		yield return new WaitForSeconds (5);       
 
 		// Movement resumes only if the player car is outside the trigger when the wait ends.
-		if(!colision)
+		if(!carInside)
 		{
 			if(people)
 			{

@@ -37,18 +37,18 @@ public class RadarTarget : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        RaycastHit colOut;
+        RaycastHit targetHit;
         // The pointer goes where the line from the point toward the zone centre first hits a
         // collider. With no hit, it keeps its last position.
-        if (Physics.Linecast(new Vector3(target_point.position.x, 45, target_point.position.z), new Vector3(zone.position.x, 45, zone.position.z), out colOut))
+        if (Physics.Linecast(new Vector3(target_point.position.x, 45, target_point.position.z), new Vector3(zone.position.x, 45, zone.position.z), out targetHit))
         {
-            target_pointer.position = new Vector3(colOut.point.x, 45, colOut.point.z);
+            target_pointer.position = new Vector3(targetHit.point.x, 45, targetHit.point.z);
         }
 
-        RaycastHit metaOut;
-        if (Physics.Linecast(new Vector3(meta_point.position.x, 45, meta_point.position.z), new Vector3(zone.position.x, 45, zone.position.z), out metaOut))
+        RaycastHit metaHit;
+        if (Physics.Linecast(new Vector3(meta_point.position.x, 45, meta_point.position.z), new Vector3(zone.position.x, 45, zone.position.z), out metaHit))
         {
-            meta_pointer.position = new Vector3(metaOut.point.x, 45, metaOut.point.z);
+            meta_pointer.position = new Vector3(metaHit.point.x, 45, metaHit.point.z);
         }
 
     }

@@ -75,8 +75,7 @@ public class SimpleCarAnimator : MonoBehaviour
 		}
 
 		transform.position = Vector3.Lerp(current.transform.position, next.transform.position, 0.5f);
-		Quaternion rotation = Quaternion.LookRotation(next.transform.position - current.transform.position);
-		transform.rotation = rotation ;
+		transform.rotation = Quaternion.LookRotation(next.transform.position - current.transform.position) ;
 
 		if(WPindexPointer+1 == waypoints.Length)
 		{
@@ -150,14 +149,14 @@ public class SimpleCarAnimator : MonoBehaviour
 
 		if(waypoint)
 		{
-			float d = Vector3.Distance(transform.position, waypoint.position);
-			if(d< 1) {
+			float distance = Vector3.Distance(transform.position, waypoint.position);
+			if(distance< 1) {
 				OnTriggerEnter2 ();
 		
 			}
 
 			// Fires only if some frame lands in this one-unit band.
-			if(d<10 && d > 9){
+			if(distance<10 && distance > 9){
 				nextPointFlashCounter = 0;
 			}
 		}

@@ -89,9 +89,9 @@ public class SimplePeopleAnimator : MonoBehaviour
 		transform.Translate (0 ,0 , Time.deltaTime * currentSpeed);
 		
 		// Unlike the car version, waypoint is not null-checked, so it must be set.
-		float d = Vector3.Distance(transform.position, waypoint.position);
+		float distance = Vector3.Distance(transform.position, waypoint.position);
 		
-		if(d< 1) {
+		if(distance< 1) {
 			OnTriggerEnter2 ();
 		}
 

@@ -36,9 +36,9 @@ public class SoundClass : MonoBehaviour
 			transform.position = activeObject.transform.position;
 	}
 
-	public void SetActiveObject(GameObject obj)
+	public void SetActiveObject(GameObject target)
 	{
-		activeObject = obj;
+		activeObject = target;
 	}
 
 	static void PlayOnce(AudioClip clip)

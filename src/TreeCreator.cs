@@ -73,14 +73,14 @@ public class TreeCreator : MonoBehaviour
     /// </summary>
     GameObject findFreeObject(int index, GameObject[] objects)
     {
-        int slen = objects.Length;
-        for (int i = 0; i < slen; i++)
+        int count = objects.Length;
+        for (int i = 0; i < count; i++)
         {
-            GameObject scan = objects[i];
-            float dist = Vector3.Distance(car.transform.position, scan.transform.position); ;
+            GameObject candidate = objects[i];
+            float dist = Vector3.Distance(car.transform.position, candidate.transform.position); ;
             if (dist > maxDistance)
             {
-                return scan;
+                return candidate;
             }
         }        
         return null;
@@ -91,11 +91,11 @@ public class TreeCreator : MonoBehaviour
     /// </summary>
     private bool checkFreePositon(Vector3 targetPosition, GameObject[] objects)
     {
-        int slen = objects.Length;
-        for (int i = 0; i < slen; i++)
+        int count = objects.Length;
+        for (int i = 0; i < count; i++)
         {
-            GameObject scan = objects[i];
-            if (scan.transform.position == targetPosition)
+            GameObject candidate = objects[i];
+            if (candidate.transform.position == targetPosition)
             {
                 return false;
             }
