@@ -16,7 +16,7 @@ public class CarGenerator : MonoBehaviour
 				marker.GetComponent<Renderer>().enabled = false ;
 			}
 
-		// Random.Range excludes its upper bound, so idp is 0..3 and waypoints needs at least four
+		// Random.Range excludes its upper bound, so startWaypoint is 0..3 and waypoints needs at least four
 		// entries.
 		CreateCar(Random.Range(0, 4), Random.Range(0, carPrefabs.Length));
 	}
@@ -25,18 +25,18 @@ public class CarGenerator : MonoBehaviour
 		
 	}
 
-	void CreateCar(int idp, int carId) {
+	void CreateCar(int startWaypoint, int carId) {
 		//Create car passing pointer to array start
-		GameObject 	car = (GameObject)Instantiate(carPrefabs[carId]);
+		GameObject 	car = Instantiate(carPrefabs[carId]);
 		car.transform.parent = transform.parent;
 
 
 		SimpleCarAnimator simpleCarAnimator = car.GetComponent<SimpleCarAnimator>();
 
-		simpleCarAnimator.WPindexPointer = idp+1;
+		simpleCarAnimator.WPindexPointer = startWaypoint+1;
 		simpleCarAnimator.left = left ;
 
-		// idp 3 gives 4, which wraps to 0.
+		// startWaypoint 3 gives 4, which wraps to 0.
 		if(simpleCarAnimator.WPindexPointer == 4)
 			simpleCarAnimator.WPindexPointer = 0 ;
 
@@ -46,7 +46,7 @@ public class CarGenerator : MonoBehaviour
 		simpleCarAnimator.enabled = false ;
 
 		// Init replaces this position with a segment midpoint.
-		car.transform.position = waypoints[idp].position ;
+		car.transform.position = waypoints[startWaypoint].position ;
 		car.transform.parent = transform ;
 
 		simpleCarAnimator.Init();

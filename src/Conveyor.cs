@@ -48,15 +48,15 @@ public class Conveyor : MonoBehaviour {
 	{
 		for(int i=0;i< count;i++)
 		{
-			GameObject obj = (GameObject)Instantiate(cargoPrefab);
-			obj.name = "Cargo";
-			obj.transform.parent = transform.parent;
+			GameObject cargo = Instantiate(cargoPrefab);
+			cargo.name = "Cargo";
+			cargo.transform.parent = transform.parent;
 			// Places the cargo 2 units apart relative to the conveyor's parent, then detaches it
 			// so it moves freely.
-			obj.transform.localPosition = new Vector3(i*2,3.25f,0);
-			obj.transform.parent = null;
-			obj.AddComponent<Cargo>();
-			cargoObjects[i] = obj;
+			cargo.transform.localPosition = new Vector3(i*2,3.25f,0);
+			cargo.transform.parent = null;
+			cargo.AddComponent<Cargo>();
+			cargoObjects[i] = cargo;
 		}
 	}
 	void FixedUpdate() {
@@ -104,18 +104,18 @@ public class Conveyor : MonoBehaviour {
         // Velocity is scaled by frame time, so at 200 and a 0.02 s step the cargo moves at 4 units
         // per second.
         float step = speed * Time.deltaTime;
-        Rigidbody rigid = collision.gameObject.GetComponent<Rigidbody>();
-        rigid.velocity = step * transform.forward;
+        Rigidbody cargoBody = collision.gameObject.GetComponent<Rigidbody>();
+        cargoBody.velocity = step * transform.forward;
     }
 
     void RunCargo()
     {
         for(int i=0;i<count;i++)
         {
-            GameObject cargoA = cargoObjects[i];
+            GameObject cargo = cargoObjects[i];
             float step = speed * Time.deltaTime;
-            Rigidbody rigid = cargoA.GetComponent<Rigidbody>();
-            rigid.velocity = step * transform.forward;
+            Rigidbody cargoBody = cargo.GetComponent<Rigidbody>();
+            cargoBody.velocity = step * transform.forward;
         }
     }
     int detectCount=0;
@@ -150,26 +150,26 @@ public class Conveyor : MonoBehaviour {
     /// </summary>
     public void ResetCargo()
     {
-        GameObject cargoA = cargoObjects[0];
-        cargoA.GetComponent<Rigidbody>().velocity = Vector3.zero;
-        cargoA.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
-        cargoA.transform.parent = truckTop.transform.parent;
-        cargoA.transform.localPosition = new Vector3(-0.283478f, 0.4395876f, -0.01264419f);
-        cargoA.transform.localEulerAngles = new Vector3(318.8863f, 147.5097f, 322.003f);
-        cargoA.transform.parent = null;
-        cargoA = cargoObjects[1];
-        cargoA.GetComponent<Rigidbody>().velocity = Vector3.zero;
-        cargoA.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
-        cargoA.transform.parent = truckTop.transform.parent;
-        cargoA.transform.localPosition = new Vector3(0.2126064f, 0.3193999f, -0.02504677f);
-        cargoA.transform.localEulerAngles = new Vector3(349.958f, 166.2262f, 116.7246f);
-        cargoA.transform.parent = null;
-        cargoA = cargoObjects[2];
-        cargoA.GetComponent<Rigidbody>().velocity = Vector3.zero;
-        cargoA.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
-        cargoA.transform.parent = truckTop.transform.parent;
-        cargoA.transform.localPosition = new Vector3(0.08277943f, 0.42336673f, -0.4989455f);
-        cargoA.transform.localEulerAngles = new Vector3(283.9005f, 142.9592f, 173.0439f);
-        cargoA.transform.parent = null;
+        GameObject cargo = cargoObjects[0];
+        cargo.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        cargo.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
+        cargo.transform.parent = truckTop.transform.parent;
+        cargo.transform.localPosition = new Vector3(-0.283478f, 0.4395876f, -0.01264419f);
+        cargo.transform.localEulerAngles = new Vector3(318.8863f, 147.5097f, 322.003f);
+        cargo.transform.parent = null;
+        cargo = cargoObjects[1];
+        cargo.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        cargo.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
+        cargo.transform.parent = truckTop.transform.parent;
+        cargo.transform.localPosition = new Vector3(0.2126064f, 0.3193999f, -0.02504677f);
+        cargo.transform.localEulerAngles = new Vector3(349.958f, 166.2262f, 116.7246f);
+        cargo.transform.parent = null;
+        cargo = cargoObjects[2];
+        cargo.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        cargo.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
+        cargo.transform.parent = truckTop.transform.parent;
+        cargo.transform.localPosition = new Vector3(0.08277943f, 0.42336673f, -0.4989455f);
+        cargo.transform.localEulerAngles = new Vector3(283.9005f, 142.9592f, 173.0439f);
+        cargo.transform.parent = null;
     }
 }

@@ -43,7 +43,7 @@ public class NPCStreetSpawn : MonoBehaviour
         if (!street.CheckEmptyNPC()) return; //Если на улице заспавнена уже машина и максимум разрешенный - спавнер не создаст новую.
         street.AddNPC();//Увеличить число созданных машин на этой улице
         childCount++; //+1 ребенок
-        npCar = Instantiate(npCarPrefab) as GameObject; //Создаем префаб машины
+        npCar = Instantiate(npCarPrefab); //Создаем префаб машины
         npCar.transform.parent = transform;//Родитель - спавнер
         npCar.transform.position = transform.position;//Позиция спавнера
 
