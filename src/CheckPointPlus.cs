@@ -158,14 +158,14 @@ public class CheckPointPlus : MonoBehaviour
 	/// </summary>
 	void SendMessages()
 	{
-		int l = nextTargetObject.Length;
-		for (int i = lastId; i < l; i++)
+		int targetCount = nextTargetObject.Length;
+		for (int i = lastId; i < targetCount; i++)
 		{
 			// Null targets are skipped, but their command entries stay aligned by index.
 			if(nextTargetObject[i])
 			{
-				string [] array = nextTargetFuntcionName[i].Split(',');
-				string functionName = array[0];
+				string [] parts = nextTargetFuntcionName[i].Split(',');
+				string functionName = parts[0];
 				Debug.Log("functionName :"+functionName+";");
 
 				if(functionName == "Active")
@@ -176,8 +176,8 @@ public class CheckPointPlus : MonoBehaviour
 					nextTargetObject[i].SetActive(false);
 				}else if(functionName == "PlayAnimation")
 				{
-					string value = array[1];
-					nextTargetObject[i].SendMessage("PlayAnimation", value);
+					string animationName = parts[1];
+					nextTargetObject[i].SendMessage("PlayAnimation", animationName);
 				}else if(functionName == "Sleep")
 				{
 					// Remembers where to resume, so the commands before the sleep run only once.

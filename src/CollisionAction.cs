@@ -39,17 +39,17 @@ public class CollisionAction : MonoBehaviour {
     }
     void SendMessages()
     {
-        int n = nextTargetObject.Length;
+        int targetCount = nextTargetObject.Length;
         // Starts at lastId so a chain resumed after a Sleep continues past it; a new trigger
         // entry starts from the first entry.
-        for (int i = lastId; i < n; i++)
+        for (int i = lastId; i < targetCount; i++)
         {
             if (nextTargetObject[i])
             {
                 // Entries are "Name" or "Name,argument"; PlayAnimation, CrossFadeAnimation and
-                // Sleep need the argument, or stringsA[1] throws.
-                string[] stringsA = nextTargetFuntcionName[i].Split(',');
-                string functionName = stringsA[0];
+                // Sleep need the argument, or parts[1] throws.
+                string[] parts = nextTargetFuntcionName[i].Split(',');
+                string functionName = parts[0];
                 Debug.Log("functionName :" + functionName + ";");
                 if (functionName == "Active")
                 {
@@ -63,13 +63,13 @@ public class CollisionAction : MonoBehaviour {
                 else
                 if (functionName == "PlayAnimation")
                 {
-                    string animationName = stringsA[1];
+                    string animationName = parts[1];
                     nextTargetObject[i].SendMessage("PlayAnimation", animationName);
                 }
                 else
                 if (functionName == "CrossFadeAnimation")
                 {
-                    string animationName = stringsA[1];
+                    string animationName = parts[1];
                     nextTargetObject[i].SendMessage("CrossFadeAnimation", animationName);
                 }
                 else

@@ -39,44 +39,44 @@ public class HeatMap : MonoBehaviour {
         int i = 0;
         for (; i < xCount; i++) {
             for (int j = 0; j < zCount; j++) {
-                GameObject go = GameObject.CreatePrimitive(PrimitiveType.Cube);
-                HeatCounter counter = go.AddComponent<HeatCounter>();
-                go.transform.parent = transform;
+                GameObject cell = GameObject.CreatePrimitive(PrimitiveType.Cube);
+                HeatCounter counter = cell.AddComponent<HeatCounter>();
+                cell.transform.parent = transform;
                 // Cells are centred half a step in; e.g. resolution 10, cell (2,3) sits at local
                 // (25,0,35).
-                go.transform.localPosition = new Vector3(i * resolution+resolution/2f, 0, j * resolution + resolution / 2f);
-                go.transform.localScale = new Vector3(resolution, resolution, resolution);
+                cell.transform.localPosition = new Vector3(i * resolution+resolution/2f, 0, j * resolution + resolution / 2f);
+                cell.transform.localScale = new Vector3(resolution, resolution, resolution);
                 // Query rect is the cube's square: from its world position half a cell back on x
                 // and z, spanning resolution.
-                int count = GetObjectCount( new Rect( go.transform.position.x - resolution / 2f, go.transform.position.z - resolution / 2f,  resolution, resolution ));
-                counter.objectCount = count;
+                int vertexCount = GetVertexCount( new Rect( cell.transform.position.x - resolution / 2f, cell.transform.position.z - resolution / 2f,  resolution, resolution ));
+                counter.objectCount = vertexCount;
                 // Empty cells are removed, so only occupied cells remain.
-                if (count == 0) {
-                    DestroyImmediate(go);
+                if (vertexCount == 0) {
+                    DestroyImmediate(cell);
                 } else {
                     // Buckets of 200: 0–199 uses materials[0], 800 and above materials[4];
                     // materials needs at least five entries.
-                    int idx = Mathf.FloorToInt(count / 200f);
-                    if (idx > 4) {
-                        idx = 4;
+                    int materialId = Mathf.FloorToInt(vertexCount / 200f);
+                    if (materialId > 4) {
+                        materialId = 4;
                     }
-                    Material mat = materials[idx];
-                    go.GetComponent<Renderer>().material = mat;
+                    Material mat = materials[materialId];
+                    cell.GetComponent<Renderer>().material = mat;
                     
                 }
             }
         }
     }
 
-    private int GetObjectCount( Rect rect ) {
+    private int GetVertexCount( Rect rect ) {
         int count = 0;
         int verticleCount = 0;
-        foreach (MeshFilter f in sceneObjects) {
-            Vector3 pos = f.transform.position;
+        foreach (MeshFilter meshFilter in sceneObjects) {
+            Vector3 pos = meshFilter.transform.position;
             // Only each mesh's pivot is tested, so a mesh counts in one cell however large it is.
-            if (rect.Contains(new Vector2(pos.x, f.transform.position.z))) {
+            if (rect.Contains(new Vector2(pos.x, meshFilter.transform.position.z))) {
                 count++;
-                verticleCount += f.mesh.vertexCount;
+                verticleCount += meshFilter.mesh.vertexCount;
             }
         }
         return verticleCount;

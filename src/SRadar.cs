@@ -7,12 +7,12 @@ public class SRadar : MonoBehaviour {
     public Transform radarCamera;
     public float normalHeight;
 
-    private Transform camTransform;
-    private Vector3 cPos;
+    private Transform soldierTransform;
+    private Vector3 radarPosition;
 
 	// Use this for initialization
 	void Start () {
-        camTransform = soldier.transform;
+        soldierTransform = soldier.transform;
 	}
 	
 	// Update is called once per frame
@@ -20,18 +20,17 @@ public class SRadar : MonoBehaviour {
         if (radar != null)
         {
             // The heading comes from the soldier, so SetPlayer must reset this transform too.
-            Vector3 myAngles = camTransform.eulerAngles;
-            float _yRot = myAngles.y;
-            cPos = new Vector3(soldier.position.x, soldier.position.y + normalHeight, soldier.position.z);
-            radar.position = cPos;
+            float yaw = soldierTransform.eulerAngles.y;
+            radarPosition = new Vector3(soldier.position.x, soldier.position.y + normalHeight, soldier.position.z);
+            radar.position = radarPosition;
             // Pitch 90 looks straight down, and the yaw turns the map with the soldier.
-            radarCamera.rotation = Quaternion.Euler(90, _yRot, 0);
+            radarCamera.rotation = Quaternion.Euler(90, yaw, 0);
         }
 	}
 
     public void SetPlayer(Transform player)
     {
         soldier = player;
-        camTransform = soldier.transform;
+        soldierTransform = soldier.transform;
     }
 }

@@ -26,8 +26,8 @@ public class Server : ServerSettings {
 	
 	IEnumerator DownloadSettings() {
 		// Sends the app identifier as the app query parameter.
-		string _URL = serverURL + "?app=" + Application.identifier;
-		WWW www = new WWW (_URL);
+		string url = serverURL + "?app=" + Application.identifier;
+		WWW www = new WWW (url);
 		yield return www;
 
 		if(!string.IsNullOrEmpty (www.error)) {

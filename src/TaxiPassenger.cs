@@ -18,10 +18,10 @@ public class TaxiPassenger : MonoBehaviour
     }
     private void CreatePassenger(int id)
     {
-        GameObject peo = PeoplesResource.getRandomPrefab();
-        if (peo)
+        GameObject prefab = PeoplesResource.getRandomPrefab();
+        if (prefab)
         {
-            people = Instantiate(peo);
+            people = Instantiate(prefab);
             people.transform.parent = this.transform;
             // With id 1 the z offset is 2 - 2 = 0, so the passenger stands 4.5 units to the side,
             // level with the taxi origin.
