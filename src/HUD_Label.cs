@@ -10,10 +10,10 @@ public class HUD_Label : MonoBehaviour
 	/// <summary>
 	/// The four arrays are indexed by the ids from GetCharId and must stay the same length, 17.
 	/// </summary>
-	private float[] px = new float[17] {52, 99, 134, 0, 40, 87, 127, 0, 42, 90, 137, 0, 176, 176, 201, 225, 225};
-	private float[] py = new float[17] {0, 0, 0, 57, 57, 57, 57, 113, 113, 113, 113, 0, 113, 48, 113, 113, 0};
-	private float[] w = new float[17] {47, 35, 40, 39, 49, 38, 47, 41, 44, 47, 39, 51, 25, 49, 24, 27, 29};
-	private float[] h = new float[17] {56, 56, 56, 56, 56, 55, 56, 56, 56, 56, 56, 56, 56, 65, 56, 65, 56};
+	private float[] glyphX = new float[17] {52, 99, 134, 0, 40, 87, 127, 0, 42, 90, 137, 0, 176, 176, 201, 225, 225};
+	private float[] glyphY = new float[17] {0, 0, 0, 57, 57, 57, 57, 113, 113, 113, 113, 0, 113, 48, 113, 113, 0};
+	private float[] glyphWidth = new float[17] {47, 35, 40, 39, 49, 38, 47, 41, 44, 47, 39, 51, 25, 49, 24, 27, 29};
+	private float[] glyphHeight = new float[17] {56, 56, 56, 56, 56, 55, 56, 56, 56, 56, 56, 56, 56, 65, 56, 65, 56};
 	
 	
 
@@ -21,157 +21,150 @@ public class HUD_Label : MonoBehaviour
 	{
 		float x = px;
 		float y = py;
-		float l = 0;
-		char c1;
-		string ch;
-		int ch1;
+		float totalWidth = 0;
+		string digitText;
+		int digit;
 		for (int i = 0; i < str.Length; i++)
 		{
-			c1 = str[i];
-			ch = System.Char.ConvertFromUtf32((int)c1);
+			digitText = System.Char.ConvertFromUtf32((int)str[i]);
 			// Only digit characters are allowed here; anything else makes int.Parse throw.
-			ch1 = int.Parse(ch);
-			l += w[ch1] * scale;
+			digit = int.Parse(digitText);
+			totalWidth += glyphWidth[digit] * scale;
 		}
 		
 		if (center)
 		{
-			x -= l / 2;
+			x -= totalWidth / 2;
 		}
 		
-		char c;
-		foreach (char ch0 in str)
+		foreach (char character in str)
 		{
-			c = ch0;
-			string ch2 = System.Char.ConvertFromUtf32((int)c);
-			int i = int.Parse(ch2);
+			string glyph = System.Char.ConvertFromUtf32((int)character);
+			int id = int.Parse(glyph);
 			if (verticalCenter)
 			{
-				// h[i] / 2 is float division, so for example a height of 56 at scale 1 moves y up
-				// by 28.
-				y = py - h[i] / 2 * scale;
+				// glyphHeight[id] / 2 is float division, so for example a height of 56 at scale 1
+				// moves y up by 28.
+				y = py - glyphHeight[id] / 2 * scale;
 			}
-			DrawNumber(i, x, y, scale);
-			x += w[i] * scale;
+			DrawNumber(id, x, y, scale);
+			x += glyphWidth[id] * scale;
 		}
 		
 		// The width is truncated to int only at the end, after summing the floats.
-		return (int)l;
+		return (int)totalWidth;
 	}
 
-	protected void DisplayTime(float secound, int px, int py, float scale, bool hour = false, bool center = false, bool mili = false)
+	protected void DisplayTime(float time, int px, int py, float scale, bool hour = false, bool center = false, bool mili = false)
 	{
 		// Rounded to hundredths first, so 75.996 carries to 76.00 rather than showing 15.100.
-		secound = Mathf.Round(secound * 100) / 100;
-		int h = Mathf.FloorToInt(secound / 3600.0f);
-		int m = Mathf.FloorToInt(secound / 60.0f % 60.0f);
-		int s = Mathf.FloorToInt(secound % 60.0f);
-		// This is the fraction of a second in hundredths; for example 75.456 gives m=1, s=15 and
-		// 46.
-		int mili_s = (int)(Mathf.Round((secound - s - m * 60 - h * 60 * 60) * 100) / 100 * 100);
+		time = Mathf.Round(time * 100) / 100;
+		int hours = Mathf.FloorToInt(time / 3600.0f);
+		int minutes = Mathf.FloorToInt(time / 60.0f % 60.0f);
+		int seconds = Mathf.FloorToInt(time % 60.0f);
+		// This is the fraction of a second in hundredths; for example 75.456 gives minutes=1,
+		// seconds=15 and 46.
+		int hundredths = (int)(Mathf.Round((time - seconds - minutes * 60 - hours * 60 * 60) * 100) / 100 * 100);
 		int x = px;
-		int l = 0;
+		int totalWidth = 0;
 		
 		string str = "";
 		if (hour)
 		{
-			if(h<10)
+			if(hours<10)
 			{
-				str += "0" + h;
+				str += "0" + hours;
 			}
 			else
 			{
-				str += "" + h;
+				str += "" + hours;
 			}
 			str += ":";
 		}
 		
-		if(m < 10)
+		if(minutes < 10)
 		{
-			str += "0" + m;
+			str += "0" + minutes;
 		}
 		else
 		{
-			str += "" + m;
+			str += "" + minutes;
 		}
 		str += ":";
 		
-		if(s<10)
+		if(seconds<10)
 		{
-			str += "0" + s;
+			str += "0" + seconds;
 		}
 		else
 		{
-			str += "" + s;
+			str += "" + seconds;
 		}
 		if (mili)
 		{		
-			string tst2 = "" + mili_s;
+			string hundredthsText = "" + hundredths;
 			
 			str += ".";
-			if(mili_s<10)
+			if(hundredths<10)
 			{
-				tst2 = "0"+mili_s;
+				hundredthsText = "0"+hundredths;
 			}
 			else
 			{
-				tst2 = ""+mili_s;
+				hundredthsText = ""+hundredths;
 			}
 			// The time is rounded to hundredths above, so this is at most 99.
-			if(tst2.Length>2)
+			if(hundredthsText.Length>2)
 			{
-				tst2 = tst2.Substring(0,3);
+				hundredthsText = hundredthsText.Substring(0,3);
 			}
 			
-			str += tst2;
+			str += hundredthsText;
 		}
 		
-		char c;
-		string ch;
+		string glyph;
 		
 		if (center)
 		{
 			for(int i = 0; i<str.Length; i++)
 			{
-				c = str[i];
-				ch = System.Char.ConvertFromUtf32((int)c);
-				l += (int)(w[GetCharId(ch)] * scale);
+				glyph = System.Char.ConvertFromUtf32((int)str[i]);
+				totalWidth += (int)(glyphWidth[GetCharId(glyph)] * scale);
 			}
-			x -= (int)(l / 2.0f);
+			x -= (int)(totalWidth / 2.0f);
 		}
 		
-		foreach (char ch0 in str)
+		foreach (char character in str)
 		{
-			c = ch0;
-			ch = System.Char.ConvertFromUtf32((int)c);
+			glyph = System.Char.ConvertFromUtf32((int)character);
 			
-			DrawChar(ch, x, py, scale);
-			x += (int)(w[GetCharId(ch)] * scale);
+			DrawChar(glyph, x, py, scale);
+			x += (int)(glyphWidth[GetCharId(glyph)] * scale);
 		}
 
 	}
 	
-	protected void DisplayLevelTime(float secound, int px, int py , float scale, bool center = false, float zeroNumbers = 3)
+	protected void DisplayLevelTime(float time, int px, int py , float scale, bool center = false, float zeroNumbers = 3)
 	{
 		// The ushort cast wraps values over 65535 and makes negatives wrap around.
-		int s = (ushort)secound;
-		int mili_s = (int)((secound - s) * Mathf.Pow(10, zeroNumbers));
+		int wholeSeconds = (ushort)time;
+		int fraction = (int)((time - wholeSeconds) * Mathf.Pow(10, zeroNumbers));
 		
-		string str = "" + s;
+		string str = "" + wholeSeconds;
 		// A fraction too small to reach one unit at the given precision is shown as ".0"; the
 		// padding below then adds the remaining zeros. Leading zeros keep the places: at 3, 1.05
 		// shows 1.050.
-		if (mili_s > 0)
+		if (fraction > 0)
 		{
-			str += "." + mili_s.ToString().PadLeft((int)zeroNumbers, '0');
+			str += "." + fraction.ToString().PadLeft((int)zeroNumbers, '0');
 		}
 		else
 		{
 			str += ".0";
 		}
 		
-		int zerosTemp = str.Length - str.IndexOf('.') - 1;
-		for(int i = zerosTemp; i < zeroNumbers; i++)
+		int decimals = str.Length - str.IndexOf('.') - 1;
+		for(int i = decimals; i < zeroNumbers; i++)
 		{
 			str += "0";
 		}
@@ -179,80 +172,71 @@ public class HUD_Label : MonoBehaviour
 		str += "s";
 		
 		int x = px;
-		int l = 0;
+		int totalWidth = 0;
 
 		if (center)
 		{
-			char cC;
-			string chC;
+			string measuredGlyph;
 			for(int i = 0; i<str.Length; i++)
 			{
-				cC = str[i];
-				chC = System.Char.ConvertFromUtf32((int)cC);
-				l += (int)(w[GetCharId(chC)] * scale);
+				measuredGlyph = System.Char.ConvertFromUtf32((int)str[i]);
+				totalWidth += (int)(glyphWidth[GetCharId(measuredGlyph)] * scale);
 			}
-			x -= (int)(l / 2.0f);
+			x -= (int)(totalWidth / 2.0f);
 		}
 		
-		char c;
-		string ch;
-		foreach (char ch0 in str)
+		string glyph;
+		foreach (char character in str)
 		{
-			c = ch0;
-			ch = System.Char.ConvertFromUtf32((int)c);
+			glyph = System.Char.ConvertFromUtf32((int)character);
 			
-			DrawChar(ch, x, py, scale);
-			x += (int)(w[GetCharId(ch)] * scale);
+			DrawChar(glyph, x, py, scale);
+			x += (int)(glyphWidth[GetCharId(glyph)] * scale);
 		}
 	}
 	
 	protected int DisplayCarStars(string stars, int px, int py, float scale, bool center = false, bool verticalCenter = false, bool right = false)
 	{
 		int x = px;
-		int l = 0;
+		int totalWidth = 0;
 		// The leading "^" draws the star sprite in front of the digits.
 		stars = "^" + stars;
 
 		if (center || right)
 		{
-			char cC;
-			string chC;
+			string glyph;
 			for(int i = 0; i<stars.Length; i++)
 			{
-				cC = stars[i];
-				chC = System.Char.ConvertFromUtf32((int)cC);
-				l += (int)(w[GetCharId(chC)] * scale);
+				glyph = System.Char.ConvertFromUtf32((int)stars[i]);
+				totalWidth += (int)(glyphWidth[GetCharId(glyph)] * scale);
 			}
 			if (right)
 			{
-				x -= (int) l;
+				x -= totalWidth;
 			}
 			if (center)
 			{
-				x -= (int)(l / 2);
+				x -= totalWidth / 2;
 			}
 		}
 		
-		char c;
-
-		foreach (char ch0 in stars)
+		foreach (char character in stars)
 		{
-			c = ch0;
-			string ch = System.Char.ConvertFromUtf32((int)c);		
-			DrawChar(ch, x, py, scale);
-			x += (int)(w[GetCharId(ch)] * scale);
+			string glyph = System.Char.ConvertFromUtf32((int)character);		
+			DrawChar(glyph, x, py, scale);
+			x += (int)(glyphWidth[GetCharId(glyph)] * scale);
 		}
 		
-		return l;
+		return totalWidth;
 	}
 
 	protected int DrawChar(string charValue, int x, int y, float scale = 1)
 	{
 		int id = GetCharId (charValue);
 		
-		DrawImage(x, y, px[id], py[id], w[id], h[id], scale);
+		DrawImage(x, y, glyphX[id], glyphY[id], glyphWidth[id], glyphHeight[id], scale);
 		
-		return (int)(w[id] * scale);
+		return (int)(glyphWidth[id] * scale);
 	}
 
 	protected int GetCharId(string charValue)
@@ -337,9 +321,9 @@ public class HUD_Label : MonoBehaviour
 
 	protected int DrawNumber(int id, float x, float y, float scale = 1)
 	{
-		DrawImage(x, y, px[id], py[id], w[id], h[id], scale);
+		DrawImage(x, y, glyphX[id], glyphY[id], glyphWidth[id], glyphHeight[id], scale);
 		
-		return (int)(w[id] * scale);
+		return (int)(glyphWidth[id] * scale);
 	}
 
 	private void DrawImage(float px, float py, float tx, float ty, float w, float h, float scale = 1)
