@@ -80,9 +80,9 @@ public class AdvancedSelfBanner : AdvancedSelfBannerServer {
 			float width 	= (Screen.width - CoreSettings.scaleY(960)) / 2;
 			float height 	= (AdvancedSelfBannerServer.bannerTexture.height * width) / AdvancedSelfBannerServer.bannerTexture.width;
 			
-			Rect r = new Rect(Screen.width - width * animationPercent, (Screen.height-height)/4, width, height); 
+			Rect bannerRect = new Rect(Screen.width - width * animationPercent, (Screen.height-height)/4, width, height); 
 		
-			GUI.DrawTexture (r, AdvancedSelfBannerServer.bannerTexture); 
+			GUI.DrawTexture (bannerRect, AdvancedSelfBannerServer.bannerTexture); 
 			
 			if (GUI.Button(new Rect(Screen.width - width, (Screen.height-height)/4, width, height), "")) GoToMarket();
 			

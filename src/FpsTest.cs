@@ -53,13 +53,13 @@ public class FpsTest : MonoBehaviour {
         // Halves the native size but keeps width at least 800 with the same aspect: 1280x720 gives
         // 640, raised to 800 wide and 720*800/1280 = 450 high.
         var resRatio = 0.5f;
-        int ratio = (int) (orginalResolutionWidth * resRatio);
-        int ratio2 = (int) (orginalResolutionHeight * resRatio);
-        if (ratio < 800) {
-            ratio = 800;
-            ratio2 = orginalResolutionHeight*ratio/orginalResolutionWidth;
+        int width = (int) (orginalResolutionWidth * resRatio);
+        int height = (int) (orginalResolutionHeight * resRatio);
+        if (width < 800) {
+            width = 800;
+            height = orginalResolutionHeight*width/orginalResolutionWidth;
         }
-        Screen.SetResolution(ratio, ratio2, true);
+        Screen.SetResolution(width, height, true);
     }
 
     private void ChangeFps() {

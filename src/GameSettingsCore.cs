@@ -87,12 +87,12 @@ public class GameSettingsCore: MonoBehaviour {
         if (pauseIsActive) parentScene = "Pause";
         string analyticsType = "Exit";
 
-        var o = new Dictionary<string, object>();
-        o.Add("Scene", scenePlay);
-        o.Add("Screen", parentScene);
-        o.Add("Time", Time.time);
-        o.Add("Levels", levelPlayed);
-        UnityEngine.Analytics.Analytics.CustomEvent(analyticsType, o);
+        var eventData = new Dictionary<string, object>();
+        eventData.Add("Scene", scenePlay);
+        eventData.Add("Screen", parentScene);
+        eventData.Add("Time", Time.time);
+        eventData.Add("Levels", levelPlayed);
+        UnityEngine.Analytics.Analytics.CustomEvent(analyticsType, eventData);
 
 
     }

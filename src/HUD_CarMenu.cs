@@ -36,14 +36,14 @@ public class HUD_CarMenu : HUD_CarMenu_Setting {
 
 	void BlockTexture(GameObject car) {
 		MeshRenderer[] renderers = car.GetComponentsInChildren <MeshRenderer>();
-		foreach (Renderer rendererK in renderers) {
+		foreach (Renderer carRenderer in renderers) {
 			// Assigning materials replaces the whole array, so a new one of the same length keeps
 			// every submesh covered.
-			Material[] tempMats = new Material[rendererK.materials.Length];
-			for (int j = 0; j < tempMats.Length; j++) {
-				tempMats[j] = blockMaterial;
+			Material[] lockedMaterials = new Material[carRenderer.materials.Length];
+			for (int j = 0; j < lockedMaterials.Length; j++) {
+				lockedMaterials[j] = blockMaterial;
 			}	
-			rendererK.materials = tempMats;
+			carRenderer.materials = lockedMaterials;
 		}
 	}
 

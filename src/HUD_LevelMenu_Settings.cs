@@ -126,20 +126,20 @@ public class HUD_LevelMenu_Settings : HUD_Label {
 		topPosition = captionHeight;
 		
 		float fullHeight = buttonHeight*nomRows + verticalMargin*(nomRows-1);
-		float a = captionHeight;
+		float fitScale = captionHeight;
 		// When the grid is taller than the space under the caption, buttons and margins are shrunk
 		// by the same ratio so the grid fits vertically.
 		if(fullHeight > Screen.height - captionHeight - topMargin)
 		{
-			a = (Screen.height - captionHeight - topMargin)/(fullHeight);
-			buttonWidth *= a;
-			buttonHeight *= a;
-			horizontalMargin *= a;			
-			verticalMargin *= a;				
+			fitScale = (Screen.height - captionHeight - topMargin)/(fullHeight);
+			buttonWidth *= fitScale;
+			buttonHeight *= fitScale;
+			horizontalMargin *= fitScale;			
+			verticalMargin *= fitScale;				
 		}
 		else
 		{
-			a = 1f;
+			fitScale = 1f;
 		}
 		
 		// Reduces to buttonHeight / 252, the number scale relative to the 252 design height.
@@ -177,7 +177,7 @@ public class HUD_LevelMenu_Settings : HUD_Label {
 		
 		// Centres the grid vertically on the arrows' midline and overwrites the earlier
 		// caption-based value.
-		menu_py =  leftArrowRect.y + leftArrowRect.height/2 - (fullHeight/2)*a;
+		menu_py =  leftArrowRect.y + leftArrowRect.height/2 - (fullHeight/2)*fitScale;
 				 
 		
 	}

@@ -307,7 +307,7 @@ public class HUD_SteerWheel : MonoBehaviour
     private void DrawButton()
     {
 		responseSpeed = 360f;
-        bool flag = false;
+        bool halfTouched = false;
         int touchCount = Input.touchCount;
         for (int i = 0; i < touchCount; i++)
         {
@@ -317,15 +317,15 @@ public class HUD_SteerWheel : MonoBehaviour
             if (inRect(touch.position.x, (float)Screen.height - touch.position.y, new Rect(rect.x, rect.y, rect.width / 2f, rect.height)))
             {
                 responseSpeed = 160f;
-                flag = true;
+                halfTouched = true;
             }
             else if (inRect(touch.position.x, (float)Screen.height - touch.position.y, new Rect(rect.x + rect.width / 2f, rect.y, rect.width / 2f, rect.height)))
             {
                 responseSpeed = -160f;
-                flag = true;
+                halfTouched = true;
             }
         }
-        if (flag)
+        if (halfTouched)
         {
             // Holding a half drives the angle toward 180 on the side of the speed's sign: +180 for
             // the left half, -180 for the right.

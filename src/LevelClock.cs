@@ -45,8 +45,8 @@ public class LevelClock : MonoBehaviour
 		return (long)(time * 1000f);
 	}
 
-	public static void AddExtraTime(int et)
+	public static void AddExtraTime(int seconds)
 	{
-		time += (float)et;
+		time += (float)seconds;
 	}
 }
