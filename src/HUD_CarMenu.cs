@@ -61,13 +61,13 @@ public class HUD_CarMenu : HUD_CarMenu_Setting {
 		// locked.
 		if(activePage == 1) {
 			if (currentStarCount < 10) {
-				DisplayCarStars ("10", (int)(Screen.width / 2), (int)(Screen.height / 2), 1, true, true, false);
+				DisplayCarStars ("10", Screen.width / 2, Screen.height / 2, 1, true, true, false);
 			}
 		}
 
 		if (activePage == 2) {
 			if (currentStarCount < 20) {
-				DisplayCarStars ("20", (int)(Screen.width / 2), (int)(Screen.height / 2), 1, true, true, false);
+				DisplayCarStars ("20", Screen.width / 2, Screen.height / 2, 1, true, true, false);
 			}
 		}
 		
